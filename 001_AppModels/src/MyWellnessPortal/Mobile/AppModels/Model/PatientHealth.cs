@@ -1,0 +1,16 @@
+namespace LUMISOFT.MyWellnessPortal.Model
+{
+    /// <summary>
+    /// MODEL : PatientHealth
+    /// DESCRIPTION : PatientHealth Model
+    /// </summary>
+    public class PatientHealth
+    {
+        public string Description { get; set; }
+        public PatientHealth()
+        {
+
+        }
+        public string Code { get; set; }
+    }
+}

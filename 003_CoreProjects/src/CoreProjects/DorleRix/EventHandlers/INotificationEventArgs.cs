@@ -1,0 +1,8 @@
+namespace ElvoTra.EventHandlers
+{
+    public interface INotificationEventArgs
+    {
+        Notification Notifications { get; }
+    }
+
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace Prisalin.WellnessPortal.MyControls
+{
+    public class SlidingContentView : ContentView
+    {
+        public SlidingContentView()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using MyWellness;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace LUMISOFT.MyWellnessPortal
+{
+    public partial class MyHealthDevices : ContentView
+    {
+        public MyHealthDevices()
+        {
+            InitializeComponent();
+        }
+
+
+        void OnTapiGlucose(object sender, System.EventArgs args)
+        {
+            MyWellness.VMMyDevicesStatic.SelectedDevice = new MyWellness.PatientDevice() { DeviceName = "iGlucose" };
+        }
+
+        void OnTapOmron(object sender, System.EventArgs args)
+        {
+        }
+
+        void OnTapiHealth(object sender, System.EventArgs args)
+        {
+
+            Browser.OpenAsync("https://wellness-portal.example/iHealth/Login?PatientDemographicsID=" + VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString(), new BrowserLaunchOptions
+            {
+                LaunchMode = BrowserLaunchMode.SystemPreferred,
+                TitleMode = BrowserTitleMode.Show
+
+
+            });
+        }
+
+        void OnTapWithings(object sender, System.EventArgs args)
+        {
+
+            Browser.OpenAsync("https://wellness-portal.example/Withings/Login?PatientDemographicsID=" + VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString(), new BrowserLaunchOptions
+            {
+                LaunchMode = BrowserLaunchMode.SystemPreferred,
+                TitleMode = BrowserTitleMode.Show
+
+
+            });
+        }
+
+        void OnTapfitbit(object sender, System.EventArgs args)
+        {
+
+            Browser.OpenAsync("https://wellness-portal.example/Withings/Login?PatientDemographicsID=" + VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString(), new BrowserLaunchOptions
+            {
+                LaunchMode = BrowserLaunchMode.SystemPreferred,
+                TitleMode = BrowserTitleMode.Show
+
+
+            });
+        }
+
+
+        void OnButtonClick(object sender, System.EventArgs args)
+        {
+        }
+        void OnConnect(object sender, System.EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using LiteDB;
+using Prisalin.WellnessPortal.MyInterfaces;
+using System.Threading.Tasks;
+using System.Linq;
+using System.Collections.Generic;
+using System;
+
+namespace Prisalin.WellnessPortal.MyStorage
+{
+    public class DropDownItemStorage : LiteDBService<DropDownItem>
+    {
+        public DropDownItemStorage()
+        {
+            // Id to be used is DocumentTypeID
+            BsonMapper.Global.Entity<DropDownItem>().Id(x => x.DocumentTypeID, true);
+        }
+
+        public override DropDownItem UpdateItem(DropDownItem item)
+        {
+            var dropDownItem = base.UpdateItem(item);
+            return dropDownItem;
+        }
+
+        public async Task<List<DropDownItem>> SearchSymptom(string item)
+        {
+            try
+            {
+                item = item.ToLower();
+                var data = ReadAllItems().Where(en => en.SubGroupName.StartsWith(item)).Take(500).ToList();
+                return data;
+            }
+            catch (Exception)
+            {
+
+                return null;
+            }
+
+        }
+
+        public override IEnumerable<DropDownItem> ReadAllItems()
+        {
+            return base.ReadAllItems();
+        }
+        public override DropDownItem CreateItem(DropDownItem item)
+        {
+            return base.CreateItem(item);
+        }
+
+    }
+}

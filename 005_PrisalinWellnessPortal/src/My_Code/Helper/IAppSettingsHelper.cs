@@ -1,0 +1,7 @@
+namespace Prisalin.WellnessPortal.MyHelper
+{
+    public interface IAppSettingsHelper
+    {
+        void OpenAppSettings();
+    }
+}

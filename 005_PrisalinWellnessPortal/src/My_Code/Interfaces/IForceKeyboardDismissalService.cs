@@ -1,0 +1,7 @@
+namespace Prisalin.WellnessPortal.MyInterfaces
+{
+    public interface IForceKeyboardDismissalService
+    {
+        void DismissKeyboard();
+    }
+}

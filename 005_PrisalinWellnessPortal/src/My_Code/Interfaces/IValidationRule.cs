@@ -1,0 +1,9 @@
+namespace Prisalin.WellnessPortal.MyInterfaces
+{
+    public interface IValidationRule<T>
+    {
+        string ValidationMessage { get; set; }
+
+        bool Check(T value);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Prisalin.WellnessPortal.MyInterfaces
+{
+    public interface IValidity
+    {
+        bool IsValid { get; set; }
+    }
+}

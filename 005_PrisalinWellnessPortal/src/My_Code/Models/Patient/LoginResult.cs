@@ -1,0 +1,12 @@
+namespace Prisalin.WellnessPortal.Enums
+{
+    public enum LoginResult
+    {
+        Reject,
+        NetworkIssue,
+        PendingProfile,
+        Accept,
+        TokenExpired,
+        Locked
+    }
+}

@@ -1,0 +1,8 @@
+namespace LUMISOFT.MyWellnessPortal.MyViewModels
+{
+    public enum Units
+    {
+        Imperial,
+        Metric,
+    }
+}

@@ -1,0 +1,44 @@
+using Rg.Plugins.Popup.Extensions;
+using System;
+using System.Collections.ObjectModel;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LUMISOFT.MyWellnessPortal.My_Templates.My_Mis
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CtrlDeviceNamePicker: Rg.Plugins.Popup.Pages.PopupPage
+    {
+
+
+        public CtrlDeviceNamePicker()
+        {
+            InitializeComponent();
+            ObservableCollection<ImplantedDeviceName> LDeviceNameList = new ObservableCollection<ImplantedDeviceName>();
+            
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Pacemaker"});
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Biventricular" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Implantable CardioverterDefibrillator" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Implantable Cardiac Loop Recorder" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Artificial Hips" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Heart Pacemakers" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Breast Implants" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Spine Screws, Rods" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "IUDs(Intra - Uterine Devices" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Artificial Knees" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Artificial Knees" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Coronary Stents" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Ear Tubes" });
+            LDeviceNameList.Add(new ImplantedDeviceName { DeviceName = "Artificial Eye lense" });
+            DeviceNameList.ItemsSource = LDeviceNameList;
+
+            DeviceNameList.ItemTapped += async (sender, e) =>
+            {
+                await this.Navigation.PopPopupAsync();
+            };
+
+        }
+
+    
+    }
+}

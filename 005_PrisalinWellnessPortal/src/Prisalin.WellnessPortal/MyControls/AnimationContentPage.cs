@@ -1,0 +1,11 @@
+using FormsControls.Base;
+using Xamarin.Forms;
+
+namespace Prisalin.WellnessPortal.MyControls
+{
+    public class AnimationContentPage : AnimationPage
+    {
+        public AnimationContentPage() : base()
+        {    }
+    }
+}

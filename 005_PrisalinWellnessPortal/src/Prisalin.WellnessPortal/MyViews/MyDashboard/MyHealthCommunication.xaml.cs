@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+
+namespace LUMISOFT.MyWellnessPortal
+{
+    public partial class MyHealthCommunication : ContentPage
+    {
+
+        public MyHealthCommunication()
+        {
+            InitializeComponent();
+        }
+    }
+}

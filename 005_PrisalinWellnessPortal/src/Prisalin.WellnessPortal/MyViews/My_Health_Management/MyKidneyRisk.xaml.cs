@@ -1,0 +1,20 @@
+using Prisalin.WellnessPortal.Core.ThemeStyle;
+using Xamarin.Forms;
+using LUMISOFT.MyWellnessPortal;
+using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyControls;
+using Prisalin.WellnessPortal.Models;
+
+namespace Prisalin.WellnessPortal
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MyKidneyRisk :
+        TileContentView
+    {
+        public MyKidneyRisk()
+        {
+            InitializeComponent();
+            BindingContext = MyWellness.VmObservationStatic;
+        }
+    }
+}

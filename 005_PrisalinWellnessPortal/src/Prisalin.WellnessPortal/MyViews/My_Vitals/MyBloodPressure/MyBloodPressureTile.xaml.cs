@@ -1,0 +1,11 @@
+namespace LUMISOFT.MyWellnessPortal
+{
+    public partial class MyBloodPressureTile : Prisalin.WellnessPortal.MyControls.TileContentView
+    {
+        public MyBloodPressureTile()
+        {
+            InitializeComponent();
+            BindingContext = MyWellness.VmObservationStatic;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using LUMISOFT.MyWellnessPortal.MyWellness;
+using Prisalin.WellnessPortal.Enums;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Prisalin.WellnessPortal.MyViews.My_Profile
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PatientInsuranceTile : MyControls.TileContentView
+    {
+        public PatientInsuranceTile()
+        {
+            InitializeComponent();
+
+            VMPatientHealthStatic.PatientHealth.PatientInsurance.Add(new PatientInsurance { InsuranceName = "Aitana", PhoneNo = "(555) 010-0100" });
+            VMPatientHealthStatic.PatientHealth.PatientSurgical.Add(new PatientSurgical { Description = "Head", Surgeon = "James" });
+          
+            BindingContext = VMPatientHealthStatic.PatientHealth;
+        }
+
+        private void SfButton_Clicked(object sender, System.EventArgs e)
+        {
+            VMPatientObservationStatic.Add(BindingModelType.Insurance);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Prisalin.WellnessPortal.Templates.MessagingTemplates.ChatRoom
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PatientChatBarProfile : ContentView
+    {
+        public PatientChatBarProfile()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Prisalin.WellnessPortal.Templates.MessagingTemplates.Deleted
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class MessageDeletedInComing : ViewCell
+	{
+		public MessageDeletedInComing ()
+		{
+			InitializeComponent ();
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using FFImageLoading.Transformations;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Prisalin.WellnessPortal.Templates.Providers
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ProviderCard: ContentView
+    {
+        public ProviderCard()
+        {
+            InitializeComponent();
+        }
+    }
+}

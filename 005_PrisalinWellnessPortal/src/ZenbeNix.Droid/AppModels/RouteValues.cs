@@ -1,0 +1,7 @@
+namespace Prisalin.WellnessPortal.MyModels
+{
+    public class RouteValues
+    {
+        public int id { get; set; }
+    }
+}

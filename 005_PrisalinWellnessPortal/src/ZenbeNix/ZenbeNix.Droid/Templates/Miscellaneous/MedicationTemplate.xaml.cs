@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Prisalin.WellnessPortal.MyViews.My_Health_Information.Templates
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MedicationTemplate : ContentView
+    {
+        public MedicationTemplate() => InitializeComponent();
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace LUMISOFT.MyWellnessPortal.MyControls
+{
+    public interface IPaddedFrame
+    {
+        Rectangle GetClippedBounds(double width, double height);
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace Prisalin.WellnessPortal.Converters
+{
+    class BodyWeightConverter
+    {
+     
+    }
+}
