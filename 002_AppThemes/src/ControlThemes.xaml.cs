@@ -5,7 +5,7 @@ namespace AppThemes
 {
 	public partial class ControlThemes : ResourceDictionary
 	{
-		void InitializeComponent ()
+		void InitializeCodeStyles ()
 		{
 			Add ("LabelStyle", new Style (typeof (Label)) {
 				Setters = {

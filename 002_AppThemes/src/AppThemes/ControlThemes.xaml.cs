@@ -9,6 +9,7 @@ namespace AppThemes
         public ControlThemes()
         {
             InitializeComponent();
+            InitializeCodeStyles();
         }
     }
 }

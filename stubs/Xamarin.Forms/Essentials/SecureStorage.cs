@@ -1,0 +1,45 @@
+// Stand-in for Xamarin.Essentials.SecureStorage: a string store in memory, saved as JSON in the data folder (not encrypted).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using System.Threading.Tasks;
+
+namespace Xamarin.Essentials
+{
+    public static class SecureStorage
+    {
+        static readonly object gate = new object();
+        static Dictionary<string, string> values;
+
+        static string FilePath => Path.Combine(FileSystem.DataRoot, "securestorage.json");
+
+        public static Task<string> GetAsync(string key)
+        {
+            if (key == null) throw new ArgumentNullException(nameof(key));
+            lock (gate)
+                return Task.FromResult(Load().TryGetValue(key, out var value) ? value : null);
+        }
+
+        public static Task SetAsync(string key, string value)
+        {
+            if (key == null) throw new ArgumentNullException(nameof(key));
+            if (value == null) throw new ArgumentNullException(nameof(value));
+            lock (gate)
+            {
+                Load()[key] = value;
+                File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
+            }
+            return Task.CompletedTask;
+        }
+
+        static Dictionary<string, string> Load()
+        {
+            if (values == null)
+                values = File.Exists(FilePath)
+                    ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) ?? new Dictionary<string, string>()
+                    : new Dictionary<string, string>();
+            return values;
+        }
+    }
+}

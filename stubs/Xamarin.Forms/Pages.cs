@@ -1,0 +1,485 @@
+// Stand-in for Xamarin.Forms Application, pages and navigation: MainPage, navigation and modal stacks that fire
+// OnAppearing/OnDisappearing, toolbar items, and alerts/action sheets that wait for the host's answer (HostBridge).
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace Xamarin.Forms
+{
+    public interface INavigation
+    {
+        IReadOnlyList<Page> NavigationStack { get; }
+        IReadOnlyList<Page> ModalStack { get; }
+        Task PushAsync(Page page);
+        Task PushAsync(Page page, bool animated);
+        Task<Page> PopAsync();
+        Task<Page> PopAsync(bool animated);
+        Task PopToRootAsync();
+        Task PopToRootAsync(bool animated);
+        Task PushModalAsync(Page page);
+        Task PushModalAsync(Page page, bool animated);
+        Task<Page> PopModalAsync();
+        Task<Page> PopModalAsync(bool animated);
+        void InsertPageBefore(Page page, Page before);
+        void RemovePage(Page page);
+    }
+
+    public class Application : Element, IResourcesProvider
+    {
+        static Application current;
+        Page mainPage;
+        ResourceDictionary resources = new ResourceDictionary();
+        internal readonly List<Page> Modals = new List<Page>();
+
+        public Application()
+        {
+            Current = this;
+        }
+
+        public static Application Current
+        {
+            get => current;
+            set => current = value;
+        }
+
+        public Page MainPage
+        {
+            get => mainPage;
+            set
+            {
+                var old = mainPage;
+                if (old == value)
+                    return;
+                old?.SendDisappearing();
+                OnChildRemoved(old);
+                mainPage = value;
+                OnChildAdded(value);
+                OnPropertyChanged(nameof(MainPage));
+                value?.SendAppearing();
+            }
+        }
+
+        public bool IsResourcesCreated => true;
+        public ResourceDictionary Resources { get => resources; set => resources = value; }
+        public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>();
+
+        public override IEnumerable<Element> LogicalChildren => mainPage == null ? Enumerable.Empty<Element>() : new Element[] { mainPage };
+
+        public Task SavePropertiesAsync() => Task.CompletedTask;
+
+        protected virtual void OnStart() { }
+        protected virtual void OnSleep() { }
+        protected virtual void OnResume() { }
+
+        internal void SendStart() => OnStart();
+        internal void SendSleep() => OnSleep();
+        internal void SendResume() => OnResume();
+
+        /// <summary>The page the user sees: the top modal page, else the main page's current page.</summary>
+        public Page CurrentPage => Modals.LastOrDefault() ?? Page.Visible(mainPage);
+
+        internal static INavigation ModalNavigation { get; } = new NavigationProxy(null);
+    }
+
+    public class Page : VisualElement, IPageController
+    {
+        public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(Page), null);
+        public static readonly BindableProperty IconImageSourceProperty = BindableProperty.Create(nameof(IconImageSource), typeof(ImageSource), typeof(Page), null);
+        public static readonly BindableProperty PaddingProperty = BindableProperty.Create(nameof(Padding), typeof(Thickness), typeof(Page), default(Thickness));
+        public static readonly BindableProperty IsBusyProperty = BindableProperty.Create(nameof(IsBusy), typeof(bool), typeof(Page), false);
+        public static readonly BindableProperty BackgroundImageSourceProperty = BindableProperty.Create(nameof(BackgroundImageSource), typeof(ImageSource), typeof(Page), null);
+
+        public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
+        public ImageSource IconImageSource { get => (ImageSource)GetValue(IconImageSourceProperty); set => SetValue(IconImageSourceProperty, value); }
+        public FileImageSource Icon { get => IconImageSource as FileImageSource; set => IconImageSource = value; }
+        public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
+        public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
+        public ImageSource BackgroundImageSource { get => (ImageSource)GetValue(BackgroundImageSourceProperty); set => SetValue(BackgroundImageSourceProperty, value); }
+
+        readonly ElementCollection<ToolbarItem> toolbarItems;
+
+        public Page()
+        {
+            toolbarItems = new ElementCollection<ToolbarItem>(this);
+        }
+
+        public IList<ToolbarItem> ToolbarItems => toolbarItems;
+
+        public event EventHandler Appearing;
+        public event EventHandler Disappearing;
+
+        public bool IsAppearing { get; private set; }
+
+        protected virtual void OnAppearing() { }
+        protected virtual void OnDisappearing() { }
+        protected virtual bool OnBackButtonPressed() => false;
+
+        public bool SendBackButtonPressed() => OnBackButtonPressed();
+
+        public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.Concat(toolbarItems);
+
+        internal virtual void SendAppearing()
+        {
+            if (IsAppearing)
+                return;
+            IsAppearing = true;
+            OnAppearing();
+            Appearing?.Invoke(this, EventArgs.Empty);
+        }
+
+        internal virtual void SendDisappearing()
+        {
+            if (!IsAppearing)
+                return;
+            IsAppearing = false;
+            OnDisappearing();
+            Disappearing?.Invoke(this, EventArgs.Empty);
+        }
+
+        internal static Page Visible(Page page)
+        {
+            while (true)
+            {
+                switch (page)
+                {
+                    case NavigationPage navigation: page = navigation.CurrentPage; break;
+                    case IMultiPage multi when multi.CurrentChild != null: page = multi.CurrentChild; break;
+                    case MasterDetailPage md: page = md.IsPresented ? md.Master : md.Detail; break;
+                    default: return page;
+                }
+            }
+        }
+
+        public Task DisplayAlert(string title, string message, string cancel) => HostBridge.Inform(this, title, message, cancel);
+
+        public Task<bool> DisplayAlert(string title, string message, string accept, string cancel) => HostBridge.Ask(this, title, message, accept, cancel);
+
+        public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons) =>
+            HostBridge.ActionSheet(this, title, cancel, destruction, buttons);
+
+        public Task<string> DisplayPromptAsync(string title, string message, string accept = "OK", string cancel = "Cancel", string placeholder = null,
+            int maxLength = -1, Keyboard keyboard = null, string initialValue = "") => HostBridge.Prompt(this, title, message, accept, cancel, initialValue);
+    }
+
+    public interface IPageController { }
+
+    public interface IMultiPage
+    {
+        Page CurrentChild { get; }
+    }
+
+    public class TemplatedPage : Page
+    {
+        public static readonly BindableProperty ControlTemplateProperty = BindableProperty.Create(nameof(ControlTemplate), typeof(ControlTemplate), typeof(TemplatedPage), null);
+        public ControlTemplate ControlTemplate { get => (ControlTemplate)GetValue(ControlTemplateProperty); set => SetValue(ControlTemplateProperty, value); }
+    }
+
+    [ContentProperty("Content")]
+    public class ContentPage : TemplatedPage
+    {
+        public static readonly BindableProperty ContentProperty = BindableProperty.Create(nameof(Content), typeof(View), typeof(ContentPage), null,
+            propertyChanged: (b, o, n) => { ((Element)b).OnChildRemoved((Element)o); ((Element)b).OnChildAdded((Element)n); });
+
+        public View Content { get => (View)GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
+
+        public override IEnumerable<Element> LogicalChildren => Content == null ? base.LogicalChildren : base.LogicalChildren.Concat(new Element[] { Content });
+    }
+
+    public class NavigationPage : Page
+    {
+        public static readonly BindableProperty HasNavigationBarProperty = BindableProperty.CreateAttached("HasNavigationBar", typeof(bool), typeof(NavigationPage), true);
+        public static readonly BindableProperty HasBackButtonProperty = BindableProperty.CreateAttached("HasBackButton", typeof(bool), typeof(NavigationPage), true);
+        public static readonly BindableProperty BackButtonTitleProperty = BindableProperty.CreateAttached("BackButtonTitle", typeof(string), typeof(NavigationPage), null);
+        public static readonly BindableProperty TitleViewProperty = BindableProperty.CreateAttached("TitleView", typeof(View), typeof(NavigationPage), null);
+        public static readonly BindableProperty BarBackgroundColorProperty = BindableProperty.Create(nameof(BarBackgroundColor), typeof(Color), typeof(NavigationPage), Color.Default);
+        public static readonly BindableProperty BarTextColorProperty = BindableProperty.Create(nameof(BarTextColor), typeof(Color), typeof(NavigationPage), Color.Default);
+
+        internal readonly List<Page> Stack = new List<Page>();
+        internal readonly NavigationProxy NavigationProxy;
+
+        public NavigationPage()
+        {
+            NavigationProxy = new NavigationProxy(this);
+        }
+
+        public NavigationPage(Page root) : this()
+        {
+            Stack.Add(root);
+            OnChildAdded(root);
+        }
+
+        public Color BarBackgroundColor { get => (Color)GetValue(BarBackgroundColorProperty); set => SetValue(BarBackgroundColorProperty, value); }
+        public Color BarTextColor { get => (Color)GetValue(BarTextColorProperty); set => SetValue(BarTextColorProperty, value); }
+
+        public Page CurrentPage => Stack.LastOrDefault();
+        public Page RootPage => Stack.FirstOrDefault();
+
+        public event EventHandler<NavigationEventArgs> Pushed;
+        public event EventHandler<NavigationEventArgs> Popped;
+
+        internal void RaisePushed(Page page) => Pushed?.Invoke(this, new NavigationEventArgs(page));
+        internal void RaisePopped(Page page) => Popped?.Invoke(this, new NavigationEventArgs(page));
+
+        public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.Concat(Stack);
+
+        internal override void SendAppearing()
+        {
+            base.SendAppearing();
+            CurrentPage?.SendAppearing();
+        }
+
+        internal override void SendDisappearing()
+        {
+            CurrentPage?.SendDisappearing();
+            base.SendDisappearing();
+        }
+
+        public Task PushAsync(Page page) => NavigationProxy.PushAsync(page);
+        public Task<Page> PopAsync() => NavigationProxy.PopAsync();
+        public Task PopToRootAsync() => NavigationProxy.PopToRootAsync();
+
+        public static bool GetHasNavigationBar(BindableObject page) => (bool)page.GetValue(HasNavigationBarProperty);
+        public static void SetHasNavigationBar(BindableObject page, bool value) => page.SetValue(HasNavigationBarProperty, value);
+        public static bool GetHasBackButton(Page page) => (bool)page.GetValue(HasBackButtonProperty);
+        public static void SetHasBackButton(Page page, bool value) => page.SetValue(HasBackButtonProperty, value);
+        public static string GetBackButtonTitle(BindableObject page) => (string)page.GetValue(BackButtonTitleProperty);
+        public static void SetBackButtonTitle(BindableObject page, string value) => page.SetValue(BackButtonTitleProperty, value);
+        public static View GetTitleView(BindableObject bindable) => (View)bindable.GetValue(TitleViewProperty);
+        public static void SetTitleView(BindableObject bindable, View value) => bindable.SetValue(TitleViewProperty, value);
+    }
+
+    public class NavigationEventArgs : EventArgs
+    {
+        public NavigationEventArgs(Page page) { Page = page; }
+        public Page Page { get; }
+    }
+
+    /// <summary>The navigation of a NavigationPage's stack (or, with no NavigationPage, the application's modal stack).</summary>
+    internal sealed class NavigationProxy : INavigation
+    {
+        readonly NavigationPage owner;
+
+        public NavigationProxy(NavigationPage owner) { this.owner = owner; }
+
+        static Application App => Application.Current ?? throw new InvalidOperationException("No Application");
+
+        public IReadOnlyList<Page> NavigationStack => owner == null ? new List<Page>() : owner.Stack.ToList();
+        public IReadOnlyList<Page> ModalStack => App.Modals.ToList();
+
+        bool Shown => owner != null && owner.IsAppearing && !App.Modals.Any(m => !IsInside(owner, m));
+
+        static bool IsInside(Element element, Element container)
+        {
+            for (var e = element; e != null; e = e.Parent)
+                if (e == container) return true;
+            return false;
+        }
+
+        public Task PushAsync(Page page) => PushAsync(page, true);
+
+        public Task PushAsync(Page page, bool animated)
+        {
+            if (owner == null)
+                return PushModalAsync(page, animated);
+            var shown = Shown;
+            var top = owner.CurrentPage;
+            if (shown) top?.SendDisappearing();
+            owner.Stack.Add(page);
+            owner.OnChildAdded(page);
+            owner.RaisePushed(page);
+            if (shown) page.SendAppearing();
+            return Task.CompletedTask;
+        }
+
+        public Task<Page> PopAsync() => PopAsync(true);
+
+        public Task<Page> PopAsync(bool animated)
+        {
+            if (owner == null)
+                return PopModalAsync(animated);
+            if (owner.Stack.Count <= 1)
+                return Task.FromResult<Page>(null);
+            var shown = Shown;
+            var page = owner.CurrentPage;
+            if (shown) page.SendDisappearing();
+            owner.Stack.Remove(page);
+            owner.OnChildRemoved(page);
+            owner.RaisePopped(page);
+            if (shown) owner.CurrentPage.SendAppearing();
+            return Task.FromResult(page);
+        }
+
+        public Task PopToRootAsync() => PopToRootAsync(true);
+
+        public async Task PopToRootAsync(bool animated)
+        {
+            while (owner != null && owner.Stack.Count > 1)
+                await PopAsync(animated);
+        }
+
+        public Task PushModalAsync(Page page) => PushModalAsync(page, true);
+
+        public Task PushModalAsync(Page page, bool animated)
+        {
+            var app = App;
+            app.CurrentPage?.SendDisappearing();
+            app.Modals.Add(page);
+            page.Parent = app;
+            page.SendAppearing();
+            return Task.CompletedTask;
+        }
+
+        public Task<Page> PopModalAsync() => PopModalAsync(true);
+
+        public Task<Page> PopModalAsync(bool animated)
+        {
+            var app = App;
+            var page = app.Modals.LastOrDefault();
+            if (page == null)
+                return Task.FromResult<Page>(null);
+            page.SendDisappearing();
+            app.Modals.Remove(page);
+            page.Parent = null;
+            app.CurrentPage?.SendAppearing();
+            return Task.FromResult(page);
+        }
+
+        public void InsertPageBefore(Page page, Page before)
+        {
+            owner.Stack.Insert(owner.Stack.IndexOf(before), page);
+            owner.OnChildAdded(page);
+        }
+
+        public void RemovePage(Page page)
+        {
+            if (page == owner.CurrentPage)
+            {
+                PopAsync(false);
+                return;
+            }
+            owner.Stack.Remove(page);
+            owner.OnChildRemoved(page);
+        }
+    }
+
+    public abstract class MultiPage<T> : Page, IMultiPage where T : Page
+    {
+        readonly ElementCollection<T> children;
+        T currentPage;
+
+        protected MultiPage()
+        {
+            children = new ElementCollection<T>(this);
+            children.CollectionChanged += (s, e) =>
+            {
+                if (currentPage == null && children.Count > 0)
+                    CurrentPage = children[0];
+            };
+        }
+
+        public IList<T> Children => children;
+
+        public T CurrentPage
+        {
+            get => currentPage;
+            set
+            {
+                if (currentPage == value)
+                    return;
+                var appearing = IsAppearing;
+                if (appearing) currentPage?.SendDisappearing();
+                currentPage = value;
+                OnPropertyChanged(nameof(CurrentPage));
+                if (appearing) currentPage?.SendAppearing();
+                OnCurrentPageChanged();
+                CurrentPageChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler CurrentPageChanged;
+        protected virtual void OnCurrentPageChanged() { }
+
+        Page IMultiPage.CurrentChild => currentPage;
+
+        public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.Concat(children);
+
+        internal override void SendAppearing()
+        {
+            base.SendAppearing();
+            currentPage?.SendAppearing();
+        }
+
+        internal override void SendDisappearing()
+        {
+            currentPage?.SendDisappearing();
+            base.SendDisappearing();
+        }
+    }
+
+    [ContentProperty("Children")]
+    public class TabbedPage : MultiPage<Page>
+    {
+        public static readonly BindableProperty BarBackgroundColorProperty = BindableProperty.Create(nameof(BarBackgroundColor), typeof(Color), typeof(TabbedPage), Color.Default);
+        public static readonly BindableProperty BarTextColorProperty = BindableProperty.Create(nameof(BarTextColor), typeof(Color), typeof(TabbedPage), Color.Default);
+        public static readonly BindableProperty SelectedTabColorProperty = BindableProperty.Create(nameof(SelectedTabColor), typeof(Color), typeof(TabbedPage), Color.Default);
+        public static readonly BindableProperty UnselectedTabColorProperty = BindableProperty.Create(nameof(UnselectedTabColor), typeof(Color), typeof(TabbedPage), Color.Default);
+
+        public Color BarBackgroundColor { get => (Color)GetValue(BarBackgroundColorProperty); set => SetValue(BarBackgroundColorProperty, value); }
+        public Color BarTextColor { get => (Color)GetValue(BarTextColorProperty); set => SetValue(BarTextColorProperty, value); }
+        public Color SelectedTabColor { get => (Color)GetValue(SelectedTabColorProperty); set => SetValue(SelectedTabColorProperty, value); }
+        public Color UnselectedTabColor { get => (Color)GetValue(UnselectedTabColorProperty); set => SetValue(UnselectedTabColorProperty, value); }
+    }
+
+    [ContentProperty("Children")]
+    public class CarouselPage : MultiPage<ContentPage> { }
+
+    public class MasterDetailPage : Page
+    {
+        Page master, detail;
+        bool isPresented;
+
+        public Page Master { get => master; set { OnChildRemoved(master); master = value; OnChildAdded(value); } }
+
+        public Page Detail
+        {
+            get => detail;
+            set
+            {
+                var appearing = IsAppearing && !isPresented;
+                if (appearing) detail?.SendDisappearing();
+                OnChildRemoved(detail);
+                detail = value;
+                OnChildAdded(value);
+                if (appearing) detail?.SendAppearing();
+            }
+        }
+
+        public bool IsPresented
+        {
+            get => isPresented;
+            set
+            {
+                if (isPresented == value)
+                    return;
+                isPresented = value;
+                OnPropertyChanged(nameof(IsPresented));
+            }
+        }
+
+        public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.Concat(new[] { master, detail }.Where(p => p != null));
+
+        internal override void SendAppearing()
+        {
+            base.SendAppearing();
+            detail?.SendAppearing();
+        }
+
+        internal override void SendDisappearing()
+        {
+            detail?.SendDisappearing();
+            base.SendDisappearing();
+        }
+    }
+}
