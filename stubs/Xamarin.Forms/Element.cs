@@ -357,3 +357,20 @@ namespace Xamarin.Forms
         }
     }
 }
+
+namespace Xamarin.Forms
+{
+    public class BaseShellItem : NavigableElement { }
+}
+
+namespace Xamarin.Forms.PlatformConfiguration.AndroidSpecific
+{
+    // imported by the app's files; nothing of it is used
+    public static class Application { }
+}
+
+namespace Xamarin.Forms.PlatformConfiguration.iOSSpecific
+{
+    // imported by the app's files; nothing of it is used
+    public static class Page { }
+}
