@@ -133,6 +133,10 @@ namespace Xamarin.Forms
                 return;
             updating = true;
             try { target.SetValueCore(targetProperty, value, BindableObject.Source.Binding); }
+            catch (Exception e) when (e is InvalidCastException || e is FormatException || e is ArgumentException)
+            {
+                // a value the target can't hold is skipped, as Xamarin.Forms does
+            }
             finally { updating = false; }
         }
 

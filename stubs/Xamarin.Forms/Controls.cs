@@ -237,8 +237,20 @@ namespace Xamarin.Forms
         public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(Picker), null);
         public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(Picker), null, BindingMode.TwoWay);
 
+        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(System.Collections.IList), typeof(Picker), null);
+
         public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
+        public System.Collections.IList ItemsSource { get => (System.Collections.IList)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
+        public BindingBase ItemDisplayBinding { get; set; }
+
+        /// <summary>The text the picker shows for an item: its ItemDisplayBinding, else the item itself.</summary>
+        public string ItemDisplayText(object item)
+        {
+            if (ItemDisplayBinding is Binding binding && Binding.TryGetMember(item, binding.Path, out var value))
+                return value?.ToString();
+            return item?.ToString();
+        }
     }
 
     public class WebView : View

@@ -191,7 +191,7 @@ namespace Xamarin.Forms
         }
     }
 
-    public class VisualElement : NavigableElement, IResourcesProvider
+    public class VisualElement : NavigableElement, IResourcesProvider, IAnimatable
     {
         public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(Color), typeof(VisualElement), Color.Default);
         public static readonly BindableProperty BackgroundProperty = BindableProperty.Create("Background", typeof(object), typeof(VisualElement), null);

@@ -19,7 +19,14 @@ namespace Xamarin.Forms
         public static string RuntimePlatform => Android;
         public static TargetIdiom Idiom { get; set; } = TargetIdiom.Phone;
 
-        public static void BeginInvokeOnMainThread(Action action) => action();
+        public static void BeginInvokeOnMainThread(Action action)
+        {
+            var mainThread = HostBridge.MainThread;
+            if (mainThread == null || System.Threading.SynchronizationContext.Current == mainThread)
+                action();
+            else
+                mainThread.Post(_ => action(), null);
+        }
 
         public static void StartTimer(TimeSpan interval, Func<bool> callback) => HostBridge.Timers.Add(callback);
 
@@ -162,6 +169,14 @@ namespace Xamarin.Forms
         public static readonly Easing SinInOut = new Easing(x => -Math.Cos(Math.PI * x) / 2 + 0.5);
         public static readonly Easing CubicIn = new Easing(x => x * x * x);
         public static readonly Easing CubicInOut = new Easing(x => x < 0.5 ? 4 * x * x * x : 1 - Math.Pow(-2 * x + 2, 3) / 2);
+        public static readonly Easing SinIn = new Easing(x => 1 - Math.Cos(x * Math.PI / 2));
+        public static readonly Easing SinOut = new Easing(x => Math.Sin(x * Math.PI / 2));
+        public static readonly Easing SpringIn = new Easing(x => x * x * ((1.70158 + 1) * x - 1.70158));
+        public static readonly Easing SpringOut = new Easing(x => (x - 1) * (x - 1) * ((1.70158 + 1) * (x - 1) + 1.70158) + 1);
+
+        /// <summary>An easing named in XAML ("SinOut").</summary>
+        public static Easing Parse(string name) =>
+            (Easing)typeof(Easing).GetField(name.Trim().Replace("Easing.", ""))?.GetValue(null) ?? throw new FormatException("Not an easing: " + name);
     }
 
     /// <summary>Animations end at once on their final value: there is nothing to draw.</summary>
@@ -178,6 +193,14 @@ namespace Xamarin.Forms
             view.Scale = scale;
             return Task.FromResult(true);
         }
+    }
+
+    public interface IAnimatable { }
+
+    public static class AnimationExtensions
+    {
+        /// <summary>Animations end at once, so there is never one to abort.</summary>
+        public static bool AbortAnimation(this IAnimatable self, string handle) => false;
     }
 
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
@@ -209,6 +232,9 @@ namespace Xamarin.Forms
     public static class HostBridge
     {
         public static List<HostDialog> Dialogs { get; } = new List<HostDialog>();
+
+        /// <summary>The host's UI thread, if it runs one: main-thread calls from other threads are posted to it.</summary>
+        public static System.Threading.SynchronizationContext MainThread { get; set; }
         public static event Action<HostDialog> DialogShown;
         internal static readonly List<Func<bool>> Timers = new List<Func<bool>>();
 
@@ -246,6 +272,10 @@ namespace Xamarin.Forms
 
         internal static Task<string> Prompt(Page page, string title, string message, string accept, string cancel, string initialValue) =>
             Show(new HostDialog { Page = page, Title = title, Message = message, Accept = accept, Cancel = cancel, Buttons = new[] { accept, cancel }, IsPrompt = true }).Answer.Task;
+
+        /// <summary>A page shown outside the navigation stacks (a popup) appears or disappears.</summary>
+        public static void SendAppearing(Page page) => page.SendAppearing();
+        public static void SendDisappearing(Page page) => page.SendDisappearing();
 
         public static void Start(Application application) => application.SendStart();
         public static void Sleep(Application application) => application.SendSleep();

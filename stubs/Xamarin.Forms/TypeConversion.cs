@@ -73,6 +73,10 @@ namespace Xamarin.Forms
                 return GridLength.Parse(trimmed);
             if (underlying == typeof(CornerRadius))
                 return CornerRadius.Parse(trimmed);
+            if (underlying == typeof(Easing))
+                return Easing.Parse(trimmed);
+            if (underlying == typeof(Point))
+                return Point.Parse(trimmed);
             if (underlying == typeof(Rectangle))
                 return Rectangle.Parse(trimmed);
             if (underlying == typeof(Keyboard))

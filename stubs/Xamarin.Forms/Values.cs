@@ -163,6 +163,12 @@ namespace Xamarin.Forms
         public Point(double x, double y) { X = x; Y = y; }
         public double X { get; set; }
         public double Y { get; set; }
+
+        public static Point Parse(string text)
+        {
+            var n = Numbers.Parse(text);
+            return new Point(n[0], n[1]);
+        }
     }
 
     public struct Size

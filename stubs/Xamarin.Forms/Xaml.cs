@@ -364,7 +364,11 @@ namespace Xamarin.Forms.Xaml.Internals
             {
                 var nameAttribute = element.Attribute(XName.Get("Name", XNs));
                 if (nameAttribute != null)
+                {
                     scope.RegisterName(nameAttribute.Value, instance);
+                    if (instance is Element named && named.StyleId == null)
+                        named.StyleId = nameAttribute.Value;
+                }
                 ancestors.Add(instance);
                 try
                 {
@@ -914,5 +918,13 @@ namespace Xamarin.Forms.Xaml.Internals
                 }
             }
         }
+    }
+}
+
+namespace Xamarin.Forms.Internals
+{
+    public static class IntrospectionExtensions
+    {
+        public static TypeInfo GetTypeInfo(Type type) => System.Reflection.IntrospectionExtensions.GetTypeInfo(type);
     }
 }

@@ -1,16 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LUMISOFT.MyWellnessPortal.MyServices;
-using LUMISOFT.MyWellness;
-using LUMISOFT.AppModels.View_Model;
 using Syncfusion.ListView.XForms;
-using LUMISOFT.MyWellnessPortal.MyHelper;
-using LUMISOFT.MyWellnessPortal.MyAppPages.MyHealthManagement;
-using LUMISOFT.MyWellnessPortal.MyAppPages.MyPreventativeCare;
-using LUMISOFT.MyWellnessPortal.MyAppPages.MyHealthRisk;
-using LUMISOFT.MyWellnessPortal.MyAppPages.MyBiometric;
-using LUMISOFT.MyWellnessPortal.MyAppPages.MyTeatmentPlan;
-using LUMISOFT.MyWellnessPortal.MyAppPages.MyCareTeam;
 using Xamarin.Essentials;
 
 

@@ -1,5 +1,5 @@
 using LUMISOFT.MyWellnessPortal.Model;
-using LUMISOFT.MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using System;
 using System.ComponentModel.DataAnnotations;
 

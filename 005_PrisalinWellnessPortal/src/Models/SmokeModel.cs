@@ -1,4 +1,3 @@
-using LUMISOFT.MyWellness;
 using LUMISOFT.MyWellnessPortal.Model;
 using System;
 using System.ComponentModel.DataAnnotations;

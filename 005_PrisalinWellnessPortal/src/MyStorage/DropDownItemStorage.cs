@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Linq;
 using System.Collections.Generic;
 using System;
+using LUMISOFT.MyWellnessPortal;
 
 namespace Prisalin.WellnessPortal.MyStorage
 {

@@ -2,6 +2,7 @@ using Prisalin.WellnessPortal.MyInterfaces;
 using LiteDB;
 using System.Collections.Generic;
 using LUMISOFT.MyWellnessPortal;
+using LUMISOFT.MyWellnessPortal.DataModel;
 
 namespace Prisalin.WellnessPortal.MyStorage
 {

@@ -1,5 +1,3 @@
-using AppModels;
-using MyWellnessCloudContext;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -7,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using System.Net.Http;
+using LUMISOFT.MyWellnessPortal.DataModel;
 
 namespace LUMISOFT.MyWellnessPortal
 {

@@ -4,14 +4,12 @@ using Xamarin.Forms.Xaml;
 using Syncfusion.XForms.Buttons;
 using Prisalin.WellnessPortal.Converters;
 using LUMISOFT.MyWellnessPortal.MyControls;
-using LUMIVIDEOINTREGRATION.VIEWS;
 using Syncfusion.XForms.Cards;
 
 using Syncfusion.XForms.Border;
 using Syncfusion.XForms.Graphics;
 using FFImageLoading.Forms;
 using Syncfusion.XForms.EffectsView;
-using Prisalin.WellnessPortal.Converters.Chat;
 using Prisalin.WellnessPortal.Fonts;
 using Syncfusion.XForms.DataForm;
 using Prisalin.WellnessPortal.MyControls;

@@ -1,10 +1,9 @@
-using AppModels;
 using System;
 using System.ComponentModel.DataAnnotations;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 using LUMISOFT.MyWellnessPortal.Model;
-using LUMISOFT.MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 
 namespace LUMISOFT.MyWellnessPortal
 {

@@ -4,6 +4,7 @@ using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.PopupLayout;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal.MyViews.Chatting
 {
@@ -25,7 +26,7 @@ namespace Prisalin.WellnessPortal.MyViews.Chatting
             BindingContext = LUMISOFT.MyWellnessPortal.MyWellness.ChatVMStatic;
             MoveDownBar.BindingContext = LUMISOFT.MyWellnessPortal.MyWellness.ChatVMStatic;
 
-            this.TitleViewer.Children.Add(new Templates.MessagingTemplates.ChatRoom.PatientChatBarProfile());
+            this.TitleViewer.Children.Add(new Prisalin.WellnessPortal.Templates.MessagingTemplates.ChatRoom.PatientChatBarProfile());
             listView.DataSource.GroupDescriptors.Add(new GroupDescriptor()
             {
                 PropertyName = "Dated",

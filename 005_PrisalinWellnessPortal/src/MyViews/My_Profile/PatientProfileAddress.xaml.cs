@@ -1,4 +1,4 @@
-using LUMISOFT.MyWellnessPortal.MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,3 @@
-using Prisalin.WellnessPortal.APIManagers;
 using Prisalin.WellnessPortal.Extensions;
 using Prisalin.WellnessPortal.MyHelper;
 using Newtonsoft.Json;
@@ -7,6 +6,8 @@ using System;
 using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
+using PrisalinGo.MyModels.Res;
 
 namespace LUMISOFT.MyWellnessPortal
 {

@@ -10,7 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using AppModels;
 using Xamarin.Forms.Internals;
 using Syncfusion.ListView.XForms;
 using LUMISOFT.MyWellnessPortal;
@@ -636,7 +635,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
 
         async Task SendClicked(object obj)
         {
-            var ContentView = obj as ContentView;
+            var ContentView = obj as Xamarin.Forms.ContentView;
             var DialogView = ContentView.Parent as ChatEditorDialog;
             var editor = ContentView.FindByName("ChatEditor") as Editor;
 
@@ -807,7 +806,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
 
         async Task CloseClicked(object obj)
         {
-            var ContentView = obj as ContentView;
+            var ContentView = obj as Xamarin.Forms.ContentView;
             var DialogView = ContentView.Parent as ChatEditorDialog;
             var editor = ContentView.FindByName("ChatEditor") as Editor;
              IsReply = false;

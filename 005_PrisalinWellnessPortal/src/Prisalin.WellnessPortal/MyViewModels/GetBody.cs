@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using LUMISOFT.MyWellnessPortal;
-using LUMISOFT.MyWellnessPortal.MyWellness;
 using Xamarin.Forms;
-using Prisalin.WellnessPortal.MyView;
 using LUMISOFT.MyWellnessPortal.Model;
 using LUMISOFT.VitalCalculater;
 
@@ -103,7 +101,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
             if (!CurrentBodyWeight.Value1.HasValue)
                 return;
             VitalCalculationManager vitalCalculationManager = new VitalCalculationManager();
-            Results result = vitalCalculationManager.CalculateVitals("lbs", Double.Parse(CurrentBodyWeight.Value1.ToString()), MyWellness.VMPatientStatic.SelectedPatient.HeightUnit, (double)MyWellness.VMPatientStatic.SelectedPatient.Height, MyWellness.VMPatientStatic.SelectedPatient.Gender, ApplicationMode.Portal, MyWellness.VMPatientStatic.SelectedPatient.DOB);
+            Results result = vitalCalculationManager.CalculateVitals("lbs", Double.Parse(CurrentBodyWeight.Value1.ToString()), MyWellness.VMPatientStatic.SelectedPatient.HeightUnit, (double)MyWellness.VMPatientStatic.SelectedPatient.Height, MyWellness.VMPatientStatic.SelectedPatient.Gender, ApplicationMode.MWP, MyWellness.VMPatientStatic.SelectedPatient.DOB);
             if (result != null)
             {
                 BMI = result.BMI;

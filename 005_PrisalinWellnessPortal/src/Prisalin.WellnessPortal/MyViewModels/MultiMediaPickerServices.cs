@@ -1,6 +1,5 @@
 using Prisalin.WellnessPortal.MyInterfaces;
 using LUMISOFT.MyWellnessPortal;
-using LUMISOFT.MyWellnessPortal.MyWellness;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
 using System;

@@ -1,9 +1,9 @@
 using System;
-using LUMISOFT.MyWellnessPortal.MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
-using ZenbeNix.App;
+using static ZenbeNix.App;
 
 namespace VirtualCare247.Controls
 {

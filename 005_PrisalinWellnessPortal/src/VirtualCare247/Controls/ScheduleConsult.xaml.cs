@@ -10,7 +10,7 @@ namespace VirtualCare247.Controls
 
         private bool FilterList(object obj)
         {
-            var notification = obj as Prisalin.WellnessPortal.Templates.Notification.Notification;
+            var notification = obj as Notification;
             if((notification.Type == 1L || notification.Type == 2L || notification.Type == 5L) && notification.SendTime.Date == DateTime.Now.Date)
             {
                 return true;

@@ -6,12 +6,9 @@ using FM;
 
 using LiteDB;
 
-using Prisalin.WellnessPortal.Model;
-using Prisalin.WellnessPortal.Models;
 using Prisalin.WellnessPortal.MyControls.Visual;
 using Prisalin.WellnessPortal.MyInterfaces;
 
-using PrisalinChatService.Connection;
 
 using Matcha.BackgroundService;
 
@@ -45,7 +42,6 @@ using VirtualCare247.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using MainPageHybird = VirtualCare247.Views.MainPageHybird;
 using Plugin.AudioRecorder;
 
 namespace ZenbeNix

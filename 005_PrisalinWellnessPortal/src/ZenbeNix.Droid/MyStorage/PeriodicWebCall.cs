@@ -8,6 +8,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using LUMISOFT.MyWellnessPortal.DataModel;
 
 namespace Prisalin.WellnessPortal.MyStorage
 {

@@ -1,8 +1,6 @@
 using LUMISOFT.MyWellnessPortal.Model;
 using LUMISOFT.MyWellnessPortal.ViewModels;
-using LUMISOFT.MyWellnessPortal.Views;
 using Prisalin.WellnessPortal.Extensions;
-using Prisalin.WellnessPortal.MyDataService;
 using Prisalin.WellnessPortal.MyHelper;
 using Prisalin.WellnessPortal.MyInterfaces;
 using Prisalin.WellnessPortal.MyModels;
@@ -18,7 +16,6 @@ using System.Text;
 using System.Threading.Tasks;
 using Syncfusion.SfRotator.XForms;
 using Xamarin.Essentials;
-using Shared.Entities;
 using Syncfusion.SfGauge.XForms;
 using Syncfusion.SfChart.XForms;
 using System.Net.Http;
@@ -46,11 +43,9 @@ using Syncfusion.Pdf.Graphics;
 using Syncfusion.Pdf.Parsing;
 using Plugin.Media.Abstractions;
 using Plugin.Media;
-using PrisalinChatService;
 using Syncfusion.SfTabView.XForms;
 using FormsControls.Base;
 using LUMISOFT.MyWellnessPortal.DataModel;
-using static Prisalin.WellnessPortal.MyModels.MyClinicalDocument;
 
 using Syncfusion.Cards.XForms;
 using Plugin.Calendars.Abstractions;

@@ -9,19 +9,12 @@ using Syncfusion.ListView.XForms;
 using System.Windows.Input;
 using Prisalin.WellnessPortal.Converters;
 using Prisalin.WellnessPortal.Enums;
-using PrisalinSoft.Media;
-using PrisalinSoft.Media.Camera;
-using PrisalinSoft.Media.FFMPG;
-using PrisalinSoft.Media.Wave;
 using LUMISOFT.MyWellnessPortal.Model;
-using LUMISOFT.MyWellnessPortal.FormControls;
 using System.IO;
 using Xamarin.Essentials;
-using Prisalin.WellnessPortal.Enums.LIveHelp;
 using Prisalin.WellnessPortal.MyModels.ProviderToken;
 using Prisalin.WellnessPortal.MyModels;
 using Prisalin.WellnessPortal.Extensions;
-using Prisalin.WellnessPortal.Controls;
 using FormsControls.Base;
 using Rg.Plugins.Popup.Extensions;
 using Plugin.Media.Abstractions;
@@ -33,11 +26,11 @@ using Matcha.BackgroundService;
 using Android.Content;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
-using LUMISOFT.MyWellnessPortal.My_Views;
 using LUMISOFT.MyWellnessPortal.My_Interfaces;
 using Android.Hardware.Camera2;
 using Com.OneSignal;
 using Lottie.Forms;
+using Prisalin.WellnessPortal.MyViewModels;
 
 namespace LUMISOFT.MyWellnessPortal.ViewModels
 {

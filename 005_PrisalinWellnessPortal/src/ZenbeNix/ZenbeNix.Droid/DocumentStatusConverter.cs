@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Text;
 using Android.Graphics;
-using AppModels;
 using FFImageLoading.Forms;
 using Xamarin.Forms;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using Xamarin.Forms;
 
 namespace LUMISOFT.MyWellnessPortal

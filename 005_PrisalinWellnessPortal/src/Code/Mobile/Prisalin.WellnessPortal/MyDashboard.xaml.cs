@@ -1,10 +1,11 @@
 using Prisalin.WellnessPortal.MyControls.Visual;
 using Prisalin.WellnessPortal.MyViews;
-using MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Prisalin.WellnessPortal.MyViewModels;
 
 namespace LUMISOFT.MyWellnessPortal
 {

@@ -12,7 +12,6 @@ using LUMISOFT.MyWellnessPortal.My_Templates.My_Mis;
 using Prisalin.WellnessPortal.MyControls.Visual;
 using Xamarin.Forms;
 using AsyncAwaitBestPractices.MVVM;
-using LUMISOFT.MyWellnessPortal.My_Templates.My_Dashboard;
 using System.Linq;
 using FM.IceLink;
 using System.ComponentModel;
@@ -21,7 +20,6 @@ using Prisalin.WellnessPortal.MyModels;
 using Prisalin.WellnessPortal.MyModels.Rpm;
 using ElvoTra;
 using PatientDemographic = LUMISOFT.MyWellnessPortal.Model.PatientDemographic;
-using LUMISOFT.MyWellnessPortal.ViewModels.WellCoreControls.ConnectionToCare;
 using Microsoft.AppCenter.Crashes;
 using System.IO;
 using Prisalin.WellnessPortal.Enums;
@@ -34,7 +32,6 @@ using Prisalin.WellnessPortal.MyStorage;
 using Prisalin.WellnessPortal.MyHelper.VirtualAppointment;
 using Prisalin.WellnessPortal.Extensions;
 using Newtonsoft.Json.Linq;
-using LUMISOFT.MyWellnessPortal.My_Templates.My_ChatComponents;
 
 namespace LUMISOFT.MyWellnessPortal.ViewModels
 {

@@ -1,4 +1,4 @@
-using LUMISOFT.MyWellnessPortal.MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.PopupLayout;
 using System;

@@ -1,9 +1,5 @@
-using Prisalin.WellnessPortal.MyBindingModels.BottomTabs;
-using Prisalin.WellnessPortal.MyCommands;
 using Prisalin.WellnessPortal.MyControls;
-using Prisalin.WellnessPortal.MyControls.GenericPopUps;
 using Prisalin.WellnessPortal.MyModels;
-using Prisalin.WellnessPortal.MyViewModels.MyPopUpViewModels;
 using Rg.Plugins.Popup.Extensions;
 using Syncfusion.XForms.Border;
 using System;

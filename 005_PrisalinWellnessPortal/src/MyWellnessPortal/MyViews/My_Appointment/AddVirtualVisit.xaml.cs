@@ -4,9 +4,9 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using LUMISOFT.MyWellnessPortal.MyCommon;
 using Syncfusion.SfCalendar.XForms;
 using Prisalin.WellnessPortal.MyHelper;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace LUMISOFT.MyWellnessPortal
 {

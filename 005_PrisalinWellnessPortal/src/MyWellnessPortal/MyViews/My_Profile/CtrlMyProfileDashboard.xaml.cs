@@ -4,9 +4,7 @@ using Xamarin.Forms.Xaml;
 
 using Rg.Plugins.Popup.Services;
 
-using Prisalin.WellnessPortal.MyViews.My_Plans.Constructor;
 
-using AppErrorLog;
 
 namespace LUMISOFT.MyWellnessPortal
 {

@@ -1,4 +1,5 @@
 using Prisalin.WellnessPortal.Fonts;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal.Enums
 {

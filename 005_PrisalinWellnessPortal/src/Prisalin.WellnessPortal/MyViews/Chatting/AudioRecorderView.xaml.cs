@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Prisalin.WellnessPortal.ViewModels.Chatting;
 using Plugin.AudioRecorder;
 using Plugin.SimpleAudioPlayer;
 using Rg.Plugins.Popup.Pages;

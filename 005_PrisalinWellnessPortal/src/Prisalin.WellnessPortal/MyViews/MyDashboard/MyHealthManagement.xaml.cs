@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using Prisalin.WellnessPortal.MyControls.Visual;
 using Prisalin.WellnessPortal.MyViews.My_Vitals.ReadingTemplate;
 using Prisalin.WellnessPortal.Enums;
-using Prisalin.WellnessPortal.MyViews.My_Vitals.My_Monitoring;
 namespace LUMISOFT.MyWellnessPortal
 {
     public partial class MyHealthManagement : ContentPage

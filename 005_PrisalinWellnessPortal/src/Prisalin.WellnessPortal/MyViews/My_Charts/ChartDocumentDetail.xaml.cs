@@ -4,6 +4,7 @@ using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace LUMISOFT.MyWellnessPortal
 {

@@ -1,9 +1,7 @@
-using Prisalin.WellnessPortal.Core.ThemeStyle;
 using Xamarin.Forms;
 using LUMISOFT.MyWellnessPortal;
 using Xamarin.Forms.Xaml;
 using Prisalin.WellnessPortal.MyControls;
-using Prisalin.WellnessPortal.Models;
 
 namespace Prisalin.WellnessPortal
 {

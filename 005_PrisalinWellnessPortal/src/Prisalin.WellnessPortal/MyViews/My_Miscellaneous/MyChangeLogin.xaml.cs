@@ -1,4 +1,3 @@
-using AppModels;
 
 using Syncfusion.SfGauge.XForms;
 
@@ -10,7 +9,6 @@ using System.Net.Http;
 using Newtonsoft.Json;
 
 
-using PrisalinChatService;
 using Syncfusion.XForms.BadgeView;
 
 

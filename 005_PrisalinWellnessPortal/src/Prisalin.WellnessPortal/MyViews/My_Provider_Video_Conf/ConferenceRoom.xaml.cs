@@ -1,6 +1,5 @@
 using Android.Content;
 
-using Chat;
 
 using FM.IceLink;
 

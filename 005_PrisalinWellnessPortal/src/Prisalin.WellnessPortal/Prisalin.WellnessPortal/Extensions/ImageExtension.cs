@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using PrisalinChatService;
 namespace Prisalin.WellnessPortal.Extensions
 {
     public static class ImageExtension

@@ -10,6 +10,7 @@ namespace Prisalin.WellnessPortal.Styles {
 	public partial class AppControlStyle : ResourceDictionary {
 
 		private sealed partial class mh {
+			internal AppControlStyle root; internal object[] parentValues;
 
 			internal object LoadDataTemplate() {
 				var nameScope = new NameScope();

@@ -2,7 +2,7 @@ using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LUMISOFT.MyWellnessPortal.MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using Syncfusion.XForms.Buttons;
 using Prisalin.WellnessPortal.MyModels;
 

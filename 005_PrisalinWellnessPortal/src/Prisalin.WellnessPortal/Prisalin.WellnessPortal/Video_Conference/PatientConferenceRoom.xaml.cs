@@ -1,5 +1,4 @@
 using System;
-using Chat;
 using Chat.WebSync4;
 using Prisalin.WellnessPortal.Fonts;
 using Syncfusion.XForms.TabView;

@@ -1,5 +1,3 @@
-using Prisalin.WellnessPortal.Models.Providers;
-using Prisalin.WellnessPortal.ViewModels.Providers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

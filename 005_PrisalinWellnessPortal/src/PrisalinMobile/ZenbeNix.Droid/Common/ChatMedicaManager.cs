@@ -41,7 +41,7 @@ namespace Prisalin.WellnessPortal
                 return;
 
             byte[] ThumbFile = null;
-            Utilities.GenerateThumbImage(file.Path, 1, out ThumbFile);
+            Utilities.GenerateThumbImage(file.Path, 1, ref ThumbFile);
 
             byte[] VideoFile = Utilities.ReadFully(file.GetStream());
             
@@ -166,7 +166,7 @@ namespace Prisalin.WellnessPortal
                     return;
 
                 byte[] ThumbFile = null;
-                Utilities.GenerateThumbImage(file.Path, 1, out ThumbFile);
+                Utilities.GenerateThumbImage(file.Path, 1, ref ThumbFile);
 
                 byte[] VideoFile = Utilities.ReadFully(file.GetStream());
 

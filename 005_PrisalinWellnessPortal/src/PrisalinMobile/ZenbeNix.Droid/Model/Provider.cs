@@ -1,6 +1,7 @@
 using System;
 using MvvmHelpers;
 using Newtonsoft.Json;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace LUMISOFT.MyWellnessPortal.Model
 {
@@ -113,11 +114,11 @@ namespace LUMISOFT.MyWellnessPortal.Model
         [JsonProperty("icdProviderID")]
         public long? IcdProviderId { get; set; }
         [JsonProperty("practice")]
-        public Practice Practice { get; set; }
+        public Practices Practice { get; set; }
 
         public string PictureUrl { get; internal set; }
         public string ProviderNameWithDegree { get; internal set; }
-        public string CityState { get; internal set; }
+        public string CityState { get; set; }
         public string SpecialityName { get; internal set; }
         public string Address { get; internal set; }
     }

@@ -4,7 +4,6 @@ namespace Prisalin.WellnessPortal.MyViews.My_Health_Information.SocialHxTemplate
     using System;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
-    using static Prisalin.WellnessPortal.ViewModels.VMPatientObservation;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DrugTemplate : ContentView

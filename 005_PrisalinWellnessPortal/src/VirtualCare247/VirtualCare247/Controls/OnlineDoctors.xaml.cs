@@ -1,10 +1,7 @@
 using FM;
 
-using Prisalin.WellnessPortal.Model;
-using Prisalin.WellnessPortal.MyModels.Calendar;
 using Prisalin.WellnessPortal.MyViewModels;
 using Prisalin.WellnessPortal.MyViews;
-using Prisalin.WellnessPortal.MyViews.Chat;
 using Prisalin.WellnessPortal.Styles;
 
 using Syncfusion.SfPopupLayout.XForms;

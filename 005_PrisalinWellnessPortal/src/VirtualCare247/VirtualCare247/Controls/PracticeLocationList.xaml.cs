@@ -1,10 +1,8 @@
 using FM;
 
-using Prisalin.WellnessPortal.Model;
 using Prisalin.WellnessPortal.MyControls.Visual;
 using Prisalin.WellnessPortal.MyModels;
 using Prisalin.WellnessPortal.MyModels.ProviderToken;
-using Prisalin.WellnessPortal.MyViews.Chat;
 using Prisalin.WellnessPortal.Styles;
 
 using LUMISOFT.MyWellnessPortal;

@@ -1,4 +1,3 @@
-using ZenbeNix.StaticModels;
 using Syncfusion.XForms.Shimmer;
 using Syncfusion.XForms.TabView;
 using Xamarin.Forms;

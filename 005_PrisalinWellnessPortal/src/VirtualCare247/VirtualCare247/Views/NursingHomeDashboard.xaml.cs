@@ -18,6 +18,7 @@ using Rg.Plugins.Popup.Services;
 using VirtualCare247.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace VirtualCare247.Views
 {

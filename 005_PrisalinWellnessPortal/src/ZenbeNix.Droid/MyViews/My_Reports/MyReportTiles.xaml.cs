@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
 namespace LUMISOFT.MyWellnessPortal
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
@@ -145,7 +146,7 @@ namespace LUMISOFT.MyWellnessPortal
         {
             try
             {
-                var report = e.ItemData as Reports;
+                var report = e.ItemData as DocumentsSchema;
 
                 if (MyWellness.AppMode.AppType == AppModeType.ALDANIX)
                 {
@@ -216,7 +217,7 @@ namespace LUMISOFT.MyWellnessPortal
         {
             try
             {
-                var report = (sender as Xamarin.Forms.View).BindingContext as Reports;
+                var report = (sender as Xamarin.Forms.View).BindingContext as DocumentsSchema;
 
                 if (report != null)
                 {

@@ -8,25 +8,18 @@ using Prisalin.WellnessPortal.MyModels;
 using Prisalin.WellnessPortal.MyModels.DataEntry;
 using Prisalin.WellnessPortal.MyViews;
 using Prisalin.WellnessPortal.MyViews.My_Vitals;
-using Prisalin.WellnessPortal.Services;
 using LUMISOFT.MyWellnessPortal;
 using LUMISOFT.MyWellnessPortal.Model;
 using Newtonsoft.Json.Linq;
-using Prisalin.WellnessPortal.MyViewModels.My_Vitals;
 using Rg.Plugins.Popup.Extensions;
 using Syncfusion.XForms.DataForm;
 using Xamarin.Forms;
 using static Prisalin.WellnessPortal.MyViewModels.VMBodyWeight;
 using DevicePlatform = Xamarin.Essentials.DevicePlatform;
-using LUMISOFT.MyWellnessPortal.Enums;
-using Prisalin.WellnessPortal.MyModels.Graphs;
-using LUMISOFT.MyWellnessPortal.LegacyHealthKit;
 using MvvmHelpers;
 using Newtonsoft.Json;
-using LUMISOFT.MyWellnessPortal.LegacyGoogleFit;
-using Prisalin.WellnessPortal.MyServices.Paths;
-using LUMISOFT.MyWellnessPortal.Services;
 using Xamarin.Essentials;
+using LUMISOFT.MyWellnessPortal.DataModel;
 
 namespace Prisalin.WellnessPortal.MyViewModels
 {
@@ -887,6 +880,6 @@ namespace Prisalin.WellnessPortal.MyViewModels
         }
     }
 
-    public enum TransactionMode { Add, Edit };
+    public enum TransactionMode { Add, Edit, Delete };
 
 }

@@ -7,7 +7,7 @@ using Syncfusion.XForms.Graphics;
 
 
 // prevent ambigues
-using Solid = AppModels.DocumentsSchema; // in using Syncfusion
+using Solid = LUMISOFT.MyWellnessPortal.DocumentsSchema; // in using Syncfusion
 
 namespace LUMISOFT.MyWellnessPortal
 {

@@ -4,7 +4,7 @@ namespace LUMISOFT.MyWellnessPortal.Model
     /// MODEL : PatientHealth
     /// DESCRIPTION : PatientHealth Model
     /// </summary>
-    public class PatientHealth
+    public partial class PatientHealth
     {
         public string Description { get; set; }
         public PatientHealth()

@@ -1,5 +1,4 @@
 using System;
-using LUMISOFT.MyWellnessPortal.My_Templates.Pages;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,3 @@
-using LUMISOFT.MyWellnessPortal.My_Templates.Pages;
-using LUMISOFT.MyWellnessPortal.My_Templates.PopupPages;
 using Prisalin.WellnessPortal.MyModels;
 using Plugin.Hud;
 using System;

@@ -1,8 +1,8 @@
 using Prisalin.WellnessPortal.Enums;
-using Prisalin.WellnessPortal.MyViews.My_Preventive_Care.Tiles;
 using LUMISOFT.MyWellnessPortal;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal.MyViews.My_Preventive_Care.Templates
 {

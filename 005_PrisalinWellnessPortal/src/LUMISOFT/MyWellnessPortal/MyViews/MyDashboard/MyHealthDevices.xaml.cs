@@ -1,4 +1,4 @@
-using MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

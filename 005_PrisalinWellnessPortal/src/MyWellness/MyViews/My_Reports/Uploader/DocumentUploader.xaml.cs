@@ -1,6 +1,5 @@
 using Prisalin.WellnessPortal.MyControls.Visual;
 using Prisalin.WellnessPortal.MyInterfaces;
-using Prisalin.WellnessPortal.MyModels.VisualModels;
 using Prisalin.WellnessPortal.MyViewModels;
 using Prisalin.WellnessPortal.MyViews.My_Reports.Uploader;
 using Plugin.Hud;
@@ -16,6 +15,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace LUMISOFT.MyWellnessPortal
 {

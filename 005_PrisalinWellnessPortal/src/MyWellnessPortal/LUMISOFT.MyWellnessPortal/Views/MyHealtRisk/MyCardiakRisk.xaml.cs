@@ -1,4 +1,3 @@
-using Prisalin.WellnessPortal.MyLocale;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

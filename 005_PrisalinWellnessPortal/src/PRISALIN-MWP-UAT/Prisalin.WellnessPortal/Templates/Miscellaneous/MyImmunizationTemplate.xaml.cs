@@ -1,8 +1,3 @@
-using AppModels;
-using LUMISOFT.Services;
-using LUMISOFT.Utilities;
-using LUMISOFT.ViewModels;
-using LUMISOFT.Views;
 using Syncfusion.XForms.ComboBox.Internal;
 using Xamarin.Forms;
 

@@ -1,7 +1,5 @@
-using LUMISOFT.MyWellnessPortal.AppModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LUMISOFT.MyWellnessPortal.Models;
 
 namespace LUMISOFT.MyWellnessPortal
 {

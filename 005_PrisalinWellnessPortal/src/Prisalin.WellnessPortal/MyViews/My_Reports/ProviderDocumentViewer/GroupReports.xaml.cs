@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LUMISOFT.MyWellnessPortal;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal.MyViews.My_Reports.ProviderDocumentViewer
 {

@@ -1,6 +1,7 @@
+using LUMISOFT.MyWellnessPortal;
 namespace Prisalin.WellnessPortal.MyViews.My_Reports.Uploader
 {
-    using LUMISOFT.MyWellnessPortal.MyWellness;
+    using static LUMISOFT.MyWellnessPortal.MyWellness;
     using Syncfusion.XForms.Buttons;
     using Syncfusion.XForms.ComboBox;
     using Syncfusion.XForms.Picker;

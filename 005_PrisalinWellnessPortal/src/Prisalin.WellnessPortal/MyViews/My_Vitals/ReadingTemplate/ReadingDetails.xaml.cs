@@ -4,17 +4,16 @@ using System.ComponentModel;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LUMISOFT.MyWellnessPortal.MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using LUMISOFT.MyWellnessPortal.Model;
-using LUMISOFT.MyWellnessPortal.Profiles;
 using Rg.Plugins.Popup.Extensions;
 using Newtonsoft.Json;
 using Xamarin.Essentials;
 using Syncfusion.DataSource;
 using Syncfusion.DataSource.Extensions;
-using LUMISOFT.MyWellnessPortal.Resources;
-using LUMISOFT.MyWellnessPortal.LocalDatabase;
+using ListSortDirection = Syncfusion.DataSource.ListSortDirection;
 using Prisalin.WellnessPortal.MyModels.DataEntry;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal.MyViews.My_Vitals.ReadingTemplate
 {

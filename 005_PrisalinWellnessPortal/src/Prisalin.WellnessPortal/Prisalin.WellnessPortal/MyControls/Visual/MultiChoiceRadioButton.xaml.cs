@@ -4,6 +4,7 @@ using System.Linq;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal.MyControls.Visual
 {

@@ -1,4 +1,3 @@
-using AppModels;
 using LUMISOFT.MyWellnessPortal;
 using Prisalin.WellnessPortal.Templates.MessagingTemplates.ChatRoom;
 using Xamarin.Forms;

@@ -2,10 +2,7 @@ using System;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;
 using System.Net.Http;
-using AppModels;
 using Prisalin.WellnessPortal.MyControls.Visual;
-using Prisalin.WellnessPortal.MyControls.Base;
-using Prisalin.WellnessPortal.MyViewModel;
 
 namespace LUMISOFT.MyWellnessPortal
 {

@@ -1,4 +1,3 @@
-using Prisalin.WellnessPortal.MyViews.MyMessages;
 using System;
 using System.Net.Http.Headers;
 using Xamarin.Essentials;

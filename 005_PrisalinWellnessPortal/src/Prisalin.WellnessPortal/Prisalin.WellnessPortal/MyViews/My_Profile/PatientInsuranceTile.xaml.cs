@@ -1,7 +1,8 @@
-using LUMISOFT.MyWellnessPortal.MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using Prisalin.WellnessPortal.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using LUMISOFT.MyWellnessPortal.Model;
 
 namespace Prisalin.WellnessPortal.MyViews.My_Profile
 {

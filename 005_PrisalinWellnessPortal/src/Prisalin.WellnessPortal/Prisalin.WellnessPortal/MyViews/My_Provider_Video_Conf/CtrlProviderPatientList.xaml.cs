@@ -3,6 +3,7 @@ using LUMISOFT.MyWellnessPortal;
 using Plugin.Hud;
 using Xamarin.Forms;
 using Prisalin.WellnessPortal.MyControls;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal.MyViews.My_Provider_Video_Conf
 {

@@ -1,8 +1,4 @@
 using Prisalin.WellnessPortal.Extensions;
-using Prisalin.WellnessPortal.Extensions.Constants;
-using Prisalin.WellnessPortal.Extensions.Services;
-using Prisalin.WellnessPortal.MyClasses;
-using Prisalin.WellnessPortal.MyClasses.Renders;
 using Prisalin.WellnessPortal.MyHelper;
 using Prisalin.WellnessPortal.MyStorage;
 using LUMISOFT.MyWellnessPortal;
@@ -21,6 +17,7 @@ using System.Runtime.CompilerServices;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal
 {

@@ -7,6 +7,7 @@ using Prisalin.WellnessPortal.MyHelper;
 using Syncfusion.ListView.XForms;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal
 {

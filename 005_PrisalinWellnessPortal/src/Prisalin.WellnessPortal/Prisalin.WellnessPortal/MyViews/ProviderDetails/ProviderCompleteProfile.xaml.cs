@@ -1,6 +1,6 @@
 using Android.Text;
 using LUMISOFT.MyWellnessPortal.Model;
-using LUMISOFT.MyWellnessPortal.MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using Prisalin.WellnessPortal.MyControls;
 using Newtonsoft.Json;
 using System;
@@ -9,6 +9,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal.MyViews.ProviderDetails
 {

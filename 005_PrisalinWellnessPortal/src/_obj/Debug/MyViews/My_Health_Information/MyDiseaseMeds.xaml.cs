@@ -1,10 +1,5 @@
 using Prisalin.WellnessPortal.MyViews.My_Health_Information.Templates;
 using LUMISOFT.MyWellnessPortal.Model;
-using LUMISOFT.MyWellnessPortal.Model.TypeDefModel;
-using LUMISOFT.MyWellnessPortal.VM.AccountVM;
-using LUMISOFT.MyWellnessPortal.VM.EnumVM;
-using LUMISOFT.MyWellnessPortal.VM.HelperVM;
-using LUMISOFT.MyWellnessPortal.VM.WellnessPortalVM.Wellness;
 using Syncfusion.DataSource;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;

@@ -1,5 +1,3 @@
-using LUMISOFT.MyWellnessPortal.VM.HelperVM;
-using LUMISOFT.MyWellnessPortal.VM.WellnessPortalVM.Wellness;
 using Syncfusion.SfRotator.XForms;
 using Syncfusion.XForms.TabView;
 using Xamarin.Forms;

@@ -13,7 +13,6 @@ using Forms = Xamarin.Forms.Forms;
 using Android.Support.V4.Content;
 using Android.Support.V4.Graphics.Drawable;
 using Android.Views;
-using LUMISOFT.System;
 
 [assembly: ExportRenderer(typeof(PrisalinMaterialButton), typeof(Prisalin.WellnessPortal.Droid.MyControls.PrisalinMaterialButtonRenderer))]
 namespace Prisalin.WellnessPortal.Droid.MyControls

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using Prisalin.WellnessPortal.MyConstant;
 using Prisalin.WellnessPortal.MyModels;
 using Xamarin.Forms;
 

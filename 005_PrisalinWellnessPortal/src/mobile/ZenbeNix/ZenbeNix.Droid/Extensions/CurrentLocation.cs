@@ -1,5 +1,6 @@
 using Prisalin.WellnessPortal.MyHelper;
-using Prisalin.WellnessPortal.MyModels.GeoCodeLocation;
+using Prisalin.WellnessPortal.MyModels;
+using static Prisalin.WellnessPortal.MyModels.GeoCodeLocation;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
@@ -8,6 +9,7 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Location = Xamarin.Essentials.Location;
+using ZenbeNix;
 
 namespace Prisalin.WellnessPortal.Extensions
 {

@@ -1,4 +1,3 @@
-using ZenbeNix.CustomControls.FormsControls;
 using System.ComponentModel;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;

@@ -48,7 +48,7 @@ namespace Prisalin.WellnessPortal.Extensions
             }
         }
 
-        public static T DeserializeJsonFromStream<T>(Stream stream)
+        public static T DeserializeJsonFromStream<T>(this Stream stream)
         {
             if (stream == null || stream.CanRead == false)
                 return default(T);
@@ -100,7 +100,7 @@ namespace Prisalin.WellnessPortal.Extensions
             return content;
         }
 
-        public static string LoadFile(TeleMessenger teleMessenger, bool IsThumbnail)
+        public static string LoadFile(this TeleMessenger teleMessenger, bool IsThumbnail)
         {
             string fileToWrite;
             var dataExt = JsonConvert.DeserializeObject<DataExtension>(teleMessenger.DocumentExtension);
@@ -153,7 +153,7 @@ namespace Prisalin.WellnessPortal.Extensions
             return localPath;
         }
 
-        public static async Task<string> SaveDocument(TeleMessenger teleMessenger, byte[] stream, string extension)
+        public static async Task<string> SaveDocument(this TeleMessenger teleMessenger, byte[] stream, string extension)
         {
             var dataExt = JsonConvert.DeserializeObject<DataExtension>(teleMessenger.DocumentExtension);
 

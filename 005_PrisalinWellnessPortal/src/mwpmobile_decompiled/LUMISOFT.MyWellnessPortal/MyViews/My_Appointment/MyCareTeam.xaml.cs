@@ -8,7 +8,6 @@ using System.Net.Http.Headers;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using LUMISOFT.MyWellnessPortal.Model;
-using Prisalin.WellnessPortal.MyControls.Dialogs;
 using Prisalin.WellnessPortal.MyControls.Visual;
 using Prisalin.WellnessPortal.MyViews.ProviderDetails;
 using Prisalin.WellnessPortal.Templates.Providers;
@@ -42,7 +41,7 @@ namespace LUMISOFT.MyWellnessPortal
             {
                 Text = "Close",
                 Priority = 1,
-                Command = new Command(async delegate
+                Command = new Command(async () =>
                 {
                    await this.Navigation.PopAsync();
                 })

@@ -32,7 +32,7 @@ namespace LUMISOFT.MyWellnessPortal
             ToolbarItem toolbar = new ToolbarItem
             {
                 Text = "Cancel",
-                Command = new Command(async delegate
+                Command = new Command(async () =>
                 {
                     await base.Navigation.PopAsync();
                 })

@@ -4,6 +4,7 @@ using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Buttons;
 using System;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace VirtualCare247.Controls
 {

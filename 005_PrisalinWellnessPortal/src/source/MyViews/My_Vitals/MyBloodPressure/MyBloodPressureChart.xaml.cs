@@ -1,5 +1,4 @@
 using Prisalin.WellnessPortal.MyControls;
-using Prisalin.WellnessPortal.ViewModels;
 using System.Collections.Specialized;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;

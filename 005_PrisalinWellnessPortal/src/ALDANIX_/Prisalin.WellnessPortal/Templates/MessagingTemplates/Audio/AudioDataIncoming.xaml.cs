@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Syncfusion.SfRangeSlider.XForms;
 using Prisalin.WellnessPortal.Extensions;
-using Prisalin.WellnessPortal.Services;
 
 namespace Prisalin.WellnessPortal.Templates.MessagingTemplates.Audio
 {

@@ -1,12 +1,12 @@
 using System;
 using LUMISOFT.MyWellnessPortal.ViewModels;
 using Prisalin.WellnessPortal.Extensions;
-using Prisalin.WellnessPortal.MyWellness.VmModels;
-using LUMISOFT.MyWellnessPortal.MyWellness;
+using static LUMISOFT.MyWellnessPortal.MyWellness;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Prisalin.WellnessPortal.Enums;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace Prisalin.WellnessPortal.MyControls.Visual.GaugeButtons
 {

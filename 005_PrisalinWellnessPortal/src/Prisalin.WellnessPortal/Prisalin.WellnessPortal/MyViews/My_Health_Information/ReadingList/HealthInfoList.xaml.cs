@@ -1,5 +1,4 @@
 using Prisalin.WellnessPortal.Enums;
-using LUMISOFT.MyWellnessPortal.MyViews.My_Health_Information;
 using Prisalin.WellnessPortal.MyViews.My_Health_Information.Templates;
 using Prisalin.WellnessPortal.Templates.Miscellaneous;
 using Syncfusion.DataSource;

@@ -1,5 +1,4 @@
 using LUMISOFT.MyWellnessPortal;
-using Prisalin.WellnessPortal.CommonViews;
 using Syncfusion.XForms.ProgressBar;
 using System;
 using Xamarin.Essentials;
@@ -7,7 +6,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Prisalin.WellnessPortal.MyControls;
 using FFImageLoading.Forms;
-using AppModels;
 
 namespace Prisalin.WellnessPortal.Templates.MessagingTemplates.Image
 {

@@ -1,4 +1,3 @@
-using LUMISOFT.MyWellnessPortal.DAL;
 using LUMISOFT.MyWellnessPortal.Model; 
 using Newtonsoft.Json;
 using Syncfusion.XForms.Buttons;
@@ -8,7 +7,6 @@ using System.Linq;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LUMISOFT.MyWellnessPortal.ViewModel.Account;
 
 namespace LUMISOFT.MyWellnessPortal
 {

@@ -2,9 +2,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using LUMISOFT.MyWellnessPortal.MyViewModels;
-using LUMISOFT.MyWellnessPortal.Views;
 using Prisalin.WellnessPortal.Extensions;
-using Prisalin.WellnessPortal.MyControls.Dialogues;
 using Plugin.Hud;
 using System.Threading.Tasks;
 using PrisalinSoft.MyWellnessPortal.SharedPush;
@@ -15,6 +13,7 @@ namespace LUMISOFT.MyWellnessPortal
 {
     public partial class WelcomeScreen : ContentPage
     {
+        UserDeviceDetail userDeviceDetail = new UserDeviceDetail();
         async void OnShare(object sender, EventArgs args)
 		{
             await Share.RequestAsync(new ShareTextRequest

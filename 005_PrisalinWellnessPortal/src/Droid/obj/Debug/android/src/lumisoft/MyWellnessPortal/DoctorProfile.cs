@@ -14,6 +14,7 @@ using Syncfusion.SfCalendar.XForms;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace LUMISOFT.MyWellnessPortal {
 	[XamlCompilation (XamlCompilationOptions.Compile)]

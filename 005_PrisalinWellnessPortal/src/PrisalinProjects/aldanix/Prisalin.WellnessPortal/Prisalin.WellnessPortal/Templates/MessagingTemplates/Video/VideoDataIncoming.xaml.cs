@@ -7,6 +7,7 @@ using Prisalin.WellnessPortal.MyHelper;
 using Prisalin.WellnessPortal.Extensions;
 using Newtonsoft.Json;
 using Prisalin.WellnessPortal.MyViewModels;
+using ZenbeNix;
 
 namespace Prisalin.WellnessPortal.Templates.MessagingTemplates.Video
 {

@@ -1,0 +1,14 @@
+namespace LUMISOFT.MyWellnessPortal.Model
+{
+    public class PatientSurgical
+    {
+        public int SurgicalID { get; set; }
+        public string Description { get; set; }
+        public string Surgeon { get; set; }
+        public string NameOfFacility { get; set; }
+        public string Address { get; set; }
+        public string PhoneNo { get; set; }
+        public string FaxNo { get; set; }
+        public string Comments { get; set; }
+    }
+}

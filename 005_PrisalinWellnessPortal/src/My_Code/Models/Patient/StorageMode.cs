@@ -1,0 +1,9 @@
+namespace Prisalin.WellnessPortal.Enums
+{
+    public enum StorageMode
+    {
+        CheckedInPatientName,
+        UserCredentials,
+        ProviderCredentials
+    }
+}

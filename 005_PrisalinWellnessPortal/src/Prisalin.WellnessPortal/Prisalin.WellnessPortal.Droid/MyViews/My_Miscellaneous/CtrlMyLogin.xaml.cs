@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using LUMISOFT.MyWellnessPortal.MyTemplates.My_Miscellaneous;
+using Prisalin.WellnessPortal.Enums;
+using Prisalin.WellnessPortal.MyModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LUMISOFT.MyWellnessPortal
+{
+    /// <summary>
+    /// The sign-in page: user id, password and the role (the roles the app's flavour offers); links to forgot password and registration.
+    /// </summary>
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CtrlMyLogin : ContentPage
+    {
+        public CtrlMyLogin(string backgroundImage)
+        {
+            InitializeComponent();
+            BackgroundImageSource = backgroundImage;
+            LblAppName.Text = MyWellness.AppName;
+            var roles = new List<LoginModeOption>();
+            if (MyWellness.AppMode.AppType != AppModeType.NHC247)
+                roles.Add(new LoginModeOption { Name = "Patient" });
+            roles.Add(new LoginModeOption { Name = "Provider" });
+            if (MyWellness.AppMode.AppType == AppModeType.NHC247)
+                roles.Add(new LoginModeOption { Name = "Nurse" });
+            RolePicker.ItemsSource = roles;
+            RolePicker.SelectedItem = roles.Find(r => r.Name == MyWellness.LoginMode) ?? roles[0];
+        }
+
+        async void OnLogin(object sender, EventArgs e)
+        {
+            var userId = EntryUserId.Text ?? "";
+            var password = EntryPassword.Text ?? "";
+            var role = ((LoginModeOption)RolePicker.SelectedItem).Name;
+            if (userId.Trim() == "" || password.Trim() == "")
+            {
+                await DisplayAlert(MyWellness.AppName, "Please enter your User ID and Password", "OK");
+                return;
+            }
+            if (role == "Patient")
+            {
+                MyWellness.ActiveUserMode = UserMode.Patient;
+                MyWellness.LoginMode = "Patient";
+                switch (await MyWellness.VMPracticeUserStatic.OnLogin(false, userId, password))
+                {
+                    case LoginResult.Accept:
+                        EntryPassword.Text = string.Empty;
+                        await Navigation.PushAsync(new WelcomeScreen());
+                        break;
+                    case LoginResult.PendingProfile:
+                        await Navigation.PushAsync(new PendingUserProfile());
+                        break;
+                    case LoginResult.NetworkIssue:
+                        await DisplayAlert(MyWellness.AppName, "Please check your internet connection", "OK");
+                        break;
+                    default:
+                        await DisplayAlert(MyWellness.AppName, "Invalid User Name and Password", "OK");
+                        break;
+                }
+                return;
+            }
+            MyWellness.ActiveUserMode = role == "Nurse" ? UserMode.Nurse : UserMode.Provider;
+            MyWellness.LoginMode = role == "Nurse" ? "Nursing Home" : "Provider";
+            await MyWellness.VMPracticeUserStatic.OnLoginProvider(userId, password);
+            if (MyWellness._ProviderAuthTokenDetail.AccessToken != null)
+                EntryPassword.Text = string.Empty;
+        }
+
+        async void OnForgotPassword(object sender, EventArgs e)
+        {
+            await Navigation.PushAsync(new ForgotPassword());
+        }
+
+        async void OnRegister(object sender, EventArgs e)
+        {
+            await Navigation.PushAsync(new UserSubscription());
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Prisalin.WellnessPortal.MyControls.Visual
+{
+    public enum LocationSearchType
+    {
+        Clinics,
+        Pharmacies
+    }
+}

@@ -1,0 +1,101 @@
+// Stand-in for Android.Graphics(.Drawables), Android.Media, Android.Net and Android.Text of Xamarin.Android: colours,
+// bitmaps and drawables as values; MediaMetadataRetriever keeps its source and has no frames to give (no decoder);
+// Uri keeps its text; Html.FromHtml gives the text without its tags.
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+
+namespace Android.Graphics
+{
+    public struct Color
+    {
+        readonly int argb;
+
+        public Color(int argb) { this.argb = argb; }
+
+        public Color(int r, int g, int b, int a) : this((a & 0xFF) << 24 | (r & 0xFF) << 16 | (g & 0xFF) << 8 | (b & 0xFF)) { }
+
+        public static Color White => new Color(unchecked((int)0xFFFFFFFF));
+
+        public int ToArgb() => argb;
+    }
+
+    public class ColorFilter
+    {
+    }
+
+    public class Bitmap
+    {
+        public sealed class CompressFormat
+        {
+            CompressFormat() { }
+            public static CompressFormat Png { get; } = new CompressFormat();
+        }
+
+        /// <summary>There is no pixel data to encode: nothing is written.</summary>
+        public bool Compress(CompressFormat format, int quality, Stream stream) => false;
+    }
+}
+
+namespace Android.Graphics.Drawables
+{
+    public class Drawable
+    {
+        public global::Android.Graphics.ColorFilter ColorFilter { get; private set; }
+
+        public void SetColorFilter(global::Android.Graphics.ColorFilter colorFilter) => ColorFilter = colorFilter;
+    }
+}
+
+namespace Android.Media
+{
+    public class MediaMetadataRetriever
+    {
+        public string DataSource { get; private set; }
+
+        public void SetDataSource(string path) => DataSource = path;
+
+        /// <summary>No video decoder here: there is no frame, as when Android cannot read one.</summary>
+        public global::Android.Graphics.Bitmap GetFrameAtTime(long timeUs) => null;
+    }
+}
+
+namespace Android.Net
+{
+    public class Uri
+    {
+        readonly string text;
+
+        Uri(string text) { this.text = text; }
+
+        public static Uri Parse(string uriString) => new Uri(uriString);
+
+        public override string ToString() => text;
+    }
+}
+
+namespace Android.Text
+{
+    public interface ISpanned
+    {
+    }
+
+    public static class Html
+    {
+        sealed class Spanned : ISpanned
+        {
+            readonly string text;
+            public Spanned(string text) { this.text = text; }
+            public override string ToString() => text;
+        }
+
+        /// <summary>The text of the HTML: line and paragraph breaks kept, tags dropped, entities decoded.</summary>
+        public static ISpanned FromHtml(string source)
+        {
+            var text = Regex.Replace(source ?? "", @"<br\s*/?>", "\n", RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, @"</p\s*>", "\n\n", RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, @"<[^>]*>", "");
+            return new Spanned(WebUtility.HtmlDecode(text));
+        }
+    }
+}

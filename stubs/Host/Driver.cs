@@ -1,0 +1,285 @@
+// Stand-in for the Android host (MainActivity and the user's fingers): creates the app of a flavour with the
+// platform services, points every server setting at the replacement server, runs OnStart, shows the current page as
+// text and performs the user's actions (tap, type, pick, answer, back, tick).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using LUMISOFT.MyWellnessPortal;
+using LUMISOFT.MyWellnessPortal.MyViewModels;
+using Xamarin.Forms;
+
+namespace Prisalin.Host
+{
+    public class Driver
+    {
+        public Application App { get; private set; }
+        public MultiMediaPicker Picker { get; } = new MultiMediaPicker();
+        public UiThread Ui { get; } = new UiThread();
+        public TimeSpan Quiet { get; set; } = TimeSpan.FromMilliseconds(400);
+
+        /// <summary>Every address the app calls goes to the replacement server.</summary>
+        public static void PointAt(string server)
+        {
+            server = server.TrimEnd('/');
+            MyWellness.WebURI = server;
+            WeatherViewModel.WeatherURI = server;
+        }
+
+        /// <summary>Does what MainActivity does: platform services, then the App of the flavour, then OnStart.</summary>
+        public static Driver Start(string flavour, string server, string dataFolder)
+        {
+            PointAt(server);
+            if (dataFolder != null)
+                DataBaseAccess.DataFolder = dataFolder;
+            DependencyService.Register<DataBaseAccess>();
+            DependencyService.Register<SaveAndLoad>();
+            var driver = new Driver();
+            HostBridge.MainThread = driver.Ui;
+            driver.Ui.Run(() =>
+            {
+                driver.App = flavour == "patient" ? new ZenbeNix.PatientApp(driver.Picker) : (Application)new ZenbeNix.App(driver.Picker);
+                HostBridge.Start(driver.App);
+            }, driver.Quiet);
+            return driver;
+        }
+
+        public void Do(Action action) => Ui.Run(action, Quiet);
+
+        // ---- what the user sees ----
+
+        public Page Page => (Page)PopupTop ?? App.CurrentPage;
+
+        static Page PopupTop
+        {
+            get
+            {
+                var stack = Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack;
+                return stack.Count > 0 ? stack[stack.Count - 1] : null;
+            }
+        }
+
+        public HostDialog Dialog => HostBridge.PendingDialog;
+
+        int dialogsSeen;
+
+        public string Render()
+        {
+            var text = new StringBuilder();
+            var page = Page;
+            text.AppendLine($"== {page?.GetType().Name} \"{page?.Title}\"");
+            foreach (var item in page?.ToolbarItems ?? new List<ToolbarItem>())
+                text.AppendLine($"  [toolbar] {item.Text}");
+            if (page != null)
+                Write(page, text, 1);
+            // the alerts shown since the last look; an open question waits for "answer"
+            foreach (var dialog in HostBridge.Dialogs.Skip(dialogsSeen).Concat(Dialog != null && HostBridge.Dialogs.IndexOf(Dialog) < dialogsSeen ? new[] { Dialog } : new HostDialog[0]))
+                text.AppendLine($"!! {dialog.Title}: {dialog.Message} [{string.Join(" | ", dialog.Buttons.Where(b => b != null))}]{(dialog.IsAnswered ? "" : " (answer)")}");
+            dialogsSeen = HostBridge.Dialogs.Count;
+            return text.ToString();
+        }
+
+        static void Write(Element element, StringBuilder text, int depth)
+        {
+            foreach (var child in Children(element))
+            {
+                if (child is VisualElement visual && !visual.IsVisible)
+                    continue;
+                var line = Describe(child);
+                var next = depth;
+                if (line != null)
+                {
+                    text.Append(' ', depth * 2).AppendLine(line);
+                    next = depth + 1;
+                }
+                Write(child, text, next);
+            }
+        }
+
+        static IEnumerable<Element> Children(Element element) =>
+            element is Label label && label.FormattedText != null ? Enumerable.Empty<Element>() : element.LogicalChildren.Where(c => c != null && !(c is Page && element is NavigationPage));
+
+        /// <summary>One line for what a user would notice: a text, a field, a control; containers are not shown.</summary>
+        static string Describe(Element element)
+        {
+            var name = element.StyleId != null ? "#" + element.StyleId + " " : "";
+            switch (element)
+            {
+                case Entry entry:
+                    return $"{name}[entry {entry.Placeholder}] {(entry.IsPassword ? new string('*', (entry.Text ?? "").Length) : entry.Text)}";
+                case Editor editor:
+                    return $"{name}[editor] {editor.Text}";
+                case Picker picker:
+                    return $"{name}[picker {picker.Title}] {picker.ItemDisplayText(picker.SelectedItem)} ({string.Join(", ", (picker.ItemsSource ?? new object[0]).Cast<object>().Select(picker.ItemDisplayText))})";
+                case Button button:
+                    return $"{name}[button] {button.Text}";
+                case Label label:
+                    var shown = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+                    return string.IsNullOrWhiteSpace(shown) ? null : $"{name}{shown}{(Tappable(label) ? " (tap)" : "")}";
+                case Image image:
+                    return element.StyleId != null || Tappable(image) ? $"{name}[image]{(Tappable(image) ? " (tap)" : "")}" : null;
+            }
+            var text = TextOf(element);
+            if (!string.IsNullOrWhiteSpace(text))
+                return $"{name}[{element.GetType().Name}] {text}";
+            return element.StyleId != null && !(element is Layout) ? $"{name}[{element.GetType().Name}]" : null;
+        }
+
+        /// <summary>The Text (or Title) a control of another library shows, if it has one.</summary>
+        static string TextOf(Element element)
+        {
+            var property = element.GetType().GetProperty("Text", BindingFlags.Public | BindingFlags.Instance);
+            return property?.PropertyType == typeof(string) ? (string)property.GetValue(element) : null;
+        }
+
+        static bool Tappable(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
+
+        // ---- finding ----
+
+        IEnumerable<Element> Visible(Element root)
+        {
+            foreach (var child in Children(root))
+            {
+                if (child is VisualElement visual && !visual.IsVisible)
+                    continue;
+                yield return child;
+                foreach (var d in Visible(child))
+                    yield return d;
+            }
+        }
+
+        /// <summary>An element of the current page by its name (x:Name), or else by the text it shows.</summary>
+        public Element Find(string key)
+        {
+            var page = Page;
+            var all = new List<Element>(page.ToolbarItems);
+            all.AddRange(Visible(page));
+            return all.FirstOrDefault(e => e.StyleId == key)
+                ?? all.FirstOrDefault(e => ShownText(e) == key)
+                ?? all.FirstOrDefault(e => ShownText(e)?.Contains(key, StringComparison.OrdinalIgnoreCase) == true)
+                ?? throw new InvalidOperationException($"nothing named or showing \"{key}\" on {page.GetType().Name}");
+        }
+
+        static string ShownText(Element element) => element switch
+        {
+            Label label => label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text,
+            MenuItem item => item.Text,
+            _ => TextOf(element),
+        };
+
+        // ---- acting ----
+
+        /// <summary>Taps an element: a button, a toolbar item, a list row, or whatever carries a tap gesture up its parents.</summary>
+        public void Tap(string key)
+        {
+            var target = Find(key);
+            Do(() => TapElement(target));
+        }
+
+        static void TapElement(Element target)
+        {
+            for (var e = target; e != null; e = e.Parent)
+            {
+                if (TryHostAction(e, "SendClicked") || TryHostAction(e, "Activate"))
+                    return;
+                if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
+                {
+                    tap.SendTapped(view);
+                    return;
+                }
+                if (e.Parent != null && TryTapRow(e.Parent, e))
+                    return;
+            }
+            throw new InvalidOperationException($"{target.GetType().Name} can't be tapped");
+        }
+
+        static bool TryHostAction(Element element, string method)
+        {
+            var action = element.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, System.Type.EmptyTypes, null);
+            if (action == null)
+                return false;
+            action.Invoke(element, null);
+            return true;
+        }
+
+        /// <summary>A row of a list control: the list is told its row <paramref name="row"/> was tapped.</summary>
+        static bool TryTapRow(Element list, Element row)
+        {
+            if (list is ListView listView)
+            {
+                var index = listView.Cells.ToList().IndexOf(row as Cell);
+                if (index < 0)
+                    return false;
+                listView.NotifyRowTapped(index);
+                return true;
+            }
+            var rows = list.GetType().GetProperty("ItemViews")?.GetValue(list) as IList;
+            var tapRow = list.GetType().GetMethod("TapItem", new[] { typeof(int) });
+            if (rows == null || tapRow == null || !rows.Contains(row))
+                return false;
+            tapRow.Invoke(list, new object[] { rows.IndexOf(row) });
+            return true;
+        }
+
+        public void Type(string key, string text)
+        {
+            var target = Find(key);
+            Do(() =>
+            {
+                switch (target)
+                {
+                    case InputView input:
+                        input.Text = text;
+                        break;
+                    default:
+                        var property = target.GetType().GetProperty("Text") ?? throw new InvalidOperationException($"can't type into {target.GetType().Name}");
+                        property.SetValue(target, text);
+                        break;
+                }
+            });
+        }
+
+        /// <summary>Chooses an item of a picker by the text it shows.</summary>
+        public void Pick(string key, string itemText)
+        {
+            var target = Find(key);
+            Do(() =>
+            {
+                if (target is Picker picker)
+                {
+                    picker.SelectedItem = picker.ItemsSource.Cast<object>().First(i => picker.ItemDisplayText(i) == itemText);
+                    return;
+                }
+                throw new InvalidOperationException($"can't pick in {target.GetType().Name}");
+            });
+        }
+
+        public void Answer(string choice)
+        {
+            var dialog = Dialog ?? throw new InvalidOperationException("no alert is open");
+            Do(() => dialog.Respond(dialog.Buttons.FirstOrDefault(b => string.Equals(b, choice, StringComparison.OrdinalIgnoreCase)) ?? choice));
+        }
+
+        public void Back()
+        {
+            Do(async () =>
+            {
+                if (PopupTop != null)
+                    await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync();
+                else if (App.MainPage.Navigation.ModalStack.Count > 0)
+                    await App.MainPage.Navigation.PopModalAsync();
+                else
+                    await App.MainPage.Navigation.PopAsync();
+            });
+        }
+
+        /// <summary>Runs the background tasks and timers once, as time passing would.</summary>
+        public void Tick() => Do(async () =>
+        {
+            await Matcha.BackgroundService.BackgroundAggregatorService.Tick();
+            HostBridge.TickTimers();
+        });
+    }
+}

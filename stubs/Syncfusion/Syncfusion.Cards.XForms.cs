@@ -1,0 +1,6 @@
+// Stand-in for Syncfusion's Syncfusion.Cards.XForms namespace (paid, not served): the project only imports or declares it
+// (C# using / XAML xmlns) and uses none of its types, so it only has to exist.
+namespace Syncfusion.Cards.XForms
+{
+    internal static class NamespaceMarker { }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using Prisalin.Host;
+using Xunit;
+
+namespace WellnessPortal.Tests
+{
+    /// <summary>The replacement server on a free loopback port, with a copy of the sample data folder.</summary>
+    public sealed class PortalFixture : IDisposable
+    {
+        public PortalServer.Server Server { get; }
+
+        public PortalFixture()
+        {
+            var sample = Path.Combine(RepoRoot(), "stubs", "PortalServer", "SampleData");
+            var data = NewFolder();
+            CopyFolder(sample, data);
+            Server = PortalServer.Server.Start(dataDir: data);
+        }
+
+        /// <summary>The app as the host starts it: a flavour, on a fresh device folder.</summary>
+        public Driver StartApp(string flavour = "nhc247") => Driver.Start(flavour, Server.BaseUrl, NewFolder());
+
+        public static string NewFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "prisalin-tests", Guid.NewGuid().ToString("N"))).FullName;
+
+        static string RepoRoot()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "WellnessPortal.sln")))
+                dir = dir.Parent;
+            return dir.FullName;
+        }
+
+        static void CopyFolder(string from, string to)
+        {
+            foreach (var file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                var target = Path.Combine(to, Path.GetRelativePath(from, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+        }
+
+        public void Dispose() => Server.Dispose();
+    }
+
+    // every test that starts the app shares its static state: they run one at a time
+    [CollectionDefinition("App")]
+    public class AppCollection : ICollectionFixture<PortalFixture> { }
+}

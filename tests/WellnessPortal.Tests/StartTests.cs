@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using LUMISOFT.MyWellnessPortal;
+using Matcha.BackgroundService;
+using Xamarin.Forms;
+using Xunit;
+
+namespace WellnessPortal.Tests
+{
+    // Jobs J01–J04: launch, login per role, the welcome screen.
+    [Collection("App")]
+    public class StartTests
+    {
+        readonly PortalFixture portal;
+
+        public StartTests(PortalFixture portal) { this.portal = portal; }
+
+        static Prisalin.Host.Driver SignIn(Prisalin.Host.Driver app, string user, string password, string role = null)
+        {
+            app.Type("EntryUserId", user);
+            app.Type("EntryPassword", password);
+            if (role != null)
+                app.Pick("RolePicker", role);
+            app.Tap("BtnLogin");
+            return app;
+        }
+
+        [Fact]
+        public void Launch_MergesTheResourcesStartsTheBackgroundServiceAndShowsTheLogin()
+        {
+            var app = portal.StartApp();
+
+            Assert.IsType<CtrlMyLogin>(app.Page);
+            // one key from each dictionary App merges: colours, converters, fonts, icons, control styles (XAML and code)
+            foreach (var key in new[] { "PrimaryAppColor", "ProfileKey", "MedIcons", "Back", "YogaListViewControl", "TitleBarButtonTheme", "IconLabelStyle" })
+                Assert.True(app.App.Resources.ContainsKey(key), key);
+            Assert.True(BackgroundAggregatorService.IsStarted);
+            Assert.Contains(BackgroundAggregatorService.Tasks, t => t.GetType().Name == "PeriodicWebCall");
+        }
+
+        [Fact]
+        public void PatientLogin_GoesThroughTheWelcomeToTheMainDashboard()
+        {
+            var app = SignIn(portal.StartApp("patient"), "patient1", "Patient#123");
+            Assert.IsType<WelcomeScreen>(app.Page);
+
+            app.Tap("Please Enter");
+
+            var dashboard = Assert.IsType<MainDashboard>(app.Page);
+            Assert.Equal(1001, MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID);
+            Assert.Contains(MyWellness.VMPracticeUserStatic.DashboardItems, i => i.DisplayName == "My Symptom Advisor");
+        }
+
+        [Fact]
+        public void ProviderAndNurseLogins_ReachTheNursingHomeDashboard()
+        {
+            var provider = SignIn(portal.StartApp(), "drhale", "Provider#123");
+            provider.Tap("Please Enter");
+            Assert.IsType<VirtualCare247.Views.NursingHomeDashboard>(provider.Page);
+            Assert.Equal(UserMode.Provider, MyWellness.ActiveUserMode);
+
+            var nurse = SignIn(portal.StartApp(), "nurse1", "Nurse#123", "Nurse");
+            nurse.Tap("Please Enter");
+            Assert.IsType<ZenbeNix.Views.PracticeLocationList>(nurse.Page);
+            nurse.Tap("Sunrise Nursing Home - Maple Wing");
+            Assert.IsType<VirtualCare247.Views.NursingHomeDashboard>(nurse.Page);
+            Assert.Equal(21, MyWellness.VMProviderStatic.ActivePracticeLocation.PracticeLocationId);
+        }
+
+        [Fact]
+        public void WelcomeScreen_ShowsTheNameTheDateAndTheWeather()
+        {
+            var app = SignIn(portal.StartApp("patient"), "patient1", "Patient#123");
+
+            var shown = app.Render();
+            Assert.Contains("Maria Lopez", shown);
+            Assert.Contains(DateTime.Now.ToLongDateString(), shown);
+            Assert.Contains("68°F", shown);
+            Assert.Contains("clear sky", shown);
+        }
+
+        [Fact]
+        public void WrongPassword_ShowsTheAppsAlertAndStaysOnTheLogin()
+        {
+            var app = SignIn(portal.StartApp(), "drhale", "not-the-password");
+
+            Assert.IsType<CtrlMyLogin>(app.Page);
+            Assert.Equal("Invalid User Name and Password", HostBridge.Dialogs.Last().Message);
+        }
+    }
+}
