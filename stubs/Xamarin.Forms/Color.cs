@@ -58,6 +58,10 @@ namespace Xamarin.Forms
             var field = typeof(Color).GetField(value, BindingFlags.Public | BindingFlags.Static | BindingFlags.IgnoreCase);
             if (field != null && field.FieldType == typeof(Color))
                 return (Color)field.GetValue(null);
+            // the other named colours of Xamarin.Forms are the web colours
+            var named = System.Drawing.Color.FromName(value);
+            if (named.IsKnownColor)
+                return FromRgba(named.R, named.G, named.B, named.A);
             throw new FormatException("Not a colour: " + value);
         }
 

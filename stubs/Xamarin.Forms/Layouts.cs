@@ -165,6 +165,7 @@ namespace Xamarin.Forms
     public enum FlexAlignContent { Stretch, Center, Start, End, SpaceBetween, SpaceAround, SpaceEvenly }
     public enum FlexAlignItems { Stretch, Center, Start, End }
     public enum FlexWrap { NoWrap, Wrap, Reverse }
+    public enum FlexAlignSelf { Auto, Stretch, Center, Start, End }
 
     public class FlexLayout : Layout<View>
     {
@@ -175,6 +176,7 @@ namespace Xamarin.Forms
         public static readonly BindableProperty WrapProperty = BindableProperty.Create(nameof(Wrap), typeof(FlexWrap), typeof(FlexLayout), FlexWrap.NoWrap);
         public static readonly BindableProperty GrowProperty = BindableProperty.CreateAttached("Grow", typeof(float), typeof(FlexLayout), 0f);
         public static readonly BindableProperty BasisProperty = BindableProperty.CreateAttached("Basis", typeof(string), typeof(FlexLayout), null);
+        public static readonly BindableProperty AlignSelfProperty = BindableProperty.CreateAttached("AlignSelf", typeof(FlexAlignSelf), typeof(FlexLayout), FlexAlignSelf.Auto);
 
         public FlexDirection Direction { get => (FlexDirection)GetValue(DirectionProperty); set => SetValue(DirectionProperty, value); }
         public FlexJustify JustifyContent { get => (FlexJustify)GetValue(JustifyContentProperty); set => SetValue(JustifyContentProperty, value); }
@@ -186,6 +188,8 @@ namespace Xamarin.Forms
 
         public static float GetGrow(BindableObject bindable) => (float)bindable.GetValue(GrowProperty);
         public static void SetGrow(BindableObject bindable, float value) => bindable.SetValue(GrowProperty, value);
+        public static FlexAlignSelf GetAlignSelf(BindableObject bindable) => (FlexAlignSelf)bindable.GetValue(AlignSelfProperty);
+        public static void SetAlignSelf(BindableObject bindable, FlexAlignSelf value) => bindable.SetValue(AlignSelfProperty, value);
         public static string GetBasis(BindableObject bindable) => (string)bindable.GetValue(BasisProperty);
         public static void SetBasis(BindableObject bindable, string value) => bindable.SetValue(BasisProperty, value);
     }
@@ -268,5 +272,56 @@ namespace Xamarin.Forms
         public Color BorderColor { get => (Color)GetValue(BorderColorProperty); set => SetValue(BorderColorProperty, value); }
         public bool HasShadow { get => (bool)GetValue(HasShadowProperty); set => SetValue(HasShadowProperty, value); }
         public float CornerRadius { get => (float)GetValue(CornerRadiusProperty); set => SetValue(CornerRadiusProperty, value); }
+    }
+}
+
+namespace Xamarin.Forms
+{
+    /// <summary>Makes a layout's children from ItemsSource with ItemTemplate (one child per item, the item as its context).</summary>
+    public static class BindableLayout
+    {
+        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.CreateAttached("ItemsSource", typeof(System.Collections.IEnumerable), typeof(BindableLayout), null,
+            propertyChanged: (b, o, n) => Track((Layout<View>)b, (System.Collections.IEnumerable)o, (System.Collections.IEnumerable)n));
+        public static readonly BindableProperty ItemTemplateProperty = BindableProperty.CreateAttached("ItemTemplate", typeof(DataTemplate), typeof(BindableLayout), null,
+            propertyChanged: (b, o, n) => Refill((Layout<View>)b));
+
+        public static System.Collections.IEnumerable GetItemsSource(BindableObject b) => (System.Collections.IEnumerable)b.GetValue(ItemsSourceProperty);
+        public static void SetItemsSource(BindableObject b, System.Collections.IEnumerable value) => b.SetValue(ItemsSourceProperty, value);
+        public static DataTemplate GetItemTemplate(BindableObject b) => (DataTemplate)b.GetValue(ItemTemplateProperty);
+        public static void SetItemTemplate(BindableObject b, DataTemplate value) => b.SetValue(ItemTemplateProperty, value);
+
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Layout<View>, System.Collections.Specialized.NotifyCollectionChangedEventHandler> handlers =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Layout<View>, System.Collections.Specialized.NotifyCollectionChangedEventHandler>();
+
+        static void Track(Layout<View> layout, System.Collections.IEnumerable old, System.Collections.IEnumerable items)
+        {
+            if (old is System.Collections.Specialized.INotifyCollectionChanged oldObservable && handlers.TryGetValue(layout, out var handler))
+                oldObservable.CollectionChanged -= handler;
+            if (items is System.Collections.Specialized.INotifyCollectionChanged observable)
+            {
+                handlers.Remove(layout);
+                System.Collections.Specialized.NotifyCollectionChangedEventHandler refill = (s, e) => Refill(layout);
+                handlers.Add(layout, refill);
+                observable.CollectionChanged += refill;
+            }
+            Refill(layout);
+        }
+
+        static void Refill(Layout<View> layout)
+        {
+            layout.Children.Clear();
+            var items = GetItemsSource(layout);
+            if (items == null)
+                return;
+            foreach (var item in items)
+            {
+                var template = GetItemTemplate(layout);
+                if (template is DataTemplateSelector selector)
+                    template = selector.SelectTemplate(item, layout);
+                var view = template?.CreateContent() as View ?? new Label { Text = item?.ToString() };
+                view.BindingContext = item;
+                layout.Children.Add(view);
+            }
+        }
     }
 }
