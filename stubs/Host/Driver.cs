@@ -71,7 +71,7 @@ namespace Prisalin.Host
             var page = Page;
             text.AppendLine($"== {page?.GetType().Name} \"{page?.Title}\"");
             foreach (var item in page?.ToolbarItems ?? new List<ToolbarItem>())
-                text.AppendLine($"  [toolbar] {item.Text}");
+                text.AppendLine($"  [toolbar] {ShownText(item)}");
             if (page != null)
                 Write(page, text, 1);
             // the alerts shown since the last look; an open question waits for "answer"
@@ -98,8 +98,20 @@ namespace Prisalin.Host
             }
         }
 
-        static IEnumerable<Element> Children(Element element) =>
-            element is Label label && label.FormattedText != null ? Enumerable.Empty<Element>() : element.LogicalChildren.Where(c => c != null && !(c is Page && element is NavigationPage));
+        static IEnumerable<Element> Children(Element element)
+        {
+            switch (element)
+            {
+                case Label label when label.FormattedText != null:
+                    return Enumerable.Empty<Element>();
+                // a tab view and a rotator show their selected item only
+                case Syncfusion.XForms.TabView.SfTabView tabs:
+                    return tabs.Items.Skip(tabs.SelectedIndex).Take(1);
+                case Syncfusion.SfRotator.XForms.SfRotator rotator:
+                    return rotator.ItemViews.Skip(rotator.SelectedIndex).Take(1);
+            }
+            return element.LogicalChildren.Where(c => c != null && !(c is Page && element is NavigationPage));
+        }
 
         /// <summary>One line for what a user would notice: a text, a field, a control; containers are not shown.</summary>
         static string Describe(Element element)
@@ -121,6 +133,8 @@ namespace Prisalin.Host
                 case Image image:
                     return element.StyleId != null || Tappable(image) ? $"{name}[image]{(Tappable(image) ? " (tap)" : "")}" : null;
             }
+            if (element is Syncfusion.XForms.DataForm.SfDataForm form)
+                return name + "[form] " + string.Join("; ", FormItems(form).Select(i => $"{i.LabelText ?? i.Name}: {i.Value}"));
             var text = TextOf(element);
             if (!string.IsNullOrWhiteSpace(text))
                 return $"{name}[{element.GetType().Name}] {text}";
@@ -165,7 +179,7 @@ namespace Prisalin.Host
         static string ShownText(Element element) => element switch
         {
             Label label => label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text,
-            MenuItem item => item.Text,
+            MenuItem item => item.Text ?? (item.IconImageSource as FileImageSource)?.File,
             _ => TextOf(element),
         };
 
@@ -223,8 +237,19 @@ namespace Prisalin.Host
             return true;
         }
 
+        static IEnumerable<Syncfusion.XForms.DataForm.DataFormItem> FormItems(Syncfusion.XForms.DataForm.SfDataForm form) =>
+            form.Items.OfType<Syncfusion.XForms.DataForm.DataFormItem>().Where(i => i.IsVisible);
+
+        /// <summary>Types into an entry (by name or text), or into a form's field (by its label or name).</summary>
         public void Type(string key, string text)
         {
+            var field = Visible(Page).OfType<Syncfusion.XForms.DataForm.SfDataForm>()
+                .SelectMany(f => FormItems(f)).FirstOrDefault(i => i.LabelText == key || i.Name == key);
+            if (field != null)
+            {
+                Do(() => field.Value = text);
+                return;
+            }
             var target = Find(key);
             Do(() =>
             {

@@ -394,7 +394,16 @@ namespace Xamarin.Forms.Xaml.Internals
                             var dot = local.IndexOf('.');
                             if (dot > 0 && !child.Name.LocalName.StartsWith("x:"))
                             {
-                                PropertyElement(instance, element, child, local.Substring(dot + 1), setterTarget);
+                                var property = local.Substring(dot + 1);
+                                // as in Xamarin.Forms, a behavior attaches once the names of the whole file are known
+                                if (property == "Behaviors" && instance is VisualElement)
+                                {
+                                    var target = instance;
+                                    var behaviors = child;
+                                    deferred.Add(() => PropertyElement(target, element, behaviors, property, setterTarget));
+                                    continue;
+                                }
+                                PropertyElement(instance, element, child, property, setterTarget);
                                 continue;
                             }
                             content.Add(child);

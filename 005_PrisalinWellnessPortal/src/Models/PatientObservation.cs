@@ -9,6 +9,16 @@ namespace LUMISOFT.MyWellnessPortal.Model
     /// </summary>
     public class PatientObservation : ObservableObject
     {
+        /// <summary>A new reading of the signed-in patient, taken now, entered on this device.</summary>
+        public PatientObservation()
+        {
+            AppID = Guid.NewGuid();
+            PatientDemographicsID = MyWellness.VMPatientStatic?.SelectedPatient?.PatientDemographicsID ?? 0;
+            ReadingDate = DateTime.Now;
+            ReadingTime = DateTime.Now;
+            EntrySource = "Mobile";
+        }
+
         public long ReadingID { get; set; }
         public Guid AppID { get; set; }
         public long PatientDemographicsID { get; set; }
