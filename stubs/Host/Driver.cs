@@ -18,7 +18,7 @@ namespace Prisalin.Host
         public Application App { get; private set; }
         public MultiMediaPicker Picker { get; } = new MultiMediaPicker();
         public UiThread Ui { get; } = new UiThread();
-        public TimeSpan Quiet { get; set; } = TimeSpan.FromMilliseconds(400);
+        public TimeSpan Quiet { get; set; } = TimeSpan.FromMilliseconds(150);
 
         /// <summary>Every address the app calls goes to the replacement server.</summary>
         public static void PointAt(string server)
@@ -63,7 +63,7 @@ namespace Prisalin.Host
 
         public HostDialog Dialog => HostBridge.PendingDialog;
 
-        int dialogsSeen;
+        int dialogsSeen, requestsSeen;
 
         public string Render()
         {
@@ -78,6 +78,10 @@ namespace Prisalin.Host
             foreach (var dialog in HostBridge.Dialogs.Skip(dialogsSeen).Concat(Dialog != null && HostBridge.Dialogs.IndexOf(Dialog) < dialogsSeen ? new[] { Dialog } : new HostDialog[0]))
                 text.AppendLine($"!! {dialog.Title}: {dialog.Message} [{string.Join(" | ", dialog.Buttons.Where(b => b != null))}]{(dialog.IsAnswered ? "" : " (answer)")}");
             dialogsSeen = HostBridge.Dialogs.Count;
+            // what the app asked of the device (browser, share, dialer, maps …) since the last look
+            foreach (var request in Xamarin.Essentials.EssentialsHost.Requests.Skip(requestsSeen))
+                text.AppendLine("-> " + request);
+            requestsSeen = Xamarin.Essentials.EssentialsHost.Requests.Count;
             return text.ToString();
         }
 
@@ -133,6 +137,11 @@ namespace Prisalin.Host
                 case Image image:
                     return element.StyleId != null || Tappable(image) ? $"{name}[image]{(Tappable(image) ? " (tap)" : "")}" : null;
             }
+            if (element is MenuItem)
+                return null;
+            // the app's own buttons (ShareButton, ReadMoreButton …) show an icon only: they go by their type's name
+            if (element is ContentView && element.GetType().Name.EndsWith("Button") && element.GetType().Assembly == typeof(MyWellness).Assembly)
+                return $"{name}[{element.GetType().Name}]";
             if (element is Syncfusion.XForms.DataForm.SfDataForm form)
                 return name + "[form] " + string.Join("; ", FormItems(form).Select(i => $"{i.LabelText ?? i.Name}: {i.Value}"));
             var text = TextOf(element);
@@ -165,15 +174,20 @@ namespace Prisalin.Host
         }
 
         /// <summary>An element of the current page by its name (x:Name), or else by the text it shows.</summary>
-        public Element Find(string key)
+        public Element Find(string key) => Candidates(key).FirstOrDefault()
+            ?? throw new InvalidOperationException($"nothing named or showing \"{key}\" on {Page.GetType().Name}");
+
+        /// <summary>The elements a key may mean, best first: by name, by exact text, by type, by part of the text.</summary>
+        IEnumerable<Element> Candidates(string key)
         {
             var page = Page;
             var all = new List<Element>(page.ToolbarItems);
             all.AddRange(Visible(page));
-            return all.FirstOrDefault(e => e.StyleId == key)
-                ?? all.FirstOrDefault(e => ShownText(e) == key)
-                ?? all.FirstOrDefault(e => ShownText(e)?.Contains(key, StringComparison.OrdinalIgnoreCase) == true)
-                ?? throw new InvalidOperationException($"nothing named or showing \"{key}\" on {page.GetType().Name}");
+            return all.Where(e => e.StyleId == key)
+                .Concat(all.Where(e => ShownText(e) == key))
+                .Concat(all.Where(e => e.GetType().Name == key))
+                .Concat(all.Where(e => ShownText(e)?.Contains(key, StringComparison.OrdinalIgnoreCase) == true))
+                .Distinct().ToList();
         }
 
         static string ShownText(Element element) => element switch
@@ -188,12 +202,26 @@ namespace Prisalin.Host
         /// <summary>Taps an element: a button, a toolbar item, a list row, or whatever carries a tap gesture up its parents.</summary>
         public void Tap(string key)
         {
-            var target = Find(key);
+            // the first of the elements the key may mean that a user can tap
+            var target = Candidates(key).FirstOrDefault(CanTap) ?? Find(key);
             Do(() => TapElement(target));
+        }
+
+        static bool CanTap(Element target)
+        {
+            for (var e = target; e != null; e = e.Parent)
+                if (e is Button || e is MenuItem || e is Syncfusion.XForms.Buttons.SfButton || e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
+                    || e.Parent is ListView || e.Parent != null && e.Parent.GetType().GetProperty("ItemViews")?.GetValue(e.Parent) is IList rows && rows.Contains(e)
+                    || e is ContentView wrapper && wrapper.Content is Syncfusion.XForms.Buttons.SfButton)
+                    return true;
+            return false;
         }
 
         static void TapElement(Element target)
         {
+            // an app button (a ContentView around a button) is tapped on its button
+            if (target is ContentView wrapper && wrapper.Content != null && !(target is Syncfusion.XForms.Buttons.SfButton) && TryHostAction(wrapper.Content, "SendClicked"))
+                return;
             for (var e = target; e != null; e = e.Parent)
             {
                 if (TryHostAction(e, "SendClicked") || TryHostAction(e, "Activate"))
@@ -240,11 +268,26 @@ namespace Prisalin.Host
         static IEnumerable<Syncfusion.XForms.DataForm.DataFormItem> FormItems(Syncfusion.XForms.DataForm.SfDataForm form) =>
             form.Items.OfType<Syncfusion.XForms.DataForm.DataFormItem>().Where(i => i.IsVisible);
 
+        /// <summary>Whether the current page has an element or a form field of this name or text.</summary>
+        public bool Has(string key)
+        {
+            try
+            {
+                return FormField(key) != null || Find(key) != null;
+            }
+            catch (InvalidOperationException)
+            {
+                return false;
+            }
+        }
+
+        Syncfusion.XForms.DataForm.DataFormItem FormField(string key) => Visible(Page).OfType<Syncfusion.XForms.DataForm.SfDataForm>()
+            .SelectMany(f => FormItems(f)).FirstOrDefault(i => i.LabelText == key || i.Name == key);
+
         /// <summary>Types into an entry (by name or text), or into a form's field (by its label or name).</summary>
         public void Type(string key, string text)
         {
-            var field = Visible(Page).OfType<Syncfusion.XForms.DataForm.SfDataForm>()
-                .SelectMany(f => FormItems(f)).FirstOrDefault(i => i.LabelText == key || i.Name == key);
+            var field = FormField(key);
             if (field != null)
             {
                 Do(() => field.Value = text);
@@ -279,6 +322,14 @@ namespace Prisalin.Host
                 }
                 throw new InvalidOperationException($"can't pick in {target.GetType().Name}");
             });
+        }
+
+        /// <summary>Swipes the first visible rotator (or the named one) to its next item.</summary>
+        public void Swipe(string key = null)
+        {
+            var rotator = (key == null ? Visible(Page).OfType<Syncfusion.SfRotator.XForms.SfRotator>().FirstOrDefault() : Find(key) as Syncfusion.SfRotator.XForms.SfRotator)
+                ?? throw new InvalidOperationException("no rotator to swipe");
+            Do(() => rotator.SelectedIndex = (rotator.SelectedIndex + 1) % rotator.ItemViews.Count);
         }
 
         public void Answer(string choice)

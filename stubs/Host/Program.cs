@@ -10,9 +10,10 @@ namespace Prisalin.Host
         const string Help = @"commands:
   show                     the current page
   tap <name or text>       tap a button, link, toolbar item or list row
-  type <name> <text>       type into an entry
+  type <name> <text>       type into an entry or a form field
   pick <name> <item text>  choose an item of a picker
   answer <button>          answer the open alert
+  swipe [name]             show the next item of a rotator
   files <path> [path...]   the files the next picture pick returns
   back                     go back
   tick                     let the background tasks and timers run once
@@ -42,14 +43,15 @@ namespace Prisalin.Host
                         case "show": break;
                         case "tap": driver.Tap(rest); break;
                         case "type":
-                            var field = rest.Split(' ', 2);
-                            driver.Type(field[0], field.Length > 1 ? field[1] : "");
+                            var (field, text) = Split(driver, rest);
+                            driver.Type(field, text);
                             break;
                         case "pick":
-                            var choice = rest.Split(' ', 2);
-                            driver.Pick(choice[0], choice.Length > 1 ? choice[1] : "");
+                            var (list, item) = Split(driver, rest);
+                            driver.Pick(list, item);
                             break;
                         case "answer": driver.Answer(rest); break;
+                        case "swipe": driver.Swipe(rest == "" ? null : rest); break;
                         case "files": driver.Picker.NextFiles.AddRange(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries)); continue;
                         case "back": driver.Back(); break;
                         case "tick": driver.Tick(); break;
@@ -63,6 +65,19 @@ namespace Prisalin.Host
                 Console.Write(driver.Render());
             }
             return 0;
+        }
+
+        /// <summary>"Body Weight 172": the longest leading words that name something on the page, and the rest.</summary>
+        static (string key, string value) Split(Driver driver, string rest)
+        {
+            var words = rest.Split(' ');
+            for (int i = words.Length - 1; i > 1; i--)
+            {
+                var key = string.Join(" ", words.Take(i));
+                if (driver.Has(key))
+                    return (key, string.Join(" ", words.Skip(i)));
+            }
+            return (words[0], string.Join(" ", words.Skip(1)));
         }
     }
 }

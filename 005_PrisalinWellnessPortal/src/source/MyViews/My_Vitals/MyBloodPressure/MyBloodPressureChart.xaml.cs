@@ -1,5 +1,9 @@
+using LUMISOFT.MyWellnessPortal.Model;
 using Prisalin.WellnessPortal.MyControls;
+using System;
+using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Linq;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -12,16 +16,38 @@ namespace LUMISOFT.MyWellnessPortal
         public MyBloodPressureChart()
         {
             InitializeComponent();
+            MyWellness.VmObservationStatic.BloodPressure.CollectionChanged += BloodPressure_CollectionChanged;
+            SegmentedControl_SelectionChanged(null, null);
         }
 
 
         void BloodPressure_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            SegmentedControl_SelectionChanged(null, null);
         }
 
         void SegmentedControl_SelectionChanged(object sender, Syncfusion.XForms.Buttons.SelectionChangedEventArgs e)
         {
-            
+            SystolicSeries.ItemsSource = Points(reading => reading.Value1);
+            DiastolicSeries.ItemsSource = Points(reading => reading.Value2);
+        }
+
+        // today's readings by time, or the last year's averages by week, month or year
+        ObservableCollection<MyGraphModel> Points(Func<PatientObservation, decimal?> value)
+        {
+            var readings = MyWellness.VmObservationStatic.BloodPressure;
+            var lastYear = readings.Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate);
+            switch (BPSegmentedControl.SelectedIndex)
+            {
+                case 0:
+                    return new ObservableCollection<MyGraphModel>(readings.Where(d => d.ReadingDate >= DateTime.Now.Date).OrderBy(en => en.ReadingDate).GroupBy(en => en.ReadingDate.TimeOfDay).Select(en => new MyGraphModel { XValue = en.First().ReadingDate.ToString("hh:mm"), YValue = value(en.First()) }));
+                case 1:
+                    return new ObservableCollection<MyGraphModel>(lastYear.GroupBy(en => en.ReadingDate.DayOfYear / 7).Select(week => new MyGraphModel { XValue = $"Week: {week.Key}", YValue = week.Average(value) }));
+                case 2:
+                    return new ObservableCollection<MyGraphModel>(lastYear.GroupBy(en => en.ReadingDate.Month).Select(month => new MyGraphModel { XValue = month.First().ReadingDate.ToString("MMM"), YValue = month.Average(value) }));
+                default:
+                    return new ObservableCollection<MyGraphModel>(lastYear.GroupBy(en => en.ReadingDate.Year).Select(year => new MyGraphModel { XValue = year.First().ReadingDate.ToString("yyyy"), YValue = year.Average(value) }));
+            }
         }
     }
 }

@@ -70,6 +70,10 @@ namespace LUMISOFT.MyWellnessPortal {
                         case 3:
                             MyWellness.VMPatientObservationStatic.AddCommand.Execute(Prisalin.WellnessPortal.Enums.BindingModelType.RespiratoryRate);
                             break;
+                        case 4: // the body-weight tab's rotator shows the activity tile and chart at 3 and 4
+                            var bodyWeightIndex = ((MyBodyWeightContainer)HealthRiskTab.Items[4].Content).Index;
+                            MyWellness.VMPatientObservationStatic.AddCommand.Execute(bodyWeightIndex == 3 || bodyWeightIndex == 4 ? Prisalin.WellnessPortal.Enums.BindingModelType.Activity : Prisalin.WellnessPortal.Enums.BindingModelType.BodyWeight);
+                            break;
                     }
                 })
             };

@@ -14,6 +14,12 @@ namespace LUMISOFT.MyWellnessPortal
             var rotator = new SfRotator();
             var items = new List<SfRotatorItem>();
             
+            var temperatureTile = new SfRotatorItem
+            {
+                ItemContent = new MyTemperatureTile()
+            };
+            items.Add(temperatureTile);
+
             var temperatureChart = new SfRotatorItem
             {
                 ItemContent = new MyTemperatureChart()

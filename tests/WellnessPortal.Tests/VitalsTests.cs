@@ -1,0 +1,121 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using LUMISOFT.MyWellnessPortal;
+using LUMISOFT.MyWellnessPortal.DataModel;
+using Prisalin.WellnessPortal.MyViews.My_Vitals;
+using Xamarin.Forms;
+using Xunit;
+
+namespace WellnessPortal.Tests
+{
+    // Jobs J13–J16, J18 and N2–N4: readings entered on the data-entry form, the offline write queue to the server.
+    [Collection("App")]
+    public class VitalsTests
+    {
+        readonly PortalFixture portal;
+
+        public VitalsTests(PortalFixture portal) { this.portal = portal; }
+
+        Prisalin.Host.Driver Biometrics(string tile)
+        {
+            var app = portal.StartApp("patient");
+            app.Type("EntryUserId", "patient1");
+            app.Type("EntryPassword", "Patient#123");
+            app.Tap("BtnLogin");
+            app.Tap("Please Enter");
+            app.Tap("My Biometrics");
+            app.Tap(tile);
+            return app;
+        }
+
+        static void Enter(Prisalin.Host.Driver app, params (string field, string value)[] values)
+        {
+            app.Tap("plus");
+            Assert.IsType<VitalDataEntry>(app.Page);
+            foreach (var (field, value) in values)
+                app.Type(field, value);
+            app.Tap("Update");
+        }
+
+        string ServerObservations() => new HttpClient().GetStringAsync(portal.Server.BaseUrl + "/api/PatientObservations?PatientDemographicsID=1001").Result;
+
+        [Fact]
+        public void BloodPressure_ShowsOnTheTileAndReachesTheServerWhenTheQueueRuns()
+        {
+            var app = Biometrics("My Blood Pressure");
+            Enter(app, ("Systolic", "131"), ("Diastolic", "86"));
+
+            Assert.IsType<LUMISOFT.MyWellnessPortal.MyBiometrics>(app.Page);
+            Assert.Equal(131m, MyWellness.VmObservationStatic.CurrentBloodPressure.Value1);
+            Assert.Single(MyWellness.Database.ReadAllItems());
+
+            app.Tick();
+
+            Assert.Empty(MyWellness.Database.ReadAllItems());
+            Assert.Contains("\"Value1\":131", ServerObservations());
+            Assert.Contains("131", new HttpClient().GetStringAsync(portal.Server.BaseUrl + "/api/EventLoggers").Result);
+        }
+
+        [Fact]
+        public void Temperature_HasATileAndItsHistoryList()
+        {
+            var app = Biometrics("My Temperature");
+            Enter(app, ("Body Temperature", "99.1"));
+
+            Assert.Contains("99.1", app.Render());
+            app.Tap("List");
+            var history = Assert.IsType<Prisalin.WellnessPortal.MyViews.My_Vitals.ReadingTemplate.ReadingDetails>(app.Page);
+            Assert.Contains("99.1", app.Render());
+        }
+
+        [Fact]
+        public void BodyWeight_GivesBmiAndActivityIsAddedFromItsTile()
+        {
+            var app = Biometrics("My Body Weight");
+            Enter(app, ("Body Weight", "172"));
+            Assert.Equal("29.52 Kg/m²", MyWellness.VMBodyWeightStatic.BMI);
+
+            app.Swipe();
+            app.Swipe();
+            app.Swipe();
+            Enter(app, ("Body Activity", "350"));
+            Assert.Equal(350m, MyWellness.VmObservationStatic.CurrentPatientActivity.Value1);
+        }
+
+        [Fact]
+        public void ShareButton_SharesTheCurrentReading()
+        {
+            var app = Biometrics("My Pulse");
+            Enter(app, ("Heart Rate", "72"));
+
+            app.Tap("ShareButton");
+
+            Assert.Contains(Xamarin.Essentials.EssentialsHost.Requests, r => r.Contains("My current Heart Rate is 72"));
+        }
+
+        [Fact]
+        public void Form_WithAnEmptyRequiredValue_DoesNotSave()
+        {
+            var app = Biometrics("My Pulse");
+            Enter(app);
+
+            Assert.IsType<VitalDataEntry>(app.Page);
+            Assert.Empty(MyWellness.Database.ReadAllItems());
+        }
+
+        [Fact]
+        public void Queue_KeepsARecordTheServerRefuses_AndDropsTheOnesItTakes()
+        {
+            var app = Biometrics("My Pulse");
+            Enter(app, ("Heart Rate", "70"));
+            var refused = new PatientRecordPendingRecords { AppID = Guid.NewGuid(), EntryMode = "PUT", EntityName = "PatientObservations", ExternalID = 1, Data = "not json" };
+            MyWellness.Database.CreateItem(refused);
+
+            app.Tick();
+
+            Assert.Equal(refused.AppID, Assert.Single(MyWellness.Database.ReadAllItems()).AppID);
+            Assert.Contains("\"Value1\":70", ServerObservations());
+        }
+    }
+}
