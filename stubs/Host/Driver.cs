@@ -25,6 +25,7 @@ namespace Prisalin.Host
         {
             server = server.TrimEnd('/');
             MyWellness.WebURI = server;
+            MyWellness.MobileApiURI = MyWellness.SchedulingApiURI = MyWellness.WebPortalURI = server;
             WeatherViewModel.WeatherURI = server;
         }
 
@@ -71,7 +72,7 @@ namespace Prisalin.Host
             var page = Page;
             text.AppendLine($"== {page?.GetType().Name} \"{page?.Title}\"");
             foreach (var item in page?.ToolbarItems ?? new List<ToolbarItem>())
-                text.AppendLine($"  [toolbar] {item.Text}");
+                text.AppendLine($"  [toolbar] {ShownText(item)}");
             if (page != null)
                 Write(page, text, 1);
             // the alerts shown since the last look; an open question waits for "answer"
@@ -119,7 +120,7 @@ namespace Prisalin.Host
                     var shown = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     return string.IsNullOrWhiteSpace(shown) ? null : $"{name}{shown}{(Tappable(label) ? " (tap)" : "")}";
                 case Image image:
-                    return element.StyleId != null || Tappable(image) ? $"{name}[image]{(Tappable(image) ? " (tap)" : "")}" : null;
+                    return element.StyleId != null || Tappable(image) ? $"{name}[image{(image.Source is FileImageSource file ? " " + file.File : "")}]{(Tappable(image) ? " (tap)" : "")}" : null;
             }
             var text = TextOf(element);
             if (!string.IsNullOrWhiteSpace(text))
@@ -165,7 +166,8 @@ namespace Prisalin.Host
         static string ShownText(Element element) => element switch
         {
             Label label => label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text,
-            MenuItem item => item.Text,
+            MenuItem item => item.Text ?? item.Icon?.File,
+            Image image => (image.Source as FileImageSource)?.File,
             _ => TextOf(element),
         };
 

@@ -83,6 +83,7 @@ namespace PortalServer
             });
             app.MapGet("/api/View_FindProvider/MyCareTeam", ctx => Json(ctx, CareTeam(store, PatientParam(ctx, store))));
             app.MapGet("/api/AppointmentSettingDetails/GetAppointmentSettingDetailid", ctx => Json(ctx, AppointmentSlots(ctx, store)));
+            app.MapGet("/api/View_PatientScheduledAppointment", ctx => Json(ctx, ScheduledAppointments(store, PatientParam(ctx, store))));
             app.MapGet("/api/TransationMasters", ctx => Q(ctx, "TranxID") != null ? Transaction(ctx, store) : List(ctx, store, "TransationMasters"));
 
             // ----- tele-messenger -----
@@ -492,6 +493,22 @@ namespace PortalServer
             ids.AddRange(store.Where("ScheduleAppointments", a => J.Matches(J.Get(a, "PatientDemographicsId"), patientId)).Select(a => J.Long(a, "ProviderId")));
             return Arr(ids.Where(i => i > 0).Distinct().Select(i => ProviderDoc(store, i)).Where(d => d != null));
         }
+
+        /// <summary>View_PatientScheduledAppointment rows: the patient's stored ScheduleAppointments with the provider and the location, newest first.</summary>
+        static JsonArray ScheduledAppointments(Store store, string patientId) =>
+            Arr(store.Where("ScheduleAppointments", a => J.Matches(J.Get(a, "PatientDemographicsId"), patientId)).Select(a =>
+            {
+                var provider = store.Get("Providers", J.Long(a, "ProviderId").ToString(CultureInfo.InvariantCulture));
+                var location = store.Get("PracticeLocations", J.Long(a, "PracticeLocationId").ToString(CultureInfo.InvariantCulture));
+                var row = new JsonObject();
+                foreach (var f in new[] { "AppointmentID", "Subject", "Complaint", "AppointmentStatusID", "ProviderID", "PracticeID", "PracticeLocationID", "PatientDemographicsID", "DateOfAppointment", "EntrySource", "StartTime", "EndTime", "AppointmentMode" })
+                    row[f] = J.Get(a, f)?.DeepClone();
+                row["ProviderFullName"] = J.Str(provider, "providerFullName");
+                row["DegreeDetails"] = J.Str(provider, "degreeDetails");
+                foreach (var f in new[] { "LocationName", "AddressLine1", "AddressLine2", "City", "State", "Zip", "Phone" })
+                    row[f] = J.Str(location, f);
+                return row;
+            }).OrderByDescending(r => J.Str(r, "StartTime"), StringComparer.Ordinal));
 
         /// <summary>Free slots for the coming days from AppointmentSettings (provider, location), minus booked ScheduleAppointments; times in UTC.</summary>
         static JsonArray AppointmentSlots(HttpContext ctx, Store store)

@@ -30,6 +30,10 @@ namespace LUMISOFT.MyWellnessPortal
 
         public static string WebURI { get; set; }
         public static string GoogleKey { get; set; } = "";
+        /// <summary>The hosts some pages call directly: the mobile API (care team), the scheduling API (appointment slots) and the web portal (device sign-in).</summary>
+        public static string MobileApiURI { get; set; } = "https://mobile-api.wellness.example";
+        public static string SchedulingApiURI { get; set; } = "https://api.wellnessportal.example";
+        public static string WebPortalURI { get; set; } = "https://wellness-portal.example";
         public static double ScreenWidth { get; set; }
 
         public static AppHttpClient apiClient { get; set; }

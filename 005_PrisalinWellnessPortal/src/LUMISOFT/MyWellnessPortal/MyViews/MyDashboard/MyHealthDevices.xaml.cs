@@ -24,7 +24,7 @@ namespace LUMISOFT.MyWellnessPortal
         void OnTapiHealth(object sender, System.EventArgs args)
         {
 
-            Browser.OpenAsync("https://wellness-portal.example/iHealth/Login?PatientDemographicsID=" + VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString(), new BrowserLaunchOptions
+            Browser.OpenAsync(MyWellness.WebPortalURI + "/iHealth/Login?PatientDemographicsID=" + VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString(), new BrowserLaunchOptions
             {
                 LaunchMode = BrowserLaunchMode.SystemPreferred,
                 TitleMode = BrowserTitleMode.Show
@@ -36,7 +36,7 @@ namespace LUMISOFT.MyWellnessPortal
         void OnTapWithings(object sender, System.EventArgs args)
         {
 
-            Browser.OpenAsync("https://wellness-portal.example/Withings/Login?PatientDemographicsID=" + VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString(), new BrowserLaunchOptions
+            Browser.OpenAsync(MyWellness.WebPortalURI + "/Withings/Login?PatientDemographicsID=" + VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString(), new BrowserLaunchOptions
             {
                 LaunchMode = BrowserLaunchMode.SystemPreferred,
                 TitleMode = BrowserTitleMode.Show
@@ -48,7 +48,7 @@ namespace LUMISOFT.MyWellnessPortal
         void OnTapfitbit(object sender, System.EventArgs args)
         {
 
-            Browser.OpenAsync("https://wellness-portal.example/Withings/Login?PatientDemographicsID=" + VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString(), new BrowserLaunchOptions
+            Browser.OpenAsync(MyWellness.WebPortalURI + "/Withings/Login?PatientDemographicsID=" + VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString(), new BrowserLaunchOptions
             {
                 LaunchMode = BrowserLaunchMode.SystemPreferred,
                 TitleMode = BrowserTitleMode.Show

@@ -47,7 +47,7 @@ namespace LUMISOFT.MyWellnessPortal
                 MyWellness.VMPracticeUserStatic.ActiveVirtualAppointment.ScheduleAppointment.PatientDemographicsId = MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID;
                 MyWellness.VMPracticeUserStatic.ActiveVirtualAppointment.ScheduleAppointment.Subject = string.Format(@"{0}({1})", MyWellness.VMPatientStatic.SelectedPatient.LastName + " " + MyWellness.VMPatientStatic.SelectedPatient.FirstName, MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID);
 
-                await Application.Current.MainPage.Navigation.PushAsync(new Prisalin.WellnessPortal.MyControls.Visual.ControlContainer(new Prisalin.WellnessPortal.MyViews.ProviderDetails.ProviderCompleteProfile(providerModel), "My Profile"));
+                await Application.Current.MainPage.Navigation.PushAsync(new Prisalin.WellnessPortal.MyControls.Visual.ControlContainer(new DoctorProfile(selectedProvider.ProviderFullName, providerModel.ProviderInterest, providerModel, false), "My Profile"));
             }
             CrossHud.Current.Dismiss();
         }

@@ -93,7 +93,7 @@ namespace LUMISOFT.MyWellnessPortal
                 HttpClient httpClient = new HttpClient();
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", MyWellness.access_token.access_token);
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                string uri = "https://mobile-api.wellness.example/api/View_FindProvider/ProviderCompleteProfile?ProviderID=" + ProviderID.ToString();
+                string uri = MyWellness.MobileApiURI + "/api/View_FindProvider/ProviderCompleteProfile?ProviderID=" + ProviderID.ToString();
                 string ProviderJsonString = await httpClient.GetStringAsync(uri);
                 string jsonString = ProviderJsonString;
                 LUMISOFT.MyWellnessPortal.Model.Provider result = null;

@@ -42,7 +42,9 @@ namespace LUMISOFT.MyWellnessPortal {
 				foreach (PracticeLocation location in locations) {
 					locationNames.Add (location.LocationName);
 				}
+				PracticeLocations.ItemsSource = locations.ToList ();
 			}
+			ProviderProfileDetails.Content = new Prisalin.WellnessPortal.MyViews.ProviderDetails.ProviderCompleteProfile (_ProviderData);
 			BindingContext = _ProviderData;
 			cal.OnCalendarTapped += Cal_OnCalendarTapped;
 			cal.InlineToggled += Cal_InlineToggled;
@@ -71,6 +73,7 @@ namespace LUMISOFT.MyWellnessPortal {
 				IEnumerable<AppointmentDateSlots> slotsOnDate = MyWellness.VMPatientStatic.ProviderAppointmentDateSlots.Where (en => en.DateTime.Value.Date == args.datetime.Date);
 				if (slotsOnDate.Any ()) {
 					AppointmentDateSlots selectedSlots = MyWellness.VMPatientStatic.ProviderAppointmentDateSlots.Where (en => en.AppointmentSettingDaysID == SelectedAppointmentID).SingleOrDefault ();
+					Application.Current.MainPage.Navigation.PushAsync (new AddVirtualVisit ((Provider)BindingContext, _calendarEventCollection));
 				} else {
 					Application.Current.MainPage.DisplayAlert (MyWellness.AppName, "No Appointments available on this date", "OK");
 				}
@@ -134,7 +137,7 @@ namespace LUMISOFT.MyWellnessPortal {
 					httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue ("Bearer", MyWellness.access_token.access_token);
 					httpClient.DefaultRequestHeaders.Accept.Add (new MediaTypeWithQualityHeaderValue ("application/json"));
 					httpClient.DefaultRequestHeaders.Accept.Add (new MediaTypeWithQualityHeaderValue ("application/json"));
-					string url = string.Format ("https://api.wellnessportal.example/api/AppointmentSettingDetails/GetAppointmentSettingDetailid?PracticeLocationID={0}&ProviderID={1}&Duration={2}", selectedProviderProfile.Practice.PracticeLocations[0].PracticeLocationId, selectedProviderProfile.ProviderId, selectedProviderProfile.Practice.PracticeLocations[0].SlotDuration);
+					string url = string.Format (MyWellness.SchedulingApiURI + "/api/AppointmentSettingDetails/GetAppointmentSettingDetailid?PracticeLocationID={0}&ProviderID={1}&Duration={2}", selectedProviderProfile.Practice.PracticeLocations[0].PracticeLocationId, selectedProviderProfile.ProviderId, selectedProviderProfile.Practice.PracticeLocations[0].SlotDuration);
 					HttpResponseMessage response = await httpClient.GetAsync (url);
 					string result = await response.Content.ReadAsStringAsync ();
 					List<AppointmentDateSlots> data = null;

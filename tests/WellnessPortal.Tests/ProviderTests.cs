@@ -1,0 +1,166 @@
+using System;
+using System.Linq;
+using System.Text.Json.Nodes;
+using LUMISOFT.MyWellnessPortal;
+using Prisalin.WellnessPortal.MyControls.Visual;
+using Prisalin.WellnessPortal.MyModels;
+using Prisalin.WellnessPortal.MyViews.My_Appointment;
+using Rg.Plugins.Popup.Services;
+using Syncfusion.SfCalendar.XForms;
+using Syncfusion.XForms.MaskedEdit;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+
+namespace WellnessPortal.Tests
+{
+    // Jobs J17, J33–J36: health devices, find a doctor, care team, booking, my appointments.
+    [Collection("App")]
+    public class ProviderTests
+    {
+        readonly PortalFixture portal;
+
+        public ProviderTests(PortalFixture portal) { this.portal = portal; }
+
+        Prisalin.Host.Driver Patient()
+        {
+            var app = portal.StartApp("patient");
+            app.Type("EntryUserId", "patient1");
+            app.Type("EntryPassword", "Patient#123");
+            app.Tap("BtnLogin");
+            app.Tap("Please Enter");
+            return app;
+        }
+
+        Prisalin.Host.Driver OpenDoctorHale()
+        {
+            var app = Patient();
+            app.Tap("Find a Doctor");
+            app.Type("EntryDoctorName", "Hale");
+            app.Tap("Search");
+            return app;
+        }
+
+        [Fact]
+        public void FindADoctor_ByName_ListsTheDoctorAndOpensHisProfile()
+        {
+            var app = OpenDoctorHale();
+            var list = Assert.IsType<DoctorList>(app.Page);
+            Assert.Equal(501, Assert.Single(list.Providers).ProviderID);
+
+            app.Tap("DHDaniel Hale");
+
+            Assert.IsType<ControlContainer>(app.Page);
+            Assert.Equal(501, MyWellness.VMProviderStatic.SelectedProvider.ProviderId);
+            Assert.Equal(501, MyWellness.VMPracticeUserStatic.ActiveVirtualAppointment.ScheduleAppointment.ProviderId);
+            var shown = app.Render();
+            Assert.Contains("Hypertension, Memory care", shown);
+            Assert.Contains("Professional Statement", shown);
+            Assert.Contains("Board Certifications", shown);
+        }
+
+        [Fact]
+        public void FindADoctor_WithoutCriteriaStaysOnTheSearch_AndNoMatchSaysSo()
+        {
+            var app = Patient();
+            app.Tap("Find a Doctor");
+
+            var before = HostBridge.Dialogs.Count;
+            app.Tap("Search");
+            Assert.IsType<FindDoctor>(app.Page);
+            Assert.Equal(before, HostBridge.Dialogs.Count);
+
+            app.Type("EntryDoctorName", "Nobody");
+            app.Tap("Search");
+            Assert.IsType<FindDoctor>(app.Page);
+            Assert.Contains(HostBridge.Dialogs.Skip(before), d => d.Message == "No record found");
+        }
+
+        [Fact]
+        public void MyCareTeam_ListsThePrimaryAndTheSeenProviders_AndOpensAProfile()
+        {
+            var app = Patient();
+            app.Tap("My Care Team");
+            Assert.IsType<MyCareTeam>(app.Page);
+            Assert.Equal(new long[] { 501, 503 }, MyWellness.VMProviderStatic.CareTeamMemberList.Select(p => p.ProviderId));
+
+            app.Tap("PRPriya Raman");
+
+            Assert.IsType<ControlContainer>(app.Page);
+            Assert.Equal(503, MyWellness.VMProviderStatic.SelectedProvider.ProviderId);
+            Assert.Contains("Priya Raman", app.Render());
+        }
+
+        [Fact]
+        public void BookAppointment_ALocationLoadsTheFreeSlots_AndADateWithSlotsOpensTheVisit()
+        {
+            var app = OpenDoctorHale();
+            app.Tap("DHDaniel Hale");
+
+            app.Pick("PracticeLocations", "Sunrise Nursing Home - Maple Wing");
+
+            var slots = MyWellness.VMPatientStatic.ProviderAppointmentDateSlots;
+            Assert.NotEmpty(slots);
+            Assert.All(slots.SelectMany(d => d.Slots), s => Assert.True(s.StartTime > DateTime.Now));
+            Assert.Equal(21, MyWellness.VMPracticeUserStatic.ActiveVirtualAppointment.ScheduleAppointment.PracticeLocationId);
+            var calendar = (SfCalendar)app.Find("cal");
+            Assert.Equal(slots.Count, calendar.DataSource.Count);
+
+            app.Do(() => calendar.TapDate(slots[0].DateTime.Value));
+
+            Assert.IsType<AddVirtualVisit>(app.Page);
+        }
+
+        [Fact]
+        public void Payment_AnUnknownTransactionIsRefused_AFreeOneIsTakenOnce()
+        {
+            var app = Patient();
+            portal.Server.Store.Insert("TransationMasters", new JsonObject { ["TranxID"] = "7700123", ["Amount"] = 45.0 });
+            app.Do(() => PopupNavigation.Instance.PushAsync(new ProcessTranxID(new PaymentsType())));
+            var popup = Assert.IsType<ProcessTranxID>(app.Page);
+
+            app.Do(() => ((SfMaskedEdit)app.Find("TransactionIDMask")).Value = "999999");
+            var before = HostBridge.Dialogs.Count;
+            app.Tap("Submit");
+            Assert.Contains(HostBridge.Dialogs.Skip(before), d => d.Message == "Invalid transaction ID.");
+            Assert.Same(popup, app.Page);
+
+            app.Do(() => ((SfMaskedEdit)app.Find("TransactionIDMask")).Value = "7700123");
+            app.Tap("Submit");
+            Assert.IsNotType<ProcessTranxID>(app.Page);
+            var row = portal.Server.Store.Where("TransationMasters", t => (string)t["TranxID"] == "7700123").Single();
+            Assert.Equal(1001, (long)row["PatientID"]);
+        }
+
+        [Fact]
+        public void MyAppointments_ListsTheScheduledVisitsWithTheirProvider()
+        {
+            var app = Patient();
+            app.Tap("My Dashboard");
+            app.Tap("My Appointment");
+            Assert.IsType<MyAppointments>(app.Page);
+            Assert.Equal(new long[] { 9002, 9001 }, MyWellness.VMScheduleAppointmentStatic.ScheduleAppointmentList.Select(a => a.AppointmentID));
+
+            app.Tap("List");
+
+            Assert.IsType<MySchedule>(app.Page);
+            var shown = app.Render();
+            Assert.Contains("Thu, Nov 19 2026", shown);
+            Assert.Contains("Priya Raman", shown);
+            Assert.Contains("Sunrise Virtual Clinic", shown);
+        }
+
+        [Fact]
+        public void HealthDevices_OpenTheDeviceSignInOnThePortal()
+        {
+            var app = Patient();
+            app.Tap("My Biometrics");
+
+            app.Tap("Withings");
+            app.Tap("iHealth");
+
+            Assert.Contains($"browser: {portal.Server.BaseUrl}/Withings/Login?PatientDemographicsID=1001", EssentialsHost.Requests);
+            Assert.Contains($"browser: {portal.Server.BaseUrl}/iHealth/Login?PatientDemographicsID=1001", EssentialsHost.Requests);
+        }
+    }
+}
