@@ -25,6 +25,7 @@ namespace Prisalin.Host
         {
             server = server.TrimEnd('/');
             MyWellness.WebURI = server;
+            MyWellness.MobileApiURI = MyWellness.SchedulingApiURI = MyWellness.WebPortalURI = server;
             WeatherViewModel.WeatherURI = server;
         }
 
@@ -135,7 +136,7 @@ namespace Prisalin.Host
                     var shown = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     return string.IsNullOrWhiteSpace(shown) ? null : $"{name}{shown}{(Tappable(label) ? " (tap)" : "")}";
                 case Image image:
-                    return element.StyleId != null || Tappable(image) ? $"{name}[image]{(Tappable(image) ? " (tap)" : "")}" : null;
+                    return element.StyleId != null || Tappable(image) ? $"{name}[image{(image.Source is FileImageSource file ? " " + file.File : "")}]{(Tappable(image) ? " (tap)" : "")}" : null;
             }
             if (element is MenuItem)
                 return null;
@@ -194,6 +195,7 @@ namespace Prisalin.Host
         {
             Label label => label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text,
             MenuItem item => item.Text ?? (item.IconImageSource as FileImageSource)?.File,
+            Image image => (image.Source as FileImageSource)?.File,
             _ => TextOf(element),
         };
 
