@@ -26,6 +26,7 @@ namespace Prisalin.Host
             server = server.TrimEnd('/');
             MyWellness.WebURI = server;
             WeatherViewModel.WeatherURI = server;
+            ViewSummaryResource.NLMURI = server;
         }
 
         /// <summary>Does what MainActivity does: platform services, then the App of the flavour, then OnStart.</summary>
@@ -72,6 +73,9 @@ namespace Prisalin.Host
             text.AppendLine($"== {page?.GetType().Name} \"{page?.Title}\"");
             foreach (var item in page?.ToolbarItems ?? new List<ToolbarItem>())
                 text.AppendLine($"  [toolbar] {item.Text}");
+            // the tabs of a tabbed page (tap one by its title)
+            foreach (var tab in (page?.Parent as TabbedPage)?.Children ?? new List<Page>())
+                text.AppendLine($"  [tab] {tab.Title}{(tab == page ? " (shown)" : "")}");
             if (page != null)
                 Write(page, text, 1);
             // the alerts shown since the last look; an open question waits for "answer"
@@ -118,6 +122,8 @@ namespace Prisalin.Host
                 case Label label:
                     var shown = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     return string.IsNullOrWhiteSpace(shown) ? null : $"{name}{shown}{(Tappable(label) ? " (tap)" : "")}";
+                case WebView web:
+                    return $"{name}[web] {(web.Source as HtmlWebViewSource)?.Html ?? (web.Source as UrlWebViewSource)?.Url}";
                 case Image image:
                     return element.StyleId != null || Tappable(image) ? $"{name}[image]{(Tappable(image) ? " (tap)" : "")}" : null;
             }
@@ -174,6 +180,11 @@ namespace Prisalin.Host
         /// <summary>Taps an element: a button, a toolbar item, a list row, or whatever carries a tap gesture up its parents.</summary>
         public void Tap(string key)
         {
+            if (Page?.Parent is TabbedPage tabs && tabs.Children.FirstOrDefault(t => t.Title == key) is Page tab)
+            {
+                Do(() => tabs.CurrentPage = tab);
+                return;
+            }
             var target = Find(key);
             Do(() => TapElement(target));
         }

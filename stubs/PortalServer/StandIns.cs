@@ -129,19 +129,21 @@ namespace PortalServer
 
         // ---------- NLM health topics ----------
 
-        /// <summary>Topics {title, url, summary, keywords[]} whose text holds every word of the term; NLM's XML shape.</summary>
+        static readonly HashSet<string> StopWords = new HashSet<string> { "and", "the", "for", "with", "without", "not", "other", "unspecified" };
+
+        /// <summary>Topics {title, url, summary, keywords[]} whose text holds words of the term, most words first; NLM's XML shape.</summary>
         static string HealthTopics(string term, Store store)
         {
-            var words = term.Split(new[] { ' ', ',', '+' }, StringSplitOptions.RemoveEmptyEntries).Select(w => w.ToLowerInvariant()).ToList();
+            var words = System.Text.RegularExpressions.Regex.Split(term.ToLowerInvariant(), @"[^\p{L}\p{N}]+").Where(w => w.Length > 2 && !StopWords.Contains(w)).ToList();
             var hits = store.StubList("healthtopics").Select(t =>
             {
                 var title = J.Str(t, "title") ?? "";
                 var keywords = (J.Get(t, "keywords") as JsonArray)?.Select(J.Str).Where(k => k != null) ?? Enumerable.Empty<string>();
                 var text = (title + " " + string.Join(" ", keywords) + " " + J.Str(t, "summary")).ToLowerInvariant();
-                var ok = words.Count > 0 && words.All(text.Contains);
-                var rank = words.All(title.ToLowerInvariant().Contains) ? 0 : 1;
-                return (Topic: t, Ok: ok, Rank: rank);
-            }).Where(x => x.Ok).OrderBy(x => x.Rank).Select(x => x.Topic).ToList();
+                var found = words.Count(text.Contains);
+                var rank = words.Count(title.ToLowerInvariant().Contains);
+                return (Topic: t, Found: found, Rank: rank);
+            }).Where(x => x.Found > 0).OrderByDescending(x => x.Found).ThenByDescending(x => x.Rank).Select(x => x.Topic).ToList();
             var list = new XElement("list", new XAttribute("num", hits.Count), new XAttribute("start", 0), new XAttribute("per", hits.Count),
                 hits.Select((t, i) => new XElement("document", new XAttribute("rank", i), new XAttribute("url", J.Str(t, "url") ?? ""),
                     new XElement("content", new XAttribute("name", "title"), J.Str(t, "title") ?? ""),

@@ -27,8 +27,9 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
 
         public async void LoadResources()
         {
-            await Fill(MyInternetResourcesList, "/api/InternetResources");
-            await Fill(MyMultimediaList, "/api/MultimediaResources");
+            var patient = "?PatientDemographicsID=" + MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID;
+            await Fill(MyInternetResourcesList, "/api/InternetResources" + patient);
+            await Fill(MyMultimediaList, "/api/MultimediaResources" + patient);
             await Fill(Languages, "/api/Languages");
         }
 

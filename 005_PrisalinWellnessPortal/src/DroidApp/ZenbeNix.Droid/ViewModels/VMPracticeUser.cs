@@ -432,6 +432,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                                 { }
                             }
                             await LoadPatientData();
+                            await MyWellness.VMPatientHealthStatic.LoadPatientHealth();
 
                             UserID = string.Empty;
                             Password = string.Empty;

@@ -10,6 +10,9 @@ namespace LUMISOFT.MyWellnessPortal
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ViewSummaryResource : ContentPage
     {
+        /// <summary>The health-topics search service (NLM).</summary>
+        public static string NLMURI { get; set; } = "https://wsearch.nlm.nih.gov";
+
         public ViewSummaryResource(string code, string type, string language, string Description)
         {
             Content = new ActivityIndicator { IsRunning = true, VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Center };
@@ -37,7 +40,7 @@ namespace LUMISOFT.MyWellnessPortal
                 if (type != null)
                 {
                     //So we create an url 
-                    var Url = "https://wsearch.nlm.nih.gov/ws/query?db=healthTopics&term=" + Uri.EscapeDataString(Description ?? "");
+                    var Url = NLMURI + "/ws/query?db=healthTopics&term=" + Uri.EscapeDataString(Description ?? "");
                     //set Client Http object
                     var Client = new HttpClient();
                     var data = await Client.GetStringAsync(Url);
@@ -60,7 +63,7 @@ namespace LUMISOFT.MyWellnessPortal
             try
             {
                 //So we create an url 
-                var Url = "https://wsearch.nlm.nih.gov/ws/query?db=healthTopics&term=" + Uri.EscapeDataString(Description ?? "");
+                var Url = NLMURI + "/ws/query?db=healthTopics&term=" + Uri.EscapeDataString(Description ?? "");
                 //set Client Http object
                 var Client = new HttpClient();
                 var data = await Client.GetStringAsync(Url);
