@@ -27,6 +27,9 @@ namespace Prisalin.Host
             MyWellness.WebURI = server;
             WeatherViewModel.WeatherURI = server;
             ViewSummaryResource.NLMURI = server;
+            Prisalin.WellnessPortal.MySymptomAdvisor.SymptomCheckerURI = server;
+            Prisalin.WellnessPortal.Triage.ClinicServiceURI = server;
+            Prisalin.WellnessPortal.TriageGauge.GoogleURI = server;
         }
 
         /// <summary>Does what MainActivity does: platform services, then the App of the flavour, then OnStart.</summary>
@@ -162,6 +165,11 @@ namespace Prisalin.Host
             var page = Page;
             var all = new List<Element>(page.ToolbarItems);
             all.AddRange(Visible(page));
+            // "text [n]": the n-th element showing that text
+            var nth = System.Text.RegularExpressions.Regex.Match(key, @"^(.*) \[(\d+)\]$");
+            if (nth.Success)
+                return all.Where(e => ShownText(e) == nth.Groups[1].Value).ElementAtOrDefault(int.Parse(nth.Groups[2].Value) - 1)
+                    ?? throw new InvalidOperationException($"no {key} on {page.GetType().Name}");
             return all.FirstOrDefault(e => e.StyleId == key)
                 ?? all.FirstOrDefault(e => ShownText(e) == key)
                 ?? all.FirstOrDefault(e => ShownText(e)?.Contains(key, StringComparison.OrdinalIgnoreCase) == true)
@@ -193,7 +201,7 @@ namespace Prisalin.Host
         {
             for (var e = target; e != null; e = e.Parent)
             {
-                if (TryHostAction(e, "SendClicked") || TryHostAction(e, "Activate"))
+                if (TryHostAction(e, "SendClicked") || TryHostAction(e, "Activate") || TryHostAction(e, "Toggle"))
                     return;
                 if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
                 {
@@ -261,6 +269,18 @@ namespace Prisalin.Host
                 if (target is Picker picker)
                 {
                     picker.SelectedItem = picker.ItemsSource.Cast<object>().First(i => picker.ItemDisplayText(i) == itemText);
+                    return;
+                }
+                // a combo box (SelectItem; a multi-select one adds the item) or a segmented control (SelectSegment)
+                var type = target.GetType();
+                var items = type.GetProperty("SegmentTexts")?.GetValue(target) is IEnumerable<string> segments ? segments.Cast<object>().ToList()
+                    : (type.GetProperty("ItemsSource")?.GetValue(target) as IEnumerable)?.Cast<object>().ToList();
+                var shown = type.GetMethod("DisplayText", new[] { typeof(object) });
+                var select = type.GetMethod("SelectItem", new[] { typeof(int) }) ?? type.GetMethod("SelectSegment", new[] { typeof(int) });
+                var index = items?.FindIndex(i => (shown != null ? (string)shown.Invoke(target, new[] { i }) : i?.ToString()) == itemText) ?? -1;
+                if (select != null && index >= 0)
+                {
+                    select.Invoke(target, new object[] { index });
                     return;
                 }
                 throw new InvalidOperationException($"can't pick in {target.GetType().Name}");

@@ -9,9 +9,9 @@ namespace Prisalin.Host
     {
         const string Help = @"commands:
   show                     the current page
-  tap <name or text>       tap a button, link, toolbar item or list row
+  tap <name or text>       tap a button, link, toolbar item, list row or tab (text [2]: the second one showing it)
   type <name> <text>       type into an entry
-  pick <name> <item text>  choose an item of a picker
+  pick <name> <item text>  choose an item of a picker, combo box (multi-select: adds it) or segmented control
   answer <button>          answer the open alert
   files <path> [path...]   the files the next picture pick returns
   back                     go back

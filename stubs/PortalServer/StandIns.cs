@@ -166,9 +166,17 @@ namespace PortalServer
             return null;
         }
 
+        /// <summary>The app's age groups (dob "1".."10" when the check is for someone else): youngest and oldest age in years.</summary>
+        static readonly Dictionary<string, (int Min, int Max)> AgeGroups = new Dictionary<string, (int, int)>
+        {
+            ["1"] = (0, 0), ["2"] = (0, 1), ["3"] = (1, 5), ["10"] = (6, 12), ["4"] = (13, 16),
+            ["7"] = (17, 29), ["5"] = (30, 39), ["8"] = (40, 49), ["9"] = (50, 64), ["6"] = (65, 130),
+        };
+
         /// <summary>
         /// Diagnoses {diagnoses_id, diagnoses_name, symptoms[], red_flag, common_diagnoses, sex?, age_min?, age_max?, pregnancy_only?}:
-        /// filtered by sex, age and pregnancy, scored by matched symptoms, best first.
+        /// filtered by sex, age (a date of birth or an age group) and pregnancy ("2" = pregnant, as the app sends "Yes"),
+        /// scored by matched symptoms, best first.
         /// </summary>
         static JsonObject Diagnose(JsonObject check, Store store, string baseUrl)
         {
@@ -176,13 +184,14 @@ namespace PortalServer
             var sex = (J.Str(check, "sex") ?? "").Trim();
             sex = sex.Length > 0 ? sex.Substring(0, 1).ToUpperInvariant() : "";
             var age = AgeFromDob(J.Str(check, "dob"));
-            var pregnant = J.Str(check, "pregnant") == "1";
+            var (youngest, oldest) = age.HasValue ? (age.Value, age.Value) : AgeGroups.TryGetValue(J.Str(check, "dob") ?? "", out var g) ? g : (0, 130);
+            var pregnant = J.Str(check, "pregnant") == "2";
             var scored = store.StubList("diagnoses").Select<JsonObject, (JsonObject D, int Score)>(d =>
             {
                 var dsex = (J.Str(d, "sex") ?? "").Trim().ToUpperInvariant();
                 if (dsex.Length > 0 && sex.Length > 0 && dsex[0] != sex[0]) return (d, 0);
-                if (age.HasValue && J.Get(d, "age_min") != null && age < J.Long(d, "age_min")) return (d, 0);
-                if (age.HasValue && J.Get(d, "age_max") != null && age > J.Long(d, "age_max")) return (d, 0);
+                if (J.Get(d, "age_min") != null && oldest < J.Long(d, "age_min")) return (d, 0);
+                if (J.Get(d, "age_max") != null && youngest > J.Long(d, "age_max")) return (d, 0);
                 if (J.Bool(d, "pregnancy_only") && !pregnant) return (d, 0);
                 var symptoms = (J.Get(d, "symptoms") as JsonArray)?.Select(J.Str).Where(s => s != null).Select(s => s.ToLowerInvariant()).ToList() ?? new List<string>();
                 return (d, chosen.Count(c => symptoms.Any(s => s == c || s.Contains(c) || c.Contains(s))));

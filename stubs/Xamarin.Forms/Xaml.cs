@@ -522,7 +522,7 @@ namespace Xamarin.Forms.Xaml.Internals
                     if (name.Contains('.'))
                     {
                         var attached = ResolveBindable(element, type, name);
-                        SetBindable((BindableObject)instance, attached, ProvideValue(text, element, attached.ReturnType, setterTarget, attached.PropertyName), element);
+                        SetBindable((BindableObject)instance, attached, ProvideValue(text, element, attached.ReturnType, setterTarget, attached.PropertyName, keepMarkers: true), element);
                         return;
                     }
                     var eventInfo = type.GetEvent(name, BindingFlags.Public | BindingFlags.Instance);

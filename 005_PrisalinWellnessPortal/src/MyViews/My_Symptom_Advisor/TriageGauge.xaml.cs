@@ -14,6 +14,9 @@ namespace Prisalin.WellnessPortal
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TriageGauge : ContentPage
     {
+        /// <summary>The places search service (Google).</summary>
+        public static string GoogleURI { get; set; } = "https://maps.googleapis.com";
+
         public static readonly BindableProperty UnitValueProperty =
             BindableProperty.Create(nameof(UnitValue), typeof(double), typeof(TriageGauge), 0d, BindingMode.TwoWay, propertyChanged: null);
 
@@ -66,7 +69,7 @@ namespace Prisalin.WellnessPortal
               
               if (data != null)
               {
-                    string url = $"https://maps.googleapis.com/maps/api/place/nearbysearch/json?location={data.Latitude},{data.Longitude}&radius=61500&type=clinic&keyword=hospital&clinic&key={MyWellness.GoogleKey}";
+                    string url = $"{GoogleURI}/maps/api/place/nearbysearch/json?location={data.Latitude},{data.Longitude}&radius=61500&type=clinic&keyword=hospital&clinic&key={MyWellness.GoogleKey}";
                     var result = await MyWellness.apiClient.GetWithoutBaseAddressAsync(url);
                     var stream = await result.Content.ReadAsStreamAsync();
 
@@ -93,7 +96,7 @@ namespace Prisalin.WellnessPortal
             try
             {
               
-             if(MyWellness.MyLocation != null)
+             if(await Extensions.CurrentLocation.GetCurrentPosition() != null)
                 {
                     
                    var page = new LocationFinder("Clinics/Hospitals", LocationSearchType.Clinics);
@@ -109,7 +112,7 @@ namespace Prisalin.WellnessPortal
         {
             try
             {
-                if (MyWellness.MyLocation != null)
+                if (await Extensions.CurrentLocation.GetCurrentPosition() != null)
                 {
                     var page = new LocationFinder("Clinics/Hospitals", LocationSearchType.Clinics);
                     await Navigation.PushAsync(page);

@@ -16,6 +16,9 @@ namespace Prisalin.WellnessPortal
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Triage
     {
+        /// <summary>The where-to-go service of the symptom checker.</summary>
+        public static string ClinicServiceURI { get; set; } = "https://srv.clinicservice.example";
+
         private ObservableCollection<TriageQuestionnaire> triageQuestionnaires;
 
         public string OrignalDx { get; set; }
@@ -110,7 +113,7 @@ namespace Prisalin.WellnessPortal
 
 
                 string jsonObject = JsonConvert.SerializeObject(MyWellness.VMPracticeUserStatic.WhereToGo);
-                HttpResponseMessage response =  await MyWellness.apiClient.PostWithoutBaseAddressAsync("https://srv.clinicservice.example/api/symptomchecker/wheretonow",jsonObject);
+                HttpResponseMessage response =  await MyWellness.apiClient.PostWithoutBaseAddressAsync(ClinicServiceURI + "/api/symptomchecker/wheretonow",jsonObject);
 
                 var qstream =  await response.Content.ReadAsStreamAsync();
                 if(response.StatusCode== System.Net.HttpStatusCode.OK)

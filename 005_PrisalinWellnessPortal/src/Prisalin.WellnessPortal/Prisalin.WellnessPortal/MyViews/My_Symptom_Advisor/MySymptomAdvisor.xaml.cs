@@ -24,6 +24,9 @@ namespace Prisalin.WellnessPortal
     [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class MySymptomAdvisor : ContentPage
     {
+        /// <summary>The symptom checker's service.</summary>
+        public static string SymptomCheckerURI { get; set; } = "https://srv.symptomservice.example";
+
         public System.Collections.ObjectModel.ObservableCollection<Syncfusion.XForms.Buttons.SfSegmentItem> SegmentList { get; set; } = new System.Collections.ObjectModel.ObservableCollection<Syncfusion.XForms.Buttons.SfSegmentItem>();
         List<string> dataSource = new List<string>();
         List<string> TravelOptionList = new List<string>();
@@ -311,7 +314,7 @@ namespace Prisalin.WellnessPortal
                                 }
                                 else
                                 {
-                                    switch (SelectedPregnancyOption.Name)
+                                    switch ((PregnancyList.SelectedItem as ConditionalOption ?? SelectedPregnancyOption).Name)
                                     {
                                         case "Not Sure":
                                             MyWellness.VMPatientStatic.symptomsCheck.pregnant = "0";
@@ -345,7 +348,7 @@ namespace Prisalin.WellnessPortal
                         }
                         MyWellness.VMPatientStatic.symptomsCheck.conditions = MyWellness.VMPatientStatic.symptomsCheck.conditions.TrimEnd(',');
 
-                        var response = await MyWellness.apiClient.PostWithoutBaseAddressAsync("https://srv.symptomservice.example/api/symptomchecker/diagnose", JsonConvert.SerializeObject(MyWellness.VMPatientStatic.symptomsCheck));
+                        var response = await MyWellness.apiClient.PostWithoutBaseAddressAsync(SymptomCheckerURI + "/api/symptomchecker/diagnose", JsonConvert.SerializeObject(MyWellness.VMPatientStatic.symptomsCheck));
                         var responseStream = await response.Content.ReadAsStreamAsync();
 
                         if((int)response.StatusCode == 200)

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace Prisalin.WellnessPortal.MyHelper
 {
     /// <Detail>
@@ -5,9 +7,12 @@ namespace Prisalin.WellnessPortal.MyHelper
     /// </Detail>
     public class Diagnosis
     {
+        [JsonProperty("common_diagnoses")]
         public bool CommonDiag { get; set; }
+        [JsonProperty("red_flag")]
         public bool RedFlag { get; set; }
         public int diagnoses_id { get; set; }
+        [JsonProperty("diagnoses_name")]
         public string DiagnoseName { get; set; }
     }
 }

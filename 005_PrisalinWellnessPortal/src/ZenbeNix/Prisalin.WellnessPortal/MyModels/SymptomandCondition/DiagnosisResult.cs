@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace Prisalin.WellnessPortal.MyHelper
 {
@@ -7,12 +8,15 @@ namespace Prisalin.WellnessPortal.MyHelper
     /// </Detail>
     public class DiagnosisResult
     {
+        [JsonProperty("diagnoses_checklist")]
         public DiagnosisChecklist DiagnosisChecklist { get; set; }
     }
 
     public class DiagnosisChecklist
     {
+        [JsonProperty("diagnoses")]
         public List<Diagnosis> Diagnosis { get; set; }
+        [JsonProperty("triage_api_url")]
         public string TriageApiUrl { get; set; }
     }
 }
