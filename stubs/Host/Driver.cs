@@ -27,6 +27,10 @@ namespace Prisalin.Host
             MyWellness.WebURI = server;
             MyWellness.MobileApiURI = MyWellness.SchedulingApiURI = MyWellness.WebPortalURI = server;
             WeatherViewModel.WeatherURI = server;
+            ViewSummaryResource.NLMURI = server;
+            Prisalin.WellnessPortal.MySymptomAdvisor.SymptomCheckerURI = server;
+            Prisalin.WellnessPortal.Triage.ClinicServiceURI = server;
+            Prisalin.WellnessPortal.TriageGauge.GoogleURI = server;
         }
 
         /// <summary>Does what MainActivity does: platform services, then the App of the flavour, then OnStart.</summary>
@@ -73,6 +77,9 @@ namespace Prisalin.Host
             text.AppendLine($"== {page?.GetType().Name} \"{page?.Title}\"");
             foreach (var item in page?.ToolbarItems ?? new List<ToolbarItem>())
                 text.AppendLine($"  [toolbar] {ShownText(item)}");
+            // the tabs of a tabbed page (tap one by its title)
+            foreach (var tab in (page?.Parent as TabbedPage)?.Children ?? new List<Page>())
+                text.AppendLine($"  [tab] {tab.Title}{(tab == page ? " (shown)" : "")}");
             if (page != null)
                 Write(page, text, 1);
             // the alerts shown since the last look; an open question waits for "answer"
@@ -135,6 +142,8 @@ namespace Prisalin.Host
                 case Label label:
                     var shown = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     return string.IsNullOrWhiteSpace(shown) ? null : $"{name}{shown}{(Tappable(label) ? " (tap)" : "")}";
+                case WebView web:
+                    return $"{name}[web] {(web.Source as HtmlWebViewSource)?.Html ?? (web.Source as UrlWebViewSource)?.Url}";
                 case Image image:
                     return element.StyleId != null || Tappable(image) ? $"{name}[image{(image.Source is FileImageSource file ? " " + file.File : "")}]{(Tappable(image) ? " (tap)" : "")}" : null;
             }
@@ -184,6 +193,10 @@ namespace Prisalin.Host
             var page = Page;
             var all = new List<Element>(page.ToolbarItems);
             all.AddRange(Visible(page));
+            // "text [n]": the n-th element showing that text
+            var nth = System.Text.RegularExpressions.Regex.Match(key, @"^(.*) \[(\d+)\]$");
+            if (nth.Success)
+                return all.Where(e => ShownText(e) == nth.Groups[1].Value).Skip(int.Parse(nth.Groups[2].Value) - 1).Take(1).ToList();
             return all.Where(e => e.StyleId == key)
                 .Concat(all.Where(e => ShownText(e) == key))
                 .Concat(all.Where(e => e.GetType().Name == key))
@@ -204,6 +217,11 @@ namespace Prisalin.Host
         /// <summary>Taps an element: a button, a toolbar item, a list row, or whatever carries a tap gesture up its parents.</summary>
         public void Tap(string key)
         {
+            if (Page?.Parent is TabbedPage tabs && tabs.Children.FirstOrDefault(t => t.Title == key) is Page tab)
+            {
+                Do(() => tabs.CurrentPage = tab);
+                return;
+            }
             // the first of the elements the key may mean that a user can tap
             var target = Candidates(key).FirstOrDefault(CanTap) ?? Find(key);
             Do(() => TapElement(target));
@@ -226,7 +244,7 @@ namespace Prisalin.Host
                 return;
             for (var e = target; e != null; e = e.Parent)
             {
-                if (TryHostAction(e, "SendClicked") || TryHostAction(e, "Activate"))
+                if (TryHostAction(e, "SendClicked") || TryHostAction(e, "Activate") || TryHostAction(e, "Toggle"))
                     return;
                 if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
                 {
@@ -320,6 +338,18 @@ namespace Prisalin.Host
                 if (target is Picker picker)
                 {
                     picker.SelectedItem = picker.ItemsSource.Cast<object>().First(i => picker.ItemDisplayText(i) == itemText);
+                    return;
+                }
+                // a combo box (SelectItem; a multi-select one adds the item) or a segmented control (SelectSegment)
+                var type = target.GetType();
+                var items = type.GetProperty("SegmentTexts")?.GetValue(target) is IEnumerable<string> segments ? segments.Cast<object>().ToList()
+                    : (type.GetProperty("ItemsSource")?.GetValue(target) as IEnumerable)?.Cast<object>().ToList();
+                var shown = type.GetMethod("DisplayText", new[] { typeof(object) });
+                var select = type.GetMethod("SelectItem", new[] { typeof(int) }) ?? type.GetMethod("SelectSegment", new[] { typeof(int) });
+                var index = items?.FindIndex(i => (shown != null ? (string)shown.Invoke(target, new[] { i }) : i?.ToString()) == itemText) ?? -1;
+                if (select != null && index >= 0)
+                {
+                    select.Invoke(target, new object[] { index });
                     return;
                 }
                 throw new InvalidOperationException($"can't pick in {target.GetType().Name}");
