@@ -40,6 +40,9 @@ namespace Prisalin.Host
             HostBridge.MainThread = driver.Ui;
             driver.Ui.Run(() =>
             {
+                // a fresh start shows no popup of an earlier app
+                foreach (var popup in Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Reverse().ToList())
+                    Rg.Plugins.Popup.Services.PopupNavigation.Instance.RemovePageAsync(popup);
                 driver.App = flavour == "patient" ? new ZenbeNix.PatientApp(driver.Picker) : (Application)new ZenbeNix.App(driver.Picker);
                 HostBridge.Start(driver.App);
             }, driver.Quiet);

@@ -220,13 +220,14 @@ namespace Xamarin.Forms
             Notify(property, old, value);
         }
 
+        // as Xamarin.Forms does: the source gets the value before the property's change handlers run
         void Notify(BindableProperty property, object old, object value)
         {
-            OnPropertyChanged(property.PropertyName);
-            property.Changed?.Invoke(this, old, value);
             var slot = GetSlot(property, false);
             if (slot?.Binding is Binding binding && (binding.EffectiveMode(property) == BindingMode.TwoWay || binding.EffectiveMode(property) == BindingMode.OneWayToSource))
                 binding.PushBack(this, property, value);
+            OnPropertyChanged(property.PropertyName);
+            property.Changed?.Invoke(this, old, value);
         }
 
         public void SetBinding(BindableProperty targetProperty, BindingBase binding)

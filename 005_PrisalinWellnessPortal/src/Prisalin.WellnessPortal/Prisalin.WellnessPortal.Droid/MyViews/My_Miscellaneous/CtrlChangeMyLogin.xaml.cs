@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Net.Http;
 using Newtonsoft.Json;
+using Prisalin.WellnessPortal.MyModels;
 
 namespace LUMISOFT.MyWellnessPortal
 {
@@ -21,6 +22,7 @@ namespace LUMISOFT.MyWellnessPortal
             //Set default values
             MyWellness.VMPracticeUserStatic.ConfirmPassword = string.Empty;
             MyWellness.VMPracticeUserStatic.NewPassword = string.Empty;
+            MyWellness.VMPracticeUserStatic.registerCredentialsApiModel = new RegisterCredentialsApiModel();
             //Set binding context
             BindingContext = MyWellness.VMPracticeUserStatic;
         }
@@ -29,7 +31,14 @@ namespace LUMISOFT.MyWellnessPortal
         {
             using (HttpClient client = new HttpClient())
             {
-            
+                // the verified SMS code stands for the current password
+                var passwords = MyWellness.VMPracticeUserStatic.registerCredentialsApiModel;
+                var json = JsonConvert.SerializeObject(new { MyWellness.VMPracticeUserStatic.UserID, NewPassword = passwords.Password, passwords.ConfirmPassword });
+                var response = await client.PostAsync(MyWellness.WebURI + "/api/ChangePassword", new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                var result = JsonConvert.DeserializeObject<ApiResponse>(await response.Content.ReadAsStringAsync());
+                await DisplayAlert("Change Password", result.Successful ? "Your password has been changed." : result.ErrorMessage, "OK");
+                if (result.Successful)
+                    await Rg.Plugins.Popup.Extensions.NavigationExtension.PopPopupAsync(Navigation);
             }
         }
     }

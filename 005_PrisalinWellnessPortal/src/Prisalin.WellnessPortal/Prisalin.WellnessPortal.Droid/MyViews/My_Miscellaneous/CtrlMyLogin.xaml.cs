@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using LUMISOFT.MyWellnessPortal.MyTemplates.My_Miscellaneous;
 using Prisalin.WellnessPortal.Enums;
 using Prisalin.WellnessPortal.MyModels;
+using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace LUMISOFT.MyWellnessPortal
 {
     /// <summary>
-    /// The sign-in page: user id, password and the role (the roles the app's flavour offers); links to forgot password and registration.
+    /// The sign-in page: user id, password and the role (the roles the app's flavour offers); links to forgot password, registration and the SMS code.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CtrlMyLogin : ContentPage
@@ -76,6 +77,18 @@ namespace LUMISOFT.MyWellnessPortal
         async void OnRegister(object sender, EventArgs e)
         {
             await Navigation.PushAsync(new UserSubscription());
+        }
+
+        /// <summary>The SMS code sent for the user id typed above: CodeVerification, then the new password.</summary>
+        async void OnVerificationCode(object sender, EventArgs e)
+        {
+            if (string.IsNullOrWhiteSpace(EntryUserId.Text))
+            {
+                await DisplayAlert(MyWellness.AppName, "Please enter your User ID", "OK");
+                return;
+            }
+            MyWellness.VMPracticeUserStatic.UserID = EntryUserId.Text.Trim();
+            await Navigation.PushPopupAsync(new CodeVerification());
         }
     }
 }
