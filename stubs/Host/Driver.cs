@@ -18,7 +18,7 @@ namespace Prisalin.Host
         public Application App { get; private set; }
         public MultiMediaPicker Picker { get; } = new MultiMediaPicker();
         public UiThread Ui { get; } = new UiThread();
-        public TimeSpan Quiet { get; set; } = TimeSpan.FromMilliseconds(150);
+        public TimeSpan Quiet { get; set; } = TimeSpan.FromMilliseconds(250);
 
         /// <summary>Every address the app calls goes to the replacement server.</summary>
         public static void PointAt(string server)
@@ -41,6 +41,8 @@ namespace Prisalin.Host
                 DataBaseAccess.DataFolder = dataFolder;
             DependencyService.Register<DataBaseAccess>();
             DependencyService.Register<SaveAndLoad>();
+            // an earlier app of this process (the tests start one per test) lets go of its chat connection
+            MyWellness.VMPracticeUserStatic?.ChatService?.DisconnectAsync().Wait();
             var driver = new Driver();
             HostBridge.MainThread = driver.Ui;
             driver.Ui.Run(() =>
@@ -190,8 +192,17 @@ namespace Prisalin.Host
         public Element Find(string key) => Candidates(key).FirstOrDefault()
             ?? throw new InvalidOperationException($"nothing named or showing \"{key}\" on {Page.GetType().Name}");
 
-        /// <summary>The elements a key may mean, best first: by name, by exact text, by type, by part of the text.</summary>
+        /// <summary>The elements a key may mean; if none is there yet, the app is given a few seconds to show one.</summary>
         IEnumerable<Element> Candidates(string key)
+        {
+            var found = CandidatesNow(key);
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); !found.Any() && DateTime.UtcNow < deadline; found = CandidatesNow(key))
+                Ui.Run(() => System.Threading.Thread.Sleep(50), Quiet);
+            return found;
+        }
+
+        /// <summary>The elements a key may mean, best first: by name, by exact text, by type, by part of the text.</summary>
+        List<Element> CandidatesNow(string key)
         {
             var page = Page;
             var all = new List<Element>(page.ToolbarItems);
@@ -294,14 +305,7 @@ namespace Prisalin.Host
         /// <summary>Whether the current page has an element or a form field of this name or text.</summary>
         public bool Has(string key)
         {
-            try
-            {
-                return FormField(key) != null || Find(key) != null;
-            }
-            catch (InvalidOperationException)
-            {
-                return false;
-            }
+            return FormField(key) != null || CandidatesNow(key).Any();
         }
 
         Syncfusion.XForms.DataForm.DataFormItem FormField(string key) => Visible(Page).OfType<Syncfusion.XForms.DataForm.SfDataForm>()
