@@ -31,6 +31,7 @@ namespace Prisalin.Host
             Prisalin.WellnessPortal.MySymptomAdvisor.SymptomCheckerURI = server;
             Prisalin.WellnessPortal.Triage.ClinicServiceURI = server;
             Prisalin.WellnessPortal.TriageGauge.GoogleURI = server;
+            MyReportTiles.DocumentURI = server;
         }
 
         /// <summary>Does what MainActivity does: platform services, then the App of the flavour, then OnStart.</summary>

@@ -38,7 +38,7 @@ namespace Prisalin.Host
         public Task<string> LoadFile(DocumentsSchema document)
         {
             var path = Path.Combine(Documents, document.DocumentId + document.DocumentExtention);
-            return Task.FromResult(File.Exists(path) ? path : null);
+            return Task.FromResult(File.Exists(path) ? path : "");
         }
 
         public async Task<string> SaveDocument(DocumentsSchema document, byte[] bytes)

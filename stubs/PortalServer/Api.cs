@@ -50,7 +50,7 @@ namespace PortalServer
             app.MapPost("/api/PatientDemographics/UpdatePatientProfile", ctx => UpdatePatientProfile(ctx, store));
             app.MapGet("/api/PatientDemographics/GetProfileImage", ctx => Blob(ctx, store, "patients/" + Store.SafeName(Q(ctx, "PatientDemographicsID")) + ".jpg", "image/jpeg"));
             app.MapGet("/images/patient/{id}", ctx => Blob(ctx, store, "patients/" + Store.SafeName(Route(ctx, "id")) + ".jpg", "image/jpeg"));
-            app.MapGet("/api/PatientHealth/GetGetPatientHealth", ctx => Json(ctx, PatientHealth(store, PatientParam(ctx, store))));
+            app.MapGet("/api/PatientHealth/GetGetPatientHealth", ctx => Json(ctx, DocumentPaths(ctx, store, PatientHealth(store, PatientParam(ctx, store)))));
             app.MapGet("/api/PatientObservations/GetPatientObservation", ctx =>
             {
                 var id = PatientParam(ctx, store);
@@ -328,6 +328,15 @@ namespace PortalServer
             foreach (var (list, entity) in HealthLists)
                 result[list] = Arr(store.Where(entity, o => J.Matches(J.Get(o, "PatientDemographicsID"), patientId)));
             return result;
+        }
+
+        /// <summary>A document whose file the server keeps lives at its GetDocument address (not on the device that sent it).</summary>
+        static JsonObject DocumentPaths(HttpContext ctx, Store store, JsonObject health)
+        {
+            foreach (var doc in (J.Get(health, "DocumentsSchema") as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+                if (store.GetBlob("documents/" + Store.SafeName(J.Str(doc, "DocumentId"))) != null)
+                    J.Set(doc, "Path", $"{BaseUrl(ctx)}/api/DocumentsSchemas/GetDocument?PatientID={J.Str(doc, "PatientDemographicsId")}&DocumentID={J.Str(doc, "DocumentCatId")}&FolderID={J.Str(doc, "DocumentId")}");
+            return health;
         }
 
         static async Task UpdatePatientProfile(HttpContext ctx, Store store)

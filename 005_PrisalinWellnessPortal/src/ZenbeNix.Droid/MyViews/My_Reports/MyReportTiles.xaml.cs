@@ -16,6 +16,8 @@ namespace LUMISOFT.MyWellnessPortal
     public partial class MyReportTiles : ContentView
     {
         HttpClient client;
+        /// <summary>The host of the document download (the portal's mobile API).</summary>
+        public static string DocumentURI { get; set; } = "https://mwpmobile.clinic.example";
         public TapLockVars TapLockVars { get; set; }
         System.Collections.ObjectModel.ObservableCollection<DocumentsSchema> DocumentList;
         private async Task DownloadSingleDocumet(DocumentsSchema report)
@@ -42,7 +44,7 @@ namespace LUMISOFT.MyWellnessPortal
                             string Body = default;
                             await Task.Run(() => Body = JsonConvert.SerializeObject(report));
                             var content = new StringContent(Body, null, "application/json");
-                            HttpResponseMessage data = await client.PostAsync(new Uri("https://mwpmobile.clinic.example/api/DocumentUploader/DownloadDocument"), content);
+                            HttpResponseMessage data = await client.PostAsync(new Uri(DocumentURI + "/api/DocumentUploader/DownloadDocument"), content);
 
                             Stream downloadBytes = await data.Content.ReadAsStreamAsync();
 
@@ -92,7 +94,7 @@ namespace LUMISOFT.MyWellnessPortal
                                 string Body = default;
                                 await Task.Run(() => Body = JsonConvert.SerializeObject(report));
                                 var content = new StringContent(Body, null, "application/json");
-                                HttpResponseMessage data = await client.PostAsync(new Uri("https://mwpmobile.clinic.example/api/DocumentUploader/DownloadDocument"), content);
+                                HttpResponseMessage data = await client.PostAsync(new Uri(DocumentURI + "/api/DocumentUploader/DownloadDocument"), content);
 
                                 string url = MyWellness.WebURI + "/api/DocumentsSchemas/GetDocument?PatientID=" + report.PatientDemographicsId
                                + "&DocumentID=" + report.DocumentCatId + "&FolderID=" + report.DocumentId;

@@ -228,6 +228,8 @@ namespace LUMISOFT.MyWellnessPortal
                             GroupName = GroupName,
                             GroupID = MyWellness.VMPatientHealthStatic.SelectedDocumentType.GroupID,
                             DocumentId = Guid.NewGuid(),
+                            DocumentExtention = Path.GetExtension(item.Path),
+                            Path = item.Path,
                             PatientDemographicsId = MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID,
                             DocumentCatId = MyWellness.VMPatientHealthStatic.SelectedDocumentType.DocumentCatID,
                             DocumentName = MyWellness.VMPatientHealthStatic.SelectedDocumentType.SubGroupName,

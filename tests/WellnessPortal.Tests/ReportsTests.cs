@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using LUMISOFT.MyWellnessPortal;
+using Prisalin.WellnessPortal.MyControls;
+using Xamarin.Forms;
+using Xunit;
+
+namespace WellnessPortal.Tests
+{
+    // Jobs J27–J29: lab and imaging reports (group tile → report tiles → download → viewer), the document uploader, my chart.
+    [Collection("App")]
+    public class ReportsTests
+    {
+        readonly PortalFixture portal;
+
+        public ReportsTests(PortalFixture portal) { this.portal = portal; }
+
+        Prisalin.Host.Driver SignIn()
+        {
+            var app = portal.StartApp("patient");
+            app.Type("EntryUserId", "patient1");
+            app.Type("EntryPassword", "Patient#123");
+            app.Tap("BtnLogin");
+            app.Tap("Please Enter");
+            return app;
+        }
+
+        Prisalin.Host.Driver Open(string screen, string group)
+        {
+            var app = SignIn();
+            app.Tap("My Dashboard");
+            app.Tap(screen);
+            app.Tap(group);   // the menu button below the tile
+            return app;
+        }
+
+        int ServerDocuments(string group) => portal.Server.Store.Where("DocumentsSchemas", d => PortalServer.J.Str(d, "GroupName") == group).Count;
+
+        [Fact]
+        public async System.Threading.Tasks.Task AnUploadedPicture_ComesBackInTheReportList_AndDownloadsByteForByte()
+        {
+            var picture = Path.Combine(PortalFixture.NewFolder(), "culture.png");
+            var bytes = new byte[] { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10, 1, 2, 3, 4, 5, 250, 251 };
+            File.WriteAllBytes(picture, bytes);
+
+            var app = Open("Labs", "Microbiology");
+            app.Tap("plus");
+            Assert.IsType<DocumentUploader>(app.Page);
+            app.Pick("DocTypes", "Microbiology");
+            app.Tap("Next");
+            app.Picker.NextFiles.Add(picture);
+            app.Tap("Add File");
+            app.Tap("Next");
+            app.Tap("Upload");
+            Assert.Contains("UPLOAD SUCCESS", app.Render());
+            app.Tap("Go Back");
+            Assert.IsType<MyLabResult>(app.Page);
+            Assert.Equal(1, ServerDocuments("Microbiology"));
+
+            // a new sign-in reads it from the server: group row → report tiles → viewer
+            app = Open("Labs", "Microbiology");
+            app.Tap("Microbiology");
+            Assert.IsType<MyReportTiles>(((ContentPage)app.Page).Content);
+            var thumbnail = (UriImageSource)((CustomCachedImage)app.Find("DocImage")).Source;
+            Assert.Equal(bytes, await new HttpClient().GetByteArrayAsync(thumbnail.Uri));
+            app.Tap(DateTime.Now.ToString("MMM dd,yyyy"));
+            var viewer = Assert.IsType<DocumnetViewer>(app.Page);
+            Assert.Equal(".png", viewer.ActiveDocumentsSchema.DocumentExtention);
+        }
+
+        [Fact]
+        public void ADicomReport_IsDownloadedToTheDevice_ThenPlayed()
+        {
+            var app = Open("Imaging", "Cardiology");
+            app.Tap("Dicom Images");   // the group row: the first opening downloads the file
+            var saved = Path.Combine(Prisalin.Host.DataBaseAccess.DataFolder, "Documents", "7d3c2f1e-5b8a-4c61-9e0f-2a1b3c4d5e02.dcm");
+            Assert.Equal(portal.Server.Store.GetBlob("documents/7d3c2f1e-5b8a-4c61-9e0f-2a1b3c4d5e02"), File.ReadAllBytes(saved));
+
+            app.Back();
+            app.Tap("Dicom Images");
+            Assert.IsType<DicomPlayer>(app.Page);
+            Assert.Contains("Echocardiogram clip", app.Render());
+        }
+
+        [Fact]
+        public void TheUploader_GoesNoFurtherWithoutATypeOrAPicture()
+        {
+            var app = Open("Imaging", "CT/MRI");
+            app.Tap("plus");
+            var uploader = Assert.IsType<DocumentUploader>(app.Page);
+
+            app.Tap("Next");   // no type chosen
+            Assert.Equal(1, uploader.CurrentStep);
+
+            app.Pick("DocTypes", "MRI");
+            app.Tap("Next");
+            app.Tap("Next");   // no picture picked
+            Assert.Equal(2, uploader.CurrentStep);
+            Assert.True(app.Has("listView"));   // the pictures of step 2
+            Assert.Equal(0, ServerDocuments("CT/MRI"));
+        }
+
+        [Fact]
+        public void MyChart_OpensEachOfItsPages()
+        {
+            var app = SignIn();
+            app.Tap("My Chart");
+            Assert.IsType<MyHealthChart>(app.Page);
+            var pages = (Grid)app.Find("CPMyChart");
+            Assert.IsType<MyClinicalNotes>(pages.Children.Single(c => c.IsVisible));
+            foreach (var (button, page) in new[] { ("My LVC Notes", typeof(MyLVCNotes)), ("Import Health Summary", typeof(Prisalin.WellnessPortal.MyViews.ComingSoon)),
+                ("My Prescription Orders", typeof(MyPrescriptionOrders)), ("My Lab Orders", typeof(MyLabOrders)), ("My Diagnostics Orders", typeof(MyDiagnosticsOrders)) })
+            {
+                app.Tap(button);
+                Assert.IsType(page, pages.Children.Single(c => c.IsVisible));
+            }
+        }
+    }
+}
