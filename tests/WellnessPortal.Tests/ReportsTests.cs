@@ -98,6 +98,7 @@ namespace WellnessPortal.Tests
             app.Tap("Next");
             app.Tap("Next");   // no picture picked
             Assert.Equal(2, uploader.CurrentStep);
+            Assert.Equal(Syncfusion.XForms.ProgressBar.StepStatus.InProgress, uploader.documentUploadStatus.UploadDate);
             Assert.True(app.Has("listView"));   // the pictures of step 2
             Assert.Equal(0, ServerDocuments("CT/MRI"));
         }
