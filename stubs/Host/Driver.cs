@@ -33,7 +33,12 @@ namespace Prisalin.Host
         {
             PointAt(server);
             if (dataFolder != null)
+            {
                 DataBaseAccess.DataFolder = dataFolder;
+                // the device's personal folder (chat files): {dataFolder}/Documents
+                Environment.SetEnvironmentVariable("HOME", dataFolder);
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dataFolder, "Documents"));
+            }
             DependencyService.Register<DataBaseAccess>();
             DependencyService.Register<SaveAndLoad>();
             var driver = new Driver();
@@ -221,6 +226,20 @@ namespace Prisalin.Host
                 return false;
             tapRow.Invoke(list, new object[] { rows.IndexOf(row) });
             return true;
+        }
+
+        /// <summary>Swipes the list row that holds the element: the list shows its (right) swipe view.</summary>
+        public void Swipe(string key)
+        {
+            var target = Find(key);
+            Do(() =>
+            {
+                for (var e = target; e?.Parent != null; e = e.Parent)
+                    if (e.Parent.GetType().GetProperty("ItemViews")?.GetValue(e.Parent) is IList rows && rows.Contains(e)
+                        && e.Parent.GetType().GetMethod("SwipeItem")?.Invoke(e.Parent, new object[] { rows.IndexOf(e), true }) is true)
+                        return;
+                throw new InvalidOperationException($"{target.GetType().Name} is in no list row that swipes");
+            });
         }
 
         public void Type(string key, string text)

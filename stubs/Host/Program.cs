@@ -10,10 +10,11 @@ namespace Prisalin.Host
         const string Help = @"commands:
   show                     the current page
   tap <name or text>       tap a button, link, toolbar item or list row
+  swipe <name or text>     swipe the list row that shows it
   type <name> <text>       type into an entry
   pick <name> <item text>  choose an item of a picker
   answer <button>          answer the open alert
-  files <path> [path...]   the files the next picture pick returns
+  files <path> [path...]   the files the next picture pick returns (the first: the next photo or video taken or picked)
   back                     go back
   tick                     let the background tasks and timers run once
   quit";
@@ -41,6 +42,7 @@ namespace Prisalin.Host
                         case "help": Console.WriteLine(Help); continue;
                         case "show": break;
                         case "tap": driver.Tap(rest); break;
+                        case "swipe": driver.Swipe(rest); break;
                         case "type":
                             var field = rest.Split(' ', 2);
                             driver.Type(field[0], field.Length > 1 ? field[1] : "");
@@ -50,7 +52,10 @@ namespace Prisalin.Host
                             driver.Pick(choice[0], choice.Length > 1 ? choice[1] : "");
                             break;
                         case "answer": driver.Answer(rest); break;
-                        case "files": driver.Picker.NextFiles.AddRange(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries)); continue;
+                        case "files":
+                            driver.Picker.NextFiles.AddRange(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+                            Plugin.Media.MediaHost.NextFilePath = driver.Picker.NextFiles.Select(System.IO.Path.GetFullPath).FirstOrDefault(); // camera / single pick
+                            continue;
                         case "back": driver.Back(); break;
                         case "tick": driver.Tick(); break;
                         default: Console.WriteLine(Help); continue;

@@ -73,7 +73,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
             try
             {
                 var SharingObject = JsonConvert.SerializeObject(teleMessenger);
-                var URI = "http://192.168.56.1:45457/api/TeleMessengers/UploadChatExtension";
+                var URI = $"{MyWellness.WebURI}/api/TeleMessengers/UploadChatExtension";
                 var content = new MultipartFormDataContent();
                 var serailizeobj = JsonConvert.SerializeObject(teleMessenger);
                 var jsonfile = new StringContent(serailizeobj, System.Text.Encoding.UTF8, "application/json");
@@ -635,9 +635,9 @@ namespace Prisalin.WellnessPortal.MyViewModels
 
         async Task SendClicked(object obj)
         {
-            var ContentView = obj as Xamarin.Forms.ContentView;
-            var DialogView = ContentView.Parent as ChatEditorDialog;
-            var editor = ContentView.FindByName("ChatEditor") as Editor;
+            var contentView = obj as ContentView;
+            var DialogView = contentView.Parent as ChatEditorDialog;
+            var editor = contentView.FindByName("ChatEditor") as Editor;
 
             await Rg.Plugins.Popup.Extensions.NavigationExtension.PopPopupAsync(Application.Current.MainPage.Navigation);
             CanScoll = true;
@@ -647,6 +647,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                 if (IsReply)
                 {
                     SendMessageAsync(CreateMessage("Reply"));
+                    IsReply = false;
                 }
                 else
                 {
@@ -806,9 +807,9 @@ namespace Prisalin.WellnessPortal.MyViewModels
 
         async Task CloseClicked(object obj)
         {
-            var ContentView = obj as Xamarin.Forms.ContentView;
-            var DialogView = ContentView.Parent as ChatEditorDialog;
-            var editor = ContentView.FindByName("ChatEditor") as Editor;
+            var contentView = obj as ContentView;
+            var DialogView = contentView.Parent as ChatEditorDialog;
+            var editor = contentView.FindByName("ChatEditor") as Editor;
              IsReply = false;
             SelectedChatModel = null;
             await Application.Current.MainPage.Navigation.PopPopupAsync();
