@@ -155,16 +155,24 @@ namespace Prisalin.Host
             }
         }
 
-        /// <summary>An element of the current page by its name (x:Name), or else by the text it shows.</summary>
+        /// <summary>An element of the current page by its name (x:Name), or else by the text it shows; while it is not there
+        /// yet (the app still waits for the server), the app is let run for up to 10 seconds.</summary>
         public Element Find(string key)
         {
-            var page = Page;
-            var all = new List<Element>(page.ToolbarItems);
-            all.AddRange(Visible(page));
-            return all.FirstOrDefault(e => e.StyleId == key)
-                ?? all.FirstOrDefault(e => ShownText(e) == key)
-                ?? all.FirstOrDefault(e => ShownText(e)?.Contains(key, StringComparison.OrdinalIgnoreCase) == true)
-                ?? throw new InvalidOperationException($"nothing named or showing \"{key}\" on {page.GetType().Name}");
+            for (var waited = 0; ; waited += 200)
+            {
+                var page = Page;
+                var all = new List<Element>(page.ToolbarItems);
+                all.AddRange(Visible(page));
+                var found = all.FirstOrDefault(e => e.StyleId == key)
+                    ?? all.FirstOrDefault(e => ShownText(e) == key)
+                    ?? all.FirstOrDefault(e => ShownText(e)?.Contains(key, StringComparison.OrdinalIgnoreCase) == true);
+                if (found != null)
+                    return found;
+                if (waited >= 10000)
+                    throw new InvalidOperationException($"nothing named or showing \"{key}\" on {page.GetType().Name}");
+                Ui.Run(() => System.Threading.Thread.Sleep(200), Quiet);
+            }
         }
 
         static string ShownText(Element element) => element switch
@@ -180,7 +188,20 @@ namespace Prisalin.Host
         public void Tap(string key)
         {
             var target = Find(key);
+            // a text shown twice (a header and a menu item): the first of them that can be tapped
+            var same = Visible(Page).Where(e => e != target && ShownText(e) == ShownText(target) && ShownText(e) != null);
+            target = new[] { target }.Concat(same).FirstOrDefault(CanTap) ?? target;
             Do(() => TapElement(target));
+        }
+
+        static bool CanTap(Element target)
+        {
+            for (var e = target; e != null; e = e.Parent)
+                if (e.GetType().GetMethod("SendClicked", System.Type.EmptyTypes) != null || e.GetType().GetMethod("Activate", System.Type.EmptyTypes) != null
+                    || e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
+                    || e.Parent is ListView || e.Parent?.GetType().GetMethod("TapItem", new[] { typeof(int) }) != null)
+                    return true;
+            return false;
         }
 
         static void TapElement(Element target)

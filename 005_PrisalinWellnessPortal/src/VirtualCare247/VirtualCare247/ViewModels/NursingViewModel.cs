@@ -1,5 +1,6 @@
 using LUMISOFT.MyWellnessPortal;
 using MvvmHelpers;
+using Prisalin.WellnessPortal.MyModels;
 using Newtonsoft.Json;
 using System;
 using System.Collections;
@@ -21,6 +22,13 @@ namespace ZenbeNix.ViewModels
         public NursingViewModel()
         {
             SendNotificationCommand = new Command<object>(async notification => await ScheduleConsult(notification as Notification));
+            StartConfNotificationCommand = new Command<object>(async notification => await StartConsult(notification as Notification));
+            JoinCommand = new Command(async () => await Answer("Join"));
+            CancelCallCommand = new Command(async () => await Answer("Cancel"));
+            EndCommand = new Command(async () => await Answer("End"));
+            SelectedPatientCommand = new Command<object>(SelectPatient);
+            SelectedProviderCommand = new Command<object>(SelectProvider);
+            NextCommand = new Command(async () => await Next());
         }
 
         public bool IsConsultInProgress { get; set; }
@@ -37,6 +45,109 @@ namespace ZenbeNix.ViewModels
         public ObservableCollection<ChatGroupMember> OnlineChatGroupMember { get; } = new ObservableCollection<ChatGroupMember>();
 
         public ICommand SendNotificationCommand { get; }
+        public ICommand StartConfNotificationCommand { get; }
+        public ICommand JoinCommand { get; }
+        public ICommand CancelCallCommand { get; }
+        public ICommand EndCommand { get; }
+        public ICommand SelectedPatientCommand { get; }
+        public ICommand SelectedProviderCommand { get; }
+        public ICommand NextCommand { get; }
+
+        // ---- the nurse's request wizard: patient, provider, send ----
+        int _SelectedIndex;
+        bool _IsPatientSelected, _IsProviderSelected, _IsRequestSent;
+        ProviderPatientList _SelectedPatient;
+        ChatGroupMember _SelectedProvider;
+        public int SelectedIndex { get => _SelectedIndex; set { _SelectedIndex = value; OnPropertyChanged(nameof(SelectedIndex)); OnPropertyChanged(nameof(WizardLabel)); } }
+        public string WizardLabel => SelectedIndex < 2 ? "Next" : "Send Request";
+        public bool IsPatientSelected { get => _IsPatientSelected; set { _IsPatientSelected = value; OnPropertyChanged(nameof(IsPatientSelected)); OnPropertyChanged(nameof(SelectedPatientStyle)); } }
+        public FontAttributes SelectedPatientStyle => IsPatientSelected ? FontAttributes.Bold : FontAttributes.None;
+        public bool IsProviderSelected { get => _IsProviderSelected; set { _IsProviderSelected = value; OnPropertyChanged(nameof(IsProviderSelected)); } }
+        public bool IsRequestSent { get => _IsRequestSent; set { _IsRequestSent = value; OnPropertyChanged(nameof(IsRequestSent)); } }
+        public ProviderPatientList SelectedPatient { get => _SelectedPatient; set { _SelectedPatient = value; OnPropertyChanged(nameof(SelectedPatient)); } }
+        public ChatGroupMember SelectedProvider { get => _SelectedProvider; set { _SelectedProvider = value; OnPropertyChanged(nameof(SelectedProvider)); } }
+
+        void SelectPatient(object args)
+        {
+            if (!((args as Syncfusion.ListView.XForms.ItemTappedEventArgs)?.ItemData is ProviderPatientList patient))
+                return;
+            foreach (var other in MyWellness.VMProviderStatic.ProvidersPatientList)
+                other.IsSelected = other == patient;
+            SelectedPatient = patient;
+            IsPatientSelected = true;
+        }
+
+        void SelectProvider(object args)
+        {
+            if (!((args as Syncfusion.ListView.XForms.ItemTappedEventArgs)?.ItemData is ChatGroupMember member))
+                return;
+            foreach (var other in OnlineChatGroupMember)
+                other.IsSelected = other == member;
+            SelectedProvider = member;
+            IsProviderSelected = true;
+        }
+
+        /// <summary>Next: patient → provider → send the request to that provider through the hub.</summary>
+        async Task Next()
+        {
+            if (SelectedIndex == 0 && !IsPatientSelected || SelectedIndex == 1 && !IsProviderSelected)
+            {
+                await Application.Current.MainPage.DisplayAlert(MyWellness.AppName, SelectedIndex == 0 ? "Please select a patient" : "Please select a provider", "OK");
+                return;
+            }
+            if (SelectedIndex < 2)
+            {
+                SelectedIndex++;
+                return;
+            }
+            var nurse = MyWellness.VMProviderStatic.SelectedProvider;
+            var location = MyWellness.VMProviderStatic.ActivePracticeLocation;
+            await MyWellness.VMPracticeUserStatic.ChatService.SendNotificationAsync(new Notification
+            {
+                Type = 1,
+                Message = "Request",
+                RequestStatus = "Pending",
+                SendTime = DateTime.Now,
+                PatientId = SelectedPatient.PatientDemographicsID,
+                PatientName = SelectedPatient.PatientFullName,
+                ProviderId = SelectedProvider.ProviderID,
+                ProviderName = SelectedProvider.UserName,
+                PracticeId = PracticeId,
+                PracticeLocationId = location?.PracticeLocationId ?? 0,
+                PracticeName = location?.LocationName,
+                RequestBy = nurse.ProviderId
+            });
+            IsRequestSent = true;
+            await Application.Current.MainPage.DisplayAlert(MyWellness.AppName, "Your request has been sent to " + SelectedProvider.UserName, "OK");
+            await Application.Current.MainPage.Navigation.PopAsync();
+        }
+
+        // ---- the call ----
+
+        /// <summary>The provider starts a scheduled consult: the requesting nurse is called into a new meeting.</summary>
+        async Task StartConsult(Notification notification)
+        {
+            if (notification == null)
+                return;
+            notification.Type = 3;
+            notification.RequestStatus = "In Progress";
+            notification.Message = "Calling";
+            notification.ExtensionData = Guid.NewGuid().ToString();
+            ActiveNotification = notification;
+            await MyWellness.VMPracticeUserStatic.ChatService.SendNotificationAsync(notification);
+        }
+
+        /// <summary>Join, Cancel or End of the active call: both sides act on it when it comes back from the hub.</summary>
+        async Task Answer(string message)
+        {
+            var call = ActiveNotification;
+            if (call == null)
+                return;
+            call.Message = message;
+            if (message != "Join")
+                call.Type = 4;
+            await MyWellness.VMPracticeUserStatic.ChatService.SendNotificationAsync(call);
+        }
 
         static bool IsNurse => MyWellness.ActiveUserMode == UserMode.Nurse;
 
@@ -85,6 +196,10 @@ namespace ZenbeNix.ViewModels
         {
             foreach (var member in OnlineChatGroupMember)
                 member.IsSelected = false;
+            SelectedIndex = 0;
+            SelectedPatient = null;
+            SelectedProvider = null;
+            IsPatientSelected = IsProviderSelected = IsRequestSent = false;
         }
 
         /// <summary>The provider gives a pending request a time: it becomes a scheduled consult for the practice.</summary>
