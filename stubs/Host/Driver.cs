@@ -39,7 +39,12 @@ namespace Prisalin.Host
         {
             PointAt(server);
             if (dataFolder != null)
+            {
                 DataBaseAccess.DataFolder = dataFolder;
+                // the device's personal folder (chat files): {dataFolder}/Documents
+                Environment.SetEnvironmentVariable("HOME", dataFolder);
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dataFolder, "Documents"));
+            }
             DependencyService.Register<DataBaseAccess>();
             DependencyService.Register<SaveAndLoad>();
             // an earlier app of this process (the tests start one per test) lets go of its chat connection
@@ -193,11 +198,12 @@ namespace Prisalin.Host
         public Element Find(string key) => Candidates(key).FirstOrDefault()
             ?? throw new InvalidOperationException($"nothing named or showing \"{key}\" on {Page.GetType().Name}");
 
-        /// <summary>The elements a key may mean; if none is there yet, the app is given a few seconds to show one.</summary>
+        /// <summary>The elements a key may mean; while none is there yet (the app still waits for the server), the app
+        /// is let run for up to 10 seconds.</summary>
         IEnumerable<Element> Candidates(string key)
         {
             var found = CandidatesNow(key);
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); !found.Any() && DateTime.UtcNow < deadline; found = CandidatesNow(key))
+            for (var deadline = DateTime.UtcNow.AddSeconds(10); !found.Any() && DateTime.UtcNow < deadline; found = CandidatesNow(key))
                 Ui.Run(() => System.Threading.Thread.Sleep(50), Quiet);
             return found;
         }
@@ -245,8 +251,9 @@ namespace Prisalin.Host
         static bool CanTap(Element target)
         {
             for (var e = target; e != null; e = e.Parent)
-                if (e is Button || e is MenuItem || e is Syncfusion.XForms.Buttons.SfButton || e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
-                    || e.Parent is ListView || e.Parent != null && e.Parent.GetType().GetProperty("ItemViews")?.GetValue(e.Parent) is IList rows && rows.Contains(e)
+                if (e.GetType().GetMethod("SendClicked", System.Type.EmptyTypes) != null || e.GetType().GetMethod("Activate", System.Type.EmptyTypes) != null
+                    || e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
+                    || e.Parent is ListView || e.Parent?.GetType().GetMethod("TapItem", new[] { typeof(int) }) != null
                     || e is ContentView wrapper && wrapper.Content is Syncfusion.XForms.Buttons.SfButton)
                     return true;
             return false;
@@ -312,6 +319,27 @@ namespace Prisalin.Host
         Syncfusion.XForms.DataForm.DataFormItem FormField(string key) => Visible(Page).OfType<Syncfusion.XForms.DataForm.SfDataForm>()
             .SelectMany(f => FormItems(f)).FirstOrDefault(i => i.LabelText == key || i.Name == key);
 
+        /// <summary>Swipes the list row that holds the element (the list shows its swipe view), or with no name the first
+        /// visible rotator to its next item.</summary>
+        public void Swipe(string key = null)
+        {
+            if (key == null)
+            {
+                var rotator = Visible(Page).OfType<Syncfusion.SfRotator.XForms.SfRotator>().FirstOrDefault() ?? throw new InvalidOperationException("no rotator to swipe");
+                Do(() => rotator.SelectedIndex = (rotator.SelectedIndex + 1) % rotator.ItemViews.Count);
+                return;
+            }
+            var target = Find(key);
+            Do(() =>
+            {
+                for (var e = target; e?.Parent != null; e = e.Parent)
+                    if (e.Parent.GetType().GetProperty("ItemViews")?.GetValue(e.Parent) is IList rows && rows.Contains(e)
+                        && e.Parent.GetType().GetMethod("SwipeItem")?.Invoke(e.Parent, new object[] { rows.IndexOf(e), true }) is true)
+                        return;
+                throw new InvalidOperationException($"{target.GetType().Name} is in no list row that swipes");
+            });
+        }
+
         /// <summary>Types into an entry (by name or text), or into a form's field (by its label or name).</summary>
         public void Type(string key, string text)
         {
@@ -362,14 +390,6 @@ namespace Prisalin.Host
                 }
                 throw new InvalidOperationException($"can't pick in {target.GetType().Name}");
             });
-        }
-
-        /// <summary>Swipes the first visible rotator (or the named one) to its next item.</summary>
-        public void Swipe(string key = null)
-        {
-            var rotator = (key == null ? Visible(Page).OfType<Syncfusion.SfRotator.XForms.SfRotator>().FirstOrDefault() : Find(key) as Syncfusion.SfRotator.XForms.SfRotator)
-                ?? throw new InvalidOperationException("no rotator to swipe");
-            Do(() => rotator.SelectedIndex = (rotator.SelectedIndex + 1) % rotator.ItemViews.Count);
         }
 
         public void Answer(string choice)

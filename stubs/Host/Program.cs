@@ -10,11 +10,11 @@ namespace Prisalin.Host
         const string Help = @"commands:
   show                     the current page
   tap <name or text>       tap a button, link, toolbar item, list row or tab (text [2]: the second one showing it)
+  swipe [name or text]     swipe the list row that shows it; with no name, show the next item of a rotator
   type <name> <text>       type into an entry or a form field
   pick <name> <item text>  choose an item of a picker, combo box (multi-select: adds it) or segmented control
   answer <button>          answer the open alert
-  swipe [name]             show the next item of a rotator
-  files <path> [path...]   the files the next picture pick returns
+  files <path> [path...]   the files the next picture pick returns (the first: the next photo or video taken or picked)
   back                     go back
   tick                     let the background tasks and timers run once
   quit";
@@ -52,7 +52,10 @@ namespace Prisalin.Host
                             break;
                         case "answer": driver.Answer(rest); break;
                         case "swipe": driver.Swipe(rest == "" ? null : rest); break;
-                        case "files": driver.Picker.NextFiles.AddRange(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries)); continue;
+                        case "files":
+                            driver.Picker.NextFiles.AddRange(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+                            Plugin.Media.MediaHost.NextFilePath = driver.Picker.NextFiles.Select(System.IO.Path.GetFullPath).FirstOrDefault(); // camera / single pick
+                            continue;
                         case "back": driver.Back(); break;
                         case "tick": driver.Tick(); break;
                         default: Console.WriteLine(Help); continue;
