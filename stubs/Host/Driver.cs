@@ -324,9 +324,16 @@ namespace Prisalin.Host
             });
         }
 
-        /// <summary>Swipes the first visible rotator (or the named one) to its next item.</summary>
+        /// <summary>Swipes the first visible rotator (or the named one) to its next item, or the list row showing the key open.</summary>
         public void Swipe(string key = null)
         {
+            for (var e = key == null ? null : Find(key); e?.Parent != null; e = e.Parent)
+                if (e.Parent.GetType().GetMethod("SwipeItem") is MethodInfo swipeRow && e.Parent.GetType().GetProperty("ItemViews")?.GetValue(e.Parent) is IList rows && rows.Contains(e))
+                {
+                    var (list, row) = (e.Parent, rows.IndexOf(e));
+                    Do(() => swipeRow.Invoke(list, new object[] { row, true }));
+                    return;
+                }
             var rotator = (key == null ? Visible(Page).OfType<Syncfusion.SfRotator.XForms.SfRotator>().FirstOrDefault() : Find(key) as Syncfusion.SfRotator.XForms.SfRotator)
                 ?? throw new InvalidOperationException("no rotator to swipe");
             Do(() => rotator.SelectedIndex = (rotator.SelectedIndex + 1) % rotator.ItemViews.Count);

@@ -13,7 +13,7 @@ namespace Prisalin.Host
   type <name> <text>       type into an entry or a form field
   pick <name> <item text>  choose an item of a picker
   answer <button>          answer the open alert
-  swipe [name]             show the next item of a rotator
+  swipe [name or text]     show the next item of a rotator, or open a list row's swipe view
   files <path> [path...]   the files the next picture pick returns
   back                     go back
   tick                     let the background tasks and timers run once

@@ -73,5 +73,7 @@ namespace Prisalin.WellnessPortal.MyHelper
             request.Content = Json(json);
             return Send(request);
         }
+
+        public Task<HttpResponseMessage> Delete(string uri) => Send(Request(HttpMethod.Delete, uri));
     }
 }

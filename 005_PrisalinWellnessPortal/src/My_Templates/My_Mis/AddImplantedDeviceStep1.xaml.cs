@@ -23,7 +23,7 @@ namespace LUMISOFT.MyWellnessPortal.My_Templates.My_Mis
         }
         private async void OpenDeviceSelection(object sender, EventArgs e)
         {
-            CtrlDeviceNamePicker p2 = new CtrlDeviceNamePicker();
+            CtrlDeviceNamePicker p2 = new CtrlDeviceNamePicker(this);
             await Application.Current.MainPage.Navigation.PushPopupAsync(p2);
         }
 

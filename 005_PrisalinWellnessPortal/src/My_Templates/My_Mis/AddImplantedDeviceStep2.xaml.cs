@@ -18,7 +18,8 @@ namespace LUMISOFT.MyWellnessPortal.My_Templates.My_Mis
         }
         private async Task SaveImplantedDevice()
         {
-  
+            var device = new { PatientDemographicsID = MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID, DeviceName = DeviceName.Text };
+            await MyWellness.VMPatientStatic.Post(5, device, Guid.NewGuid(), "PatientImplantedDevices");
             await this.Navigation.PopAllPopupAsync(false);
         }
 
@@ -34,6 +35,7 @@ namespace LUMISOFT.MyWellnessPortal.My_Templates.My_Mis
         {
             InitializeComponent();
             _addImplantedDeviceStep1 = addImplantedDeviceStep1;
+            DeviceName.Text = addImplantedDeviceStep1.DeviceName.Text;
         }
 
 

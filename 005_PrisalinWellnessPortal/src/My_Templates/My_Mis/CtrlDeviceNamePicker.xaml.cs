@@ -12,7 +12,7 @@ namespace LUMISOFT.MyWellnessPortal.My_Templates.My_Mis
     {
 
 
-        public CtrlDeviceNamePicker()
+        public CtrlDeviceNamePicker(AddImplantedDeviceStep1 addImplantedDeviceStep1)
         {
             InitializeComponent();
             ObservableCollection<ImplantedDeviceName> LDeviceNameList = new ObservableCollection<ImplantedDeviceName>();
@@ -35,6 +35,7 @@ namespace LUMISOFT.MyWellnessPortal.My_Templates.My_Mis
 
             DeviceNameList.ItemTapped += async (sender, e) =>
             {
+                addImplantedDeviceStep1.DeviceName.Text = (e.Item as ImplantedDeviceName).DeviceName;
                 await this.Navigation.PopPopupAsync();
             };
 

@@ -177,6 +177,12 @@ namespace Prisalin.WellnessPortal.MyStorage
                                 }
                             }
                         }
+                        else if (item.EntryMode == "DELETE")
+                        {
+                            response = await MyWellness.apiClient.Delete($"/api/{item.EntityName}/{item.ExternalID}");
+                            if (response != null && response.IsSuccessStatusCode)
+                                MyWellness.Database.DeleteItemAsync(item);
+                        }
                     }
                     return true;
 

@@ -207,6 +207,19 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
             });
         }
 
+        public async Task Delete(long externalID, Object Entity, Guid? ID, string EntityName)
+        {
+            string myItemsJson = JsonConvert.SerializeObject(Entity);
+            MyWellness.Database.InsertOrUpdate(new PatientRecordPendingRecords
+            {
+                ExternalID = externalID,
+                AppID = ID.Value,
+                Data = myItemsJson,
+                EntityName = EntityName,
+                EntryMode = "DELETE"
+            });
+        }
+
         public async Task Post(DocumentsSchema Entity, Guid? ID)
         {
             string myItemsJson = JsonConvert.SerializeObject(Entity);

@@ -98,8 +98,8 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                     Problem problem = (Problem)(item);
                     if (problem.ProblemID != 0)
                     {
-                        MyWellness.VMPatientObservationStatic.ActiveTransactionMode = TransactionMode.Delete;
                         MyWellness.VMPatientObservationStatic.Edit(BindingModelType.Problem, problem);
+                        MyWellness.VMPatientObservationStatic.ActiveTransactionMode = TransactionMode.Delete;
                     }
                 }
                 else if (item.GetType() == typeof(Allergy))
@@ -107,8 +107,8 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                     Allergy allergy = (Allergy)(item);
                     if (allergy.AllergyID != 0)
                     {
-                        MyWellness.VMPatientObservationStatic.ActiveTransactionMode = TransactionMode.Delete;
                         MyWellness.VMPatientObservationStatic.Edit(BindingModelType.Allergy, allergy);
+                        MyWellness.VMPatientObservationStatic.ActiveTransactionMode = TransactionMode.Delete;
                     }
                 }
                 else if (item.GetType() == typeof(Medication))
@@ -116,8 +116,8 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                     Medication medication = (Medication)(item);
                     if (medication.MedicationID != 0)
                     {
-                        MyWellness.VMPatientObservationStatic.ActiveTransactionMode = TransactionMode.Delete;
                         MyWellness.VMPatientObservationStatic.Edit(BindingModelType.Medication, medication);
+                        MyWellness.VMPatientObservationStatic.ActiveTransactionMode = TransactionMode.Delete;
                     }
                 }
             }

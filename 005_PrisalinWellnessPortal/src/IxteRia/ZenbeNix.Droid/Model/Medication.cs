@@ -4,8 +4,15 @@ namespace LUMISOFT.MyWellnessPortal.Model
 {
     public class Medication
     {
+        public Medication()
+        {
+            AppID = Guid.NewGuid();
+            PatientDemographicsID = LUMISOFT.MyWellnessPortal.MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID;
+        }
+
         public int MedicationID { get; set; }
         public Guid AppID { get; set; }
+        public long? PatientDemographicsID { get; set; }
         public string DrugBrandName { get; set; }
         public string GenericName { get; set; }
         public string Dose { get; set; }

@@ -161,6 +161,9 @@ namespace LUMISOFT.MyWellnessPortal
                         this.selectedIndex = 5;
                         Title = "My Family Hx";
                         break;
+                    case "MyImplantedDevice":
+                        await Navigation.PushAsync(new My_Templates.My_Mis.CtrlImplantedList());
+                        break;
                 }
 
                 MyWellness.VMPracticeUserStatic.SelectedDocumentTitle = this.Title;

@@ -479,6 +479,11 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             {
                                 await MyWellness.VMPatientStatic.Put(problem.ProblemID, problem, problem.AppID, "Problems");
                             }
+                            else if (ActiveTransactionMode == TransactionMode.Delete)
+                            {
+                                MyWellness.VMPatientHealthStatic.PatientHealth.Problem.Remove(problem);
+                                await MyWellness.VMPatientStatic.Delete(problem.ProblemID, problem, problem.AppID, "Problems");
+                            }
                             await Close();
                         }
                         break;
@@ -500,6 +505,11 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             else if (ActiveTransactionMode == TransactionMode.Edit)
                             {
                                 await MyWellness.VMPatientStatic.Put(allergy.AllergyID, allergy, allergy.AppID, "Allergies");
+                            }
+                            else if (ActiveTransactionMode == TransactionMode.Delete)
+                            {
+                                MyWellness.VMPatientHealthStatic.PatientHealth.Allergy.Remove(allergy);
+                                await MyWellness.VMPatientStatic.Delete(allergy.AllergyID, allergy, allergy.AppID, "Allergies");
                             }
                             await Close();
                         }
@@ -526,9 +536,29 @@ namespace Prisalin.WellnessPortal.MyViewModels
                                 await MyWellness.VMPatientStatic.Put(medication.MedicationID, medication, medication.AppID, "Medications");
 
                             }
+                            else if (ActiveTransactionMode == TransactionMode.Delete)
+                            {
+                                MyWellness.VMPatientHealthStatic.PatientHealth.Medication.Remove(medication);
+                                await MyWellness.VMPatientStatic.Delete(medication.MedicationID, medication, medication.AppID, "Medications");
+                            }
 
                             medication.LastModifiedDate = DateTime.Now.ToLocalTime();
 
+                            await Close();
+                        }
+                        break;
+                    case BindingModelType.SurgicalHx:
+                        {
+                            var surgical = (dataForm as SfDataForm).DataObject as PatientSurgical;
+                            if (ActiveTransactionMode == TransactionMode.Add)
+                            {
+                                MyWellness.VMPatientHealthStatic.PatientHealth.PatientSurgical.Insert(0, surgical);
+                                await MyWellness.VMPatientStatic.Post(5, surgical, surgical.AppID, "PatientSurgicals");
+                            }
+                            else if (ActiveTransactionMode == TransactionMode.Edit)
+                            {
+                                await MyWellness.VMPatientStatic.Put(surgical.SurgicalID, surgical, surgical.AppID, "PatientSurgicals");
+                            }
                             await Close();
                         }
                         break;

@@ -47,6 +47,8 @@ namespace LUMISOFT.MyWellnessPortal
                 {
                     case LoginResult.Accept:
                         EntryPassword.Text = string.Empty;
+                        await MyWellness.VmObservationStatic.LoadObservations();
+                        await MyWellness.VMPatientHealthStatic.LoadPatientHealth();
                         await Navigation.PushAsync(new WelcomeScreen());
                         break;
                     case LoginResult.PendingProfile:
