@@ -13,7 +13,7 @@ namespace WellnessPortal.Tests
 {
     // Jobs J05–J07, J45 and N11: register, forgot password, SMS code and change password, the FHIR links, the password rules.
     [Collection("App")]
-    public class AccountTests
+    public class AccountTests : IClassFixture<PortalFixture>
     {
         readonly PortalFixture portal;
 

@@ -44,7 +44,7 @@ namespace WellnessPortal.Tests
         public void Dispose() => Server.Dispose();
     }
 
-    // every test that starts the app shares its static state: they run one at a time
+    // every test that starts the app shares its static state: they run one at a time; each class has its own server
     [CollectionDefinition("App")]
-    public class AppCollection : ICollectionFixture<PortalFixture> { }
+    public class AppCollection { }
 }

@@ -7,7 +7,7 @@ namespace WellnessPortal.Tests
 {
     // Job J30: health education (summary per problem with NLM topics and translation, internet and multimedia resources).
     [Collection("App")]
-    public class HealthEducationTests
+    public class HealthEducationTests : IClassFixture<PortalFixture>
     {
         readonly PortalFixture portal;
 

@@ -12,7 +12,7 @@ namespace WellnessPortal.Tests
     // Jobs J39–J41, J43: the nursing home. One side is the app; the other is the app's own hub client
     // (ElvoTra.ChatService) on its own token: two apps in one process would share MyWellness.
     [Collection("App")]
-    public class NursingTests
+    public class NursingTests : IClassFixture<PortalFixture>
     {
         readonly PortalFixture portal;
 

@@ -16,7 +16,7 @@ namespace WellnessPortal.Tests
 {
     // Jobs J17, J33–J36: health devices, find a doctor, care team, booking, my appointments.
     [Collection("App")]
-    public class ProviderTests
+    public class ProviderTests : IClassFixture<PortalFixture>
     {
         readonly PortalFixture portal;
 

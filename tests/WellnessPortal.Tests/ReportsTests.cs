@@ -11,7 +11,7 @@ namespace WellnessPortal.Tests
 {
     // Jobs J27–J29: lab and imaging reports (group tile → report tiles → download → viewer), the document uploader, my chart.
     [Collection("App")]
-    public class ReportsTests
+    public class ReportsTests : IClassFixture<PortalFixture>
     {
         readonly PortalFixture portal;
 

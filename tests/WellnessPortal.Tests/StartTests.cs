@@ -9,7 +9,7 @@ namespace WellnessPortal.Tests
 {
     // Jobs J01–J04: launch, login per role, the welcome screen.
     [Collection("App")]
-    public class StartTests
+    public class StartTests : IClassFixture<PortalFixture>
     {
         readonly PortalFixture portal;
 

@@ -10,7 +10,7 @@ namespace WellnessPortal.Tests
 {
     // Jobs J31 (check symptoms, diagnoses, resources) and J32 (triage: where to go now).
     [Collection("App")]
-    public class SymptomAdvisorTests
+    public class SymptomAdvisorTests : IClassFixture<PortalFixture>
     {
         readonly PortalFixture portal;
 

@@ -11,7 +11,7 @@ namespace WellnessPortal.Tests
 {
     // Jobs J13–J16, J18 and N2–N4: readings entered on the data-entry form, the offline write queue to the server.
     [Collection("App")]
-    public class VitalsTests
+    public class VitalsTests : IClassFixture<PortalFixture>
     {
         readonly PortalFixture portal;
 
