@@ -26,6 +26,9 @@ namespace Prisalin.Host
             server = server.TrimEnd('/');
             MyWellness.WebURI = server;
             WeatherViewModel.WeatherURI = server;
+            MyWellness.GoogleMapsURI = server;
+            // the server's places stand-in takes any key but an empty one
+            MyWellness.GoogleKey = "local";
         }
 
         /// <summary>Does what MainActivity does: platform services, then the App of the flavour, then OnStart.</summary>
@@ -279,6 +282,13 @@ namespace Prisalin.Host
                 }
                 throw new InvalidOperationException($"can't pick in {target.GetType().Name}");
             });
+        }
+
+        /// <summary>Swipes the page's rotator on to its next item (after the last, back to the first).</summary>
+        public void Swipe()
+        {
+            var rotator = Visible(Page).OfType<Syncfusion.SfRotator.XForms.SfRotator>().FirstOrDefault() ?? throw new InvalidOperationException($"no rotator on {Page.GetType().Name}");
+            Do(() => rotator.SelectedIndex = (rotator.SelectedIndex + 1) % rotator.ItemViews.Count);
         }
 
         public void Answer(string choice)

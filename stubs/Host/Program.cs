@@ -13,7 +13,9 @@ namespace Prisalin.Host
   type <name> <text>       type into an entry
   pick <name> <item text>  choose an item of a picker
   answer <button>          answer the open alert
-  files <path> [path...]   the files the next picture pick returns
+  files <path> [path...]   the files the next picture pick (or photo) returns
+  location <lat> <lng>     where the device is
+  swipe                    swipe the rotator to its next item
   back                     go back
   tick                     let the background tasks and timers run once
   quit";
@@ -50,7 +52,17 @@ namespace Prisalin.Host
                             driver.Pick(choice[0], choice.Length > 1 ? choice[1] : "");
                             break;
                         case "answer": driver.Answer(rest); break;
-                        case "files": driver.Picker.NextFiles.AddRange(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries)); continue;
+                        case "files":
+                            var paths = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                            driver.Picker.NextFiles.AddRange(paths);
+                            // and the camera's next picture
+                            Plugin.Media.MediaHost.NextFilePath = paths.Length > 0 ? System.IO.Path.GetFullPath(paths[0]) : null;
+                            continue;
+                        case "location":
+                            var at = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                            Xamarin.Essentials.EssentialsHost.CurrentLocation = new Xamarin.Essentials.Location(at[0], at[1]);
+                            continue;
+                        case "swipe": driver.Swipe(); break;
                         case "back": driver.Back(); break;
                         case "tick": driver.Tick(); break;
                         default: Console.WriteLine(Help); continue;

@@ -122,6 +122,8 @@ namespace PortalServer
                     return;
                 }
                 if (!(body is JsonObject doc)) { await Json(ctx, Message("The request body must be a JSON object"), 400); return; }
+                // a record a patient sends without the patient's key (e.g. PatientInsurance) is the caller's own
+                if (!doc.ContainsKey("PatientDemographicsID") && store.Caller(ctx)?.PatientId is long patient && patient > 0) doc["PatientDemographicsID"] = patient;
                 var stored = store.Insert(entity, doc);
                 ctx.Response.Headers.Location = $"/api/{entity}/{J.Str(stored, Store.KeyOf(entity))}";
                 await Json(ctx, stored, 201);

@@ -39,6 +39,7 @@ namespace PortalServer
             // ----- Google Places nearby search and geocoding -----
             app.MapGet("/maps/api/place/nearbysearch/json", ctx => Api.Json(ctx, Nearby(ctx, store)));
             app.MapGet("/maps/api/geocode/json", ctx => Api.Json(ctx, Geocode(ctx, store)));
+            app.MapGet("/maps/api/place/details/json", ctx => Api.Json(ctx, Details(ctx, store)));
 
             // ----- NLM health topics -----
             app.MapGet("/ws/query", ctx => Api.Text(ctx, 200, HealthTopics(Api.Q(ctx, "term") ?? "", store), "application/xml; charset=utf-8"));
@@ -107,7 +108,22 @@ namespace PortalServer
                     return words.Length == 0 || words.Any(w => text.Contains(w.ToLowerInvariant()));
                 })
                 .OrderBy(x => x.Meters).Select(x => x.Place).ToList();
+            // the phone number and the website come from the place's details only
+            hits = hits.Select(p => { var c = (JsonObject)p.DeepClone(); c.Remove("formatted_phone_number"); c.Remove("website"); return c; }).ToList();
             return new JsonObject { ["html_attributions"] = new JsonArray(), ["results"] = Api.Arr(hits), ["status"] = hits.Count > 0 ? "OK" : "ZERO_RESULTS" };
+        }
+
+        /// <summary>One stored place by place_id, with only the fields asked for (all when none are named).</summary>
+        static JsonObject Details(HttpContext ctx, Store store)
+        {
+            if (string.IsNullOrWhiteSpace(Api.Q(ctx, "key"))) return Denied();
+            var place = store.StubList("places").FirstOrDefault(p => J.Str(p, "place_id") == Api.Q(ctx, "place_id"));
+            if (place == null) return new JsonObject { ["html_attributions"] = new JsonArray(), ["status"] = "NOT_FOUND" };
+            var fields = (Api.Q(ctx, "fields") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries);
+            var result = new JsonObject();
+            foreach (var kv in place.Where(kv => fields.Length == 0 || fields.Contains(kv.Key)).ToList())
+                result[kv.Key] = kv.Value?.DeepClone();
+            return new JsonObject { ["html_attributions"] = new JsonArray(), ["result"] = result, ["status"] = "OK" };
         }
 
         static JsonObject Geocode(HttpContext ctx, Store store)

@@ -30,6 +30,7 @@ namespace LUMISOFT.MyWellnessPortal
 
         public static string WebURI { get; set; }
         public static string GoogleKey { get; set; } = "";
+        public static string GoogleMapsURI { get; set; } = "https://maps.googleapis.com";
         public static double ScreenWidth { get; set; }
 
         public static AppHttpClient apiClient { get; set; }

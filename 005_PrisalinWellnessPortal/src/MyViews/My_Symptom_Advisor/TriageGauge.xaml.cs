@@ -66,7 +66,7 @@ namespace Prisalin.WellnessPortal
               
               if (data != null)
               {
-                    string url = $"https://maps.googleapis.com/maps/api/place/nearbysearch/json?location={data.Latitude},{data.Longitude}&radius=61500&type=clinic&keyword=hospital&clinic&key={MyWellness.GoogleKey}";
+                    string url = $"{MyWellness.GoogleMapsURI}/maps/api/place/nearbysearch/json?location={data.Latitude},{data.Longitude}&radius=61500&type=clinic&keyword=hospital&clinic&key={MyWellness.GoogleKey}";
                     var result = await MyWellness.apiClient.GetWithoutBaseAddressAsync(url);
                     var stream = await result.Content.ReadAsStreamAsync();
 

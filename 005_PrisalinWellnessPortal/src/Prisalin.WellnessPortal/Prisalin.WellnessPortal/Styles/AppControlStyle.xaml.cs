@@ -14,6 +14,8 @@ namespace Prisalin.WellnessPortal.Styles
         public AppControlStyle()
         {
             InitializeComponent();
+            // the pharmacy/clinic card (LocationFinder), built in code by the template's loader
+            Add("LocationTemplate", new DataTemplate(new mh { root = this, parentValues = new object[] { this } }.LoadDataTemplate));
         }
 
         private async void ShowDirections(object sender, EventArgs e)

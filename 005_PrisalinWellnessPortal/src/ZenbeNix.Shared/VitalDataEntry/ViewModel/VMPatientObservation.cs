@@ -572,6 +572,14 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             await Close();
                         }
                         break;
+                    case BindingModelType.Insurance:
+                        {
+                            var insurance = (dataForm as SfDataForm).DataObject as PatientInsurance;
+                            MyWellness.VMPatientHealthStatic.PatientHealth.PatientInsurance.Insert(0, insurance);
+                            await MyWellness.VMPatientStatic.Post(5, insurance, Guid.NewGuid(), "PatientInsurances");
+                            await Close();
+                        }
+                        break;
                     case BindingModelType.Immunization:
                         {
                             var immunization = (dataForm as SfDataForm).DataObject as ImmunizationPatient;

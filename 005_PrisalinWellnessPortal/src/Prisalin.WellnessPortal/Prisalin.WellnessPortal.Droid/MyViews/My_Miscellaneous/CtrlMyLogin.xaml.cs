@@ -47,6 +47,8 @@ namespace LUMISOFT.MyWellnessPortal
                 {
                     case LoginResult.Accept:
                         EntryPassword.Text = string.Empty;
+                        // the signed-in patient's record (insurance, history, documents) for the dashboard, as a provider's pick loads it
+                        await MyWellness.VMPatientHealthStatic.LoadPatientHealth();
                         await Navigation.PushAsync(new WelcomeScreen());
                         break;
                     case LoginResult.PendingProfile:

@@ -97,9 +97,9 @@ namespace Prisalin.WellnessPortal.MyControls.Visual
             this.Title = this.TitleHeader.Title = message;
             Message = message;
             ActiveLocationSearchType = locationSearchType;
-            PharmacySearchURL = string.Format("https://maps.googleapis.com/maps/api/place/nearbysearch/json?location={0},{1}&radius=61500&type=pharmacy&keyword=pharmacy&key={2}", MyWellness.MyLocation.Latitude, MyWellness.MyLocation.Longitude, MyWellness.GoogleKey);
+            PharmacySearchURL = string.Format(MyWellness.GoogleMapsURI + "/maps/api/place/nearbysearch/json?location={0},{1}&radius=61500&type=pharmacy&keyword=pharmacy&key={2}", MyWellness.MyLocation.Latitude, MyWellness.MyLocation.Longitude, MyWellness.GoogleKey);
 
-            ClinicSearchURL = string.Format("https://maps.googleapis.com/maps/api/place/nearbysearch/json?location={0},{1}&radius=61500&type=clinic&keyword=hospital&clinic&key={2}", MyWellness.MyLocation.Latitude, MyWellness.MyLocation.Longitude, MyWellness.GoogleKey);
+            ClinicSearchURL = string.Format(MyWellness.GoogleMapsURI + "/maps/api/place/nearbysearch/json?location={0},{1}&radius=61500&type=clinic&keyword=hospital&clinic&key={2}", MyWellness.MyLocation.Latitude, MyWellness.MyLocation.Longitude, MyWellness.GoogleKey);
         }
     }
 }

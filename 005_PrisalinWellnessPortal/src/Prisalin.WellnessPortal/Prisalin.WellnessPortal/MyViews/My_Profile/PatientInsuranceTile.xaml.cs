@@ -13,8 +13,6 @@ namespace Prisalin.WellnessPortal.MyViews.My_Profile
         {
             InitializeComponent();
 
-            VMPatientHealthStatic.PatientHealth.PatientInsurance.Add(new PatientInsurance { InsuranceName = "Aitana", PhoneNo = "(555) 010-0100" });
-            VMPatientHealthStatic.PatientHealth.PatientSurgical.Add(new PatientSurgical { Description = "Head", Surgeon = "James" });
           
             BindingContext = VMPatientHealthStatic.PatientHealth;
         }

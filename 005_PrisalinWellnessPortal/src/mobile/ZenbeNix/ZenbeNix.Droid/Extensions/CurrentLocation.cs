@@ -52,7 +52,7 @@ namespace Prisalin.WellnessPortal.Extensions
                 {
                     using (HttpClient client = new HttpClient())
                     {
-                        string Url = $"https://maps.googleapis.com/maps/api/geocode/json?latlng={LUMISOFT.MyWellnessPortal.MyWellness.MyLocation.Latitude},{LUMISOFT.MyWellnessPortal.MyWellness.MyLocation.Longitude}&sensor=false&key={LUMISOFT.MyWellnessPortal.MyWellness.GoogleKey}";
+                        string Url = $"{LUMISOFT.MyWellnessPortal.MyWellness.GoogleMapsURI}/maps/api/geocode/json?latlng={LUMISOFT.MyWellnessPortal.MyWellness.MyLocation.Latitude},{LUMISOFT.MyWellnessPortal.MyWellness.MyLocation.Longitude}&sensor=false&key={LUMISOFT.MyWellnessPortal.MyWellness.GoogleKey}";
                         HttpResponseMessage response = await client.GetAsync(Url);
                         string content = await response.Content.ReadAsStringAsync();
                         GeoCodeLocation res = JsonConvert.DeserializeObject<GeoCodeLocation>(content);
