@@ -30,8 +30,10 @@ namespace Prisalin.Host
             ViewSummaryResource.NLMURI = server;
             Prisalin.WellnessPortal.MySymptomAdvisor.SymptomCheckerURI = server;
             Prisalin.WellnessPortal.Triage.ClinicServiceURI = server;
-            Prisalin.WellnessPortal.TriageGauge.GoogleURI = server;
             MyReportTiles.DocumentURI = server;
+            MyWellness.GoogleMapsURI = server;
+            // the server's places stand-in takes any key but an empty one
+            MyWellness.GoogleKey = "local";
         }
 
         /// <summary>Does what MainActivity does: platform services, then the App of the flavour, then OnStart.</summary>

@@ -15,6 +15,7 @@ namespace Prisalin.Host
   pick <name> <item text>  choose an item of a picker, combo box (multi-select: adds it) or segmented control
   answer <button>          answer the open alert
   files <path> [path...]   the files the next picture pick returns (the first: the next photo or video taken or picked)
+  location <lat> <lng>     where the device is
   back                     go back
   tick                     let the background tasks and timers run once
   quit";
@@ -55,6 +56,10 @@ namespace Prisalin.Host
                         case "files":
                             driver.Picker.NextFiles.AddRange(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
                             Plugin.Media.MediaHost.NextFilePath = driver.Picker.NextFiles.Select(System.IO.Path.GetFullPath).FirstOrDefault(); // camera / single pick
+                            continue;
+                        case "location":
+                            var at = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                            Xamarin.Essentials.EssentialsHost.CurrentLocation = new Xamarin.Essentials.Location(at[0], at[1]);
                             continue;
                         case "back": driver.Back(); break;
                         case "tick": driver.Tick(); break;

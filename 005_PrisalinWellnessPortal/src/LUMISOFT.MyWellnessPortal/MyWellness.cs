@@ -34,6 +34,7 @@ namespace LUMISOFT.MyWellnessPortal
         public static string MobileApiURI { get; set; } = "https://mobile-api.wellness.example";
         public static string SchedulingApiURI { get; set; } = "https://api.wellnessportal.example";
         public static string WebPortalURI { get; set; } = "https://wellness-portal.example";
+        public static string GoogleMapsURI { get; set; } = "https://maps.googleapis.com";
         public static double ScreenWidth { get; set; }
 
         public static AppHttpClient apiClient { get; set; }

@@ -15,7 +15,6 @@ namespace Prisalin.WellnessPortal
     public partial class TriageGauge : ContentPage
     {
         /// <summary>The places search service (Google).</summary>
-        public static string GoogleURI { get; set; } = "https://maps.googleapis.com";
 
         public static readonly BindableProperty UnitValueProperty =
             BindableProperty.Create(nameof(UnitValue), typeof(double), typeof(TriageGauge), 0d, BindingMode.TwoWay, propertyChanged: null);
@@ -69,7 +68,7 @@ namespace Prisalin.WellnessPortal
               
               if (data != null)
               {
-                    string url = $"{GoogleURI}/maps/api/place/nearbysearch/json?location={data.Latitude},{data.Longitude}&radius=61500&type=clinic&keyword=hospital&clinic&key={MyWellness.GoogleKey}";
+                    string url = $"{MyWellness.GoogleMapsURI}/maps/api/place/nearbysearch/json?location={data.Latitude},{data.Longitude}&radius=61500&type=clinic&keyword=hospital&clinic&key={MyWellness.GoogleKey}";
                     var result = await MyWellness.apiClient.GetWithoutBaseAddressAsync(url);
                     var stream = await result.Content.ReadAsStreamAsync();
 

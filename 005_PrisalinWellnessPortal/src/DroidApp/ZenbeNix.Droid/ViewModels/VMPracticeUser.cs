@@ -432,7 +432,6 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                                 { }
                             }
                             await LoadPatientData();
-                            await MyWellness.VMPatientHealthStatic.LoadPatientHealth();
 
                             UserID = string.Empty;
                             Password = string.Empty;

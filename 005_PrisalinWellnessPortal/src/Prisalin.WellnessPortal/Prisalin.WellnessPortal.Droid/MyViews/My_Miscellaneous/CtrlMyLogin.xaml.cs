@@ -48,6 +48,7 @@ namespace LUMISOFT.MyWellnessPortal
                 {
                     case LoginResult.Accept:
                         EntryPassword.Text = string.Empty;
+                        // the signed-in patient's record (readings, insurance, history, documents) for the dashboard, as a provider's pick loads it
                         await MyWellness.VmObservationStatic.LoadObservations();
                         await MyWellness.VMPatientHealthStatic.LoadPatientHealth();
                         await Navigation.PushAsync(new WelcomeScreen());
