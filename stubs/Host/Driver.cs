@@ -149,6 +149,10 @@ namespace Prisalin.Host
                     return $"{name}[web] {(web.Source as HtmlWebViewSource)?.Html ?? (web.Source as UrlWebViewSource)?.Url}";
                 case Image image:
                     return element.StyleId != null || Tappable(image) ? $"{name}[image{(image.Source is FileImageSource file ? " " + file.File : "")}]{(Tappable(image) ? " (tap)" : "")}" : null;
+                case Switch toggle:
+                    return $"{name}[switch {(toggle.IsToggled ? "on" : "off")}]";
+                case Syncfusion.XForms.Buttons.SfCheckBox box:
+                    return $"{name}[SfCheckBox {(box.IsChecked ? "x" : " ")}] {box.Text}";
             }
             if (element is MenuItem)
                 return null;
@@ -196,10 +200,10 @@ namespace Prisalin.Host
             var page = Page;
             var all = new List<Element>(page.ToolbarItems);
             all.AddRange(Visible(page));
-            // "text [n]": the n-th element showing that text
+            // "text [n]": the n-th element showing that text (or of that type)
             var nth = System.Text.RegularExpressions.Regex.Match(key, @"^(.*) \[(\d+)\]$");
             if (nth.Success)
-                return all.Where(e => ShownText(e) == nth.Groups[1].Value).Skip(int.Parse(nth.Groups[2].Value) - 1).Take(1).ToList();
+                return all.Where(e => ShownText(e) == nth.Groups[1].Value || e.GetType().Name == nth.Groups[1].Value).Skip(int.Parse(nth.Groups[2].Value) - 1).Take(1).ToList();
             return all.Where(e => e.StyleId == key)
                 .Concat(all.Where(e => ShownText(e) == key))
                 .Concat(all.Where(e => e.GetType().Name == key))
@@ -233,7 +237,7 @@ namespace Prisalin.Host
         static bool CanTap(Element target)
         {
             for (var e = target; e != null; e = e.Parent)
-                if (e is Button || e is MenuItem || e is Syncfusion.XForms.Buttons.SfButton || e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
+                if (e is Button || e is MenuItem || e is Syncfusion.XForms.Buttons.SfButton || e is Switch || e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
                     || e.Parent is ListView || e.Parent != null && e.Parent.GetType().GetProperty("ItemViews")?.GetValue(e.Parent) is IList rows && rows.Contains(e)
                     || e is ContentView wrapper && wrapper.Content is Syncfusion.XForms.Buttons.SfButton)
                     return true;
@@ -249,6 +253,11 @@ namespace Prisalin.Host
             {
                 if (TryHostAction(e, "SendClicked") || TryHostAction(e, "Activate") || TryHostAction(e, "Toggle"))
                     return;
+                if (e is Switch toggle)
+                {
+                    toggle.IsToggled = !toggle.IsToggled;
+                    return;
+                }
                 if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
                 {
                     tap.SendTapped(view);

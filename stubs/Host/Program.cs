@@ -9,7 +9,7 @@ namespace Prisalin.Host
     {
         const string Help = @"commands:
   show                     the current page
-  tap <name or text>       tap a button, link, toolbar item, list row or tab (text [2]: the second one showing it)
+  tap <name or text>       tap a button, link, check box, switch, toolbar item, list row or tab (text [2]: the second one showing it or of that type)
   type <name> <text>       type into an entry or a form field
   pick <name> <item text>  choose an item of a picker, combo box (multi-select: adds it) or segmented control
   answer <button>          answer the open alert

@@ -433,6 +433,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                             }
                             await LoadPatientData();
                             await MyWellness.VMPatientHealthStatic.LoadPatientHealth();
+                            await MyWellness.VmObservationStatic.LoadObservations();
 
                             UserID = string.Empty;
                             Password = string.Empty;

@@ -35,12 +35,12 @@ namespace LUMISOFT.MyWellnessPortal
                 {
                     if (CurrentTile== "MyHypertension")
                     {
-                        if (_MyHypertensionContainer.Index == 2)
+                        if (_MyHypertensionContainer.Index == 1)
                         {
                           await  Navigation.PushAsync(new AddDiseaseMedicine("Hypertension"));
                         }
                       
-                        if(_MyHypertensionContainer.Index == 1 || _MyHypertensionContainer.Index == 0)
+                        if(_MyHypertensionContainer.Index == 0)
                         {
                             MyWellness.VMPatientObservationStatic.AddCommand.Execute(BindingModelType.BloodPressure);
                         }
@@ -88,12 +88,12 @@ namespace LUMISOFT.MyWellnessPortal
                         {
                             case 0:
                             case 1:                             
-                            case 2:
                                 await Navigation.PushAsync(new ReadingDetails(BindingModelType.BloodGlucose, MyWellness.VmObservationStatic.BloodGlucose));
                                 break;
-                            case 3:
+                            case 2:
                                 await Navigation.PushAsync(new ReadingDetails(BindingModelType.SugarControl, MyWellness.VmObservationStatic.SugarControl));
                                 break;
+                            case 3:
                             case 4:
                             case 5:
                             case 6:

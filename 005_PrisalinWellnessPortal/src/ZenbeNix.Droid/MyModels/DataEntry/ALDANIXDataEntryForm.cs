@@ -550,7 +550,7 @@ namespace Prisalin.WellnessPortal.MyModels.DataEntry
                         Name = "Value1",
                         AllowNull = true,
                         Editor = "Numeric",
-                        LabelText = "Hip Circumference",
+                        LabelText = "Waist Circumference",
                         PlaceHolderText = "inch",
                         TextInputLayoutSettings = new TextInputLayoutSettings()
                         {
@@ -566,7 +566,7 @@ namespace Prisalin.WellnessPortal.MyModels.DataEntry
                         Name = "Value2",
                         AllowNull = true,
                         Editor = "Numeric",
-                        LabelText = "Waist Circumference",
+                        LabelText = "Hip Circumference",
                         PlaceHolderText = "inch",
                         TextInputLayoutSettings = new TextInputLayoutSettings()
                         {

@@ -215,7 +215,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             var activity = (dataForm as SfDataForm).DataObject as PatientObservation;
 
                             currentDate = ((DateTime)activity.ReadingDate).Date;
-                            currentDate = DateTime.Parse(currentDate.ToString("dd/MM/yyyy"));
+                            currentDate = DateTime.ParseExact(currentDate.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
                             activity.ReadingDate = (currentDate + ((DateTime)activity.ReadingTime).TimeOfDay).ToUniversalTime();
 
                             var postResult = await Post(activity);
@@ -241,7 +241,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             var glucose = (dataForm as SfDataForm).DataObject as PatientBloodGlucose;
                             glucose.ExtensionData = "{'Meal':'" + glucose.Meal + "','Medication':'" + glucose.Medication + "'}";
                             if (DeviceInfo.Platform == DevicePlatform.Android)
-                                glucose.ReadingDate = DateTime.Parse(glucose.ReadingDate.Date.ToString("dd/MM/yyyy"));
+                                glucose.ReadingDate = DateTime.ParseExact(glucose.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
                             else
                                 glucose.ReadingDate = (glucose.ReadingDate.Date + glucose.ReadingTime.Value.TimeOfDay).ToUniversalTime();
 
@@ -412,7 +412,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             var eyeTest = (dataForm as SfDataForm).DataObject as PatientTest;
                             eyeTest.ExtensionData = "{'DoneBy':'" + eyeTest.DoneBy + "','Findings':'" + eyeTest.Findings + "','NextDue':'" + eyeTest.NextDue.ToString() + "'}";
                             if (DeviceInfo.Platform == DevicePlatform.Android)
-                                eyeTest.ReadingDate = DateTime.Parse(eyeTest.ReadingDate.Date.ToString("dd/MM/yyyy"));
+                                eyeTest.ReadingDate = DateTime.ParseExact(eyeTest.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
                             else
                                 eyeTest.ReadingDate = (eyeTest.ReadingDate.Date + eyeTest.ReadingTime.Value.TimeOfDay).ToUniversalTime();
 
@@ -442,7 +442,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             var kidneyDisease = (dataForm as SfDataForm).DataObject as KidneyDisease;
                             kidneyDisease.ExtensionData = "{'MicroalbuminUrine':'" + kidneyDisease.MicroalbuminUrine.ToString() + "','UrineCreatinine':'" + kidneyDisease.UrineCreatinine.ToString() + "','MicroalbCreatRatio':'" + kidneyDisease.MicroalbCreatRatio.ToString() + "'}";
                             if (DeviceInfo.Platform == DevicePlatform.Android)
-                                kidneyDisease.ReadingDate = DateTime.Parse(kidneyDisease.ReadingDate.Date.ToString("dd/MM/yyyy"));
+                                kidneyDisease.ReadingDate = DateTime.ParseExact(kidneyDisease.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
                             else
                                 kidneyDisease.ReadingDate = (kidneyDisease.ReadingDate.Date + kidneyDisease.ReadingTime.Value.TimeOfDay).ToUniversalTime();
 
@@ -605,7 +605,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             {
                                 test.ExtensionData = "{'DoneBy':'" + test.DoneBy + "','Findings':'" + test.Findings + "','NextDue':'" + test.NextDue.ToString() + "'}";
                                 if (DeviceInfo.Platform == DevicePlatform.Android)
-                                    test.ReadingDate = DateTime.Parse(test.ReadingDate.Date.ToString("dd/MM/yyyy"));
+                                    test.ReadingDate = DateTime.ParseExact(test.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
                                 else
                                     test.ReadingDate = (test.ReadingDate.Date + test.ReadingTime.Value.TimeOfDay).ToUniversalTime();
 
@@ -621,7 +621,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                                     MyWellness.VmObservationStatic.CurrentColonoscopy = test;
 
 
-                                MyWellness.VmObservationStatic.PatientObservations.Add(test);
+                                MyWellness.VmObservationStatic.PatientTestList.Add(test);
 
                                 await MyWellness.VMPatientStatic.Post(5, test, test.AppID, "PatientObservations");
 
