@@ -229,6 +229,9 @@ namespace Prisalin.Host
                 Do(() => tabs.CurrentPage = tab);
                 return;
             }
+            // a user waits a moment for what the app is still working on (thread-pool work posts nothing meanwhile)
+            for (var i = 0; i < 20 && !Candidates(key).Any(); i++)
+                Do(() => { });
             // the first of the elements the key may mean that a user can tap
             var target = Candidates(key).FirstOrDefault(CanTap) ?? Find(key);
             Do(() => TapElement(target));
