@@ -159,6 +159,10 @@ namespace Prisalin.Host
                     return $"{name}[web] {(web.Source as HtmlWebViewSource)?.Html ?? (web.Source as UrlWebViewSource)?.Url}";
                 case Image image:
                     return element.StyleId != null || Tappable(image) ? $"{name}[image{(image.Source is FileImageSource file ? " " + file.File : "")}]{(Tappable(image) ? " (tap)" : "")}" : null;
+                case Switch toggle:
+                    return $"{name}[switch {(toggle.IsToggled ? "on" : "off")}]";
+                case Syncfusion.XForms.Buttons.SfCheckBox box:
+                    return $"{name}[SfCheckBox {(box.IsChecked ? "x" : " ")}] {box.Text}";
             }
             if (element is MenuItem)
                 return null;
@@ -216,10 +220,10 @@ namespace Prisalin.Host
             var page = Page;
             var all = new List<Element>(page.ToolbarItems);
             all.AddRange(Visible(page));
-            // "text [n]": the n-th element showing that text
+            // "text [n]": the n-th element showing that text (or of that type)
             var nth = System.Text.RegularExpressions.Regex.Match(key, @"^(.*) \[(\d+)\]$");
             if (nth.Success)
-                return all.Where(e => ShownText(e) == nth.Groups[1].Value).Skip(int.Parse(nth.Groups[2].Value) - 1).Take(1).ToList();
+                return all.Where(e => ShownText(e) == nth.Groups[1].Value || e.GetType().Name == nth.Groups[1].Value).Skip(int.Parse(nth.Groups[2].Value) - 1).Take(1).ToList();
             return all.Where(e => e.StyleId == key)
                 .Concat(all.Where(e => ShownText(e) == key))
                 .Concat(all.Where(e => e.GetType().Name == key))
@@ -245,6 +249,9 @@ namespace Prisalin.Host
                 Do(() => tabs.CurrentPage = tab);
                 return;
             }
+            // a user waits a moment for what the app is still working on (thread-pool work posts nothing meanwhile)
+            for (var i = 0; i < 20 && !Candidates(key).Any(); i++)
+                Do(() => { });
             // the first of the elements the key may mean that a user can tap
             var target = Candidates(key).FirstOrDefault(CanTap) ?? Find(key);
             Do(() => TapElement(target));
@@ -254,7 +261,7 @@ namespace Prisalin.Host
         {
             for (var e = target; e != null; e = e.Parent)
                 if (e.GetType().GetMethod("SendClicked", System.Type.EmptyTypes) != null || e.GetType().GetMethod("Activate", System.Type.EmptyTypes) != null
-                    || e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
+                    || e is Switch || e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
                     || e.Parent is ListView || e.Parent?.GetType().GetMethod("TapItem", new[] { typeof(int) }) != null
                     || e is ContentView wrapper && wrapper.Content is Syncfusion.XForms.Buttons.SfButton)
                     return true;
@@ -270,6 +277,11 @@ namespace Prisalin.Host
             {
                 if (TryHostAction(e, "SendClicked") || TryHostAction(e, "Activate") || TryHostAction(e, "Toggle"))
                     return;
+                if (e is Switch toggle)
+                {
+                    toggle.IsToggled = !toggle.IsToggled;
+                    return;
+                }
                 if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
                 {
                     tap.SendTapped(view);
