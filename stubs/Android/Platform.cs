@@ -76,3 +76,20 @@ namespace Xamarin.Forms.Platform.Android
                 : new global::Android.Graphics.Color((int)Math.Round(self.R * 255), (int)Math.Round(self.G * 255), (int)Math.Round(self.B * 255), (int)Math.Round(self.A * 255));
     }
 }
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public static class ImageSourceExtensions
+    {
+        /// <summary>A font glyph as an Android drawable: it keeps the glyph, size and colour; nothing is drawn.</summary>
+        public static global::Android.Graphics.Drawables.Drawable ToBitmap(this FontImageSource source, global::Android.Content.Context context) =>
+            new GlyphDrawable { Glyph = source.Glyph, Size = source.Size, Color = source.Color };
+    }
+
+    public class GlyphDrawable : global::Android.Graphics.Drawables.Drawable
+    {
+        public string Glyph { get; set; }
+        public double Size { get; set; }
+        public Color Color { get; set; }
+    }
+}
