@@ -1,6 +1,6 @@
 // Stand-in for the Android host (MainActivity and the user's fingers): creates the app of a flavour with the
 // platform services, points every server setting at the replacement server, runs OnStart, shows the current page as
-// text and performs the user's actions (tap, type, pick, answer, back, tick).
+// text and performs the user's actions (tap, type, pick, tap a date, answer, back, tick).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -163,6 +163,8 @@ namespace Prisalin.Host
                     return $"{name}[switch {(toggle.IsToggled ? "on" : "off")}]";
                 case Syncfusion.XForms.Buttons.SfCheckBox box:
                     return $"{name}[SfCheckBox {(box.IsChecked ? "x" : " ")}] {box.Text}";
+                case Syncfusion.SfCalendar.XForms.SfCalendar calendar:
+                    return $"{name}[calendar] {string.Join(", ", (calendar.DataSource ?? new Syncfusion.SfCalendar.XForms.CalendarEventCollection()).Select(e => e.StartTime.ToString("yyyy-MM-dd")))}";
             }
             if (element is MenuItem)
                 return null;
@@ -404,6 +406,13 @@ namespace Prisalin.Host
                 }
                 throw new InvalidOperationException($"can't pick in {target.GetType().Name}");
             });
+        }
+
+        /// <summary>Taps a date of a calendar.</summary>
+        public void TapDate(string key, DateTime date)
+        {
+            var calendar = Find(key) as Syncfusion.SfCalendar.XForms.SfCalendar ?? throw new InvalidOperationException($"{key} is no calendar");
+            Do(() => calendar.TapDate(date));
         }
 
         public void Answer(string choice)

@@ -14,8 +14,6 @@ namespace Prisalin.WellnessPortal
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TriageGauge : ContentPage
     {
-        /// <summary>The places search service (Google).</summary>
-
         public static readonly BindableProperty UnitValueProperty =
             BindableProperty.Create(nameof(UnitValue), typeof(double), typeof(TriageGauge), 0d, BindingMode.TwoWay, propertyChanged: null);
 

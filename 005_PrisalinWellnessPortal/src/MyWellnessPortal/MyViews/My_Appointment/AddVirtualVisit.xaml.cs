@@ -71,7 +71,8 @@ namespace LUMISOFT.MyWellnessPortal
                 {
                     if (MyWellness.VMPatientStatic.ProviderAppointmentDateSlots.Where(en => en.DateTime.Value.Date == args.datetime.Date).Any())
                     {
-                        AppointmentDateSlots selectedApmnt = MyWellness.VMPatientStatic.ProviderAppointmentDateSlots.Where(en => en.AppointmentSettingDaysID == SelectedAppointmentID).SingleOrDefault();
+                        AppointmentDateSlots selectedApmnt = MyWellness.VMPatientStatic.ProviderAppointmentDateSlots.Where(en => en.DateTime.Value.Date == args.datetime.Date).SingleOrDefault();
+                        BindableLayout.SetItemsSource(SlotList, selectedApmnt.Slots);
                     }
                     else
                     {
