@@ -20,6 +20,15 @@ namespace Prisalin.Host
         public UiThread Ui { get; } = new UiThread();
         public TimeSpan Quiet { get; set; } = TimeSpan.FromMilliseconds(250);
 
+        // who joins and leaves the video meeting the device is in (the screen would show their video)
+        static readonly System.Collections.Concurrent.ConcurrentQueue<string> peers = new System.Collections.Concurrent.ConcurrentQueue<string>();
+
+        static Driver()
+        {
+            Chat.WebSync4.Context.Instance.PeerJoined += name => peers.Enqueue(name + " joined the video");
+            Chat.WebSync4.Context.Instance.PeerLeft += name => peers.Enqueue(name + " left the video");
+        }
+
         /// <summary>Every address the app calls goes to the replacement server.</summary>
         public static void PointAt(string server)
         {
@@ -32,6 +41,7 @@ namespace Prisalin.Host
             Prisalin.WellnessPortal.Triage.ClinicServiceURI = server;
             MyReportTiles.DocumentURI = server;
             MyWellness.GoogleMapsURI = server;
+            Chat.WebSync4.Context.ServerUrl = server;
             // the server's places stand-in takes any key but an empty one
             MyWellness.GoogleKey = "local";
         }
@@ -103,6 +113,8 @@ namespace Prisalin.Host
             foreach (var request in Xamarin.Essentials.EssentialsHost.Requests.Skip(requestsSeen))
                 text.AppendLine("-> " + request);
             requestsSeen = Xamarin.Essentials.EssentialsHost.Requests.Count;
+            while (peers.TryDequeue(out var peer))
+                text.AppendLine("<- " + peer);
             return text.ToString();
         }
 
@@ -163,6 +175,8 @@ namespace Prisalin.Host
                     return $"{name}[switch {(toggle.IsToggled ? "on" : "off")}]";
                 case Syncfusion.XForms.Buttons.SfCheckBox box:
                     return $"{name}[SfCheckBox {(box.IsChecked ? "x" : " ")}] {box.Text}";
+                case Syncfusion.SfPicker.XForms.SfPicker open when open.IsOpen:
+                    return $"{name}[{element.GetType().Name} open] {(open.SelectedItem is IEnumerable parts && !(open.SelectedItem is string) ? string.Join(" ", parts.Cast<object>()) : open.SelectedItem)} (tap OK | Cancel)";
             }
             if (element is MenuItem)
                 return null;
@@ -247,6 +261,12 @@ namespace Prisalin.Host
             if (Page?.Parent is TabbedPage tabs && tabs.Children.FirstOrDefault(t => t.Title == key) is Page tab)
             {
                 Do(() => tabs.CurrentPage = tab);
+                return;
+            }
+            // an open picker's OK or Cancel
+            if ((key == "OK" || key == "Cancel") && Visible(Page).OfType<Syncfusion.SfPicker.XForms.SfPicker>().FirstOrDefault(p => p.IsOpen) is Syncfusion.SfPicker.XForms.SfPicker picker)
+            {
+                Do(() => { if (key == "OK") picker.SendOkButtonClicked(); else picker.SendCancelButtonClicked(); });
                 return;
             }
             // a user waits a moment for what the app is still working on (thread-pool work posts nothing meanwhile)

@@ -8,8 +8,9 @@ namespace Prisalin.Host
     public static class Program
     {
         const string Help = @"commands:
-  show                     the current page
-  tap <name or text>       tap a button, link, check box, switch, toolbar item, list row or tab (text [2]: the second one showing it or of that type)
+  show                     the current page (after what the app received meanwhile)
+  tap <name or text>       tap a button, link, check box, switch, toolbar item, list row or tab (text [2]: the second one showing it or of that type);
+                           OK or Cancel of an open picker
   swipe [name or text]     swipe the list row that shows it; with no name, show the next item of a rotator
   type <name> <text>       type into an entry or a form field
   pick <name> <item text>  choose an item of a picker, combo box (multi-select: adds it) or segmented control
@@ -41,7 +42,7 @@ namespace Prisalin.Host
                         case "": continue;
                         case "quit": return 0;
                         case "help": Console.WriteLine(Help); continue;
-                        case "show": break;
+                        case "show": driver.Do(() => { }); break;
                         case "tap": driver.Tap(rest); break;
                         case "type":
                             var (field, text) = Split(driver, rest);

@@ -1,6 +1,12 @@
 // Stand-in for Frozen Mountain IceLink/WebSync (commercial video SDK, not served) and the sample's Chat.WebSync4.Context
-// the app used to drive it: no media. The promises resolve at once; joining and leaving only keep the state.
+// the app used to drive it: no media. The promises resolve at once. Joining and leaving a meeting go through the
+// WebSync server's relay (ServerUrl + /websync, a WebSocket): each side is told when a peer joins or leaves.
 using System;
+using System.Net.WebSockets;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace FM
 {
@@ -74,18 +80,76 @@ namespace Chat.WebSync4
         public event Action<string> PeerJoined;
         public event Action<string> PeerLeft;
 
+        /// <summary>The WebSync server (http://…) whose /websync relay the meetings go through; none: nobody else is seen.</summary>
+        public static string ServerUrl { get; set; }
+
+        ClientWebSocket socket;
+
         public FM.Future<object> StartLocalMedia(Android.Content.Context context, Xamarin.Forms.AbsoluteLayout container) => FM.Future<object>.Resolved(null);
 
         public FM.Future<object> JoinAsync()
         {
+            LeaveAsync();
+            if (ServerUrl != null)
+            {
+                var relay = new ClientWebSocket();
+                relay.ConnectAsync(new Uri("ws" + ServerUrl.TrimEnd('/').Substring(4) + "/websync"), CancellationToken.None).GetAwaiter().GetResult();
+                Send(relay, "join");
+                socket = relay;
+                Task.Run(() => Receive(relay));
+            }
             IsJoined = true;
             return FM.Future<object>.Resolved(SessionId);
         }
 
         public FM.Future<object> LeaveAsync()
         {
+            var relay = socket;
+            socket = null;
+            if (relay != null && relay.State == WebSocketState.Open)
+            {
+                Send(relay, "leave");
+                relay.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None).GetAwaiter().GetResult();
+            }
             IsJoined = false;
             return FM.Future<object>.Resolved(SessionId);
+        }
+
+        void Send(ClientWebSocket relay, string type)
+        {
+            var json = JsonSerializer.SerializeToUtf8Bytes(new { type, sessionId = SessionId, name = Name });
+            relay.SendAsync(json, WebSocketMessageType.Text, true, CancellationToken.None).GetAwaiter().GetResult();
+        }
+
+        /// <summary>The relay's messages {type: "peerJoined"|"peerLeft", name} until it closes.</summary>
+        async Task Receive(ClientWebSocket relay)
+        {
+            var buffer = new byte[4096];
+            try
+            {
+                while (relay.State == WebSocketState.Open || relay.State == WebSocketState.CloseSent)
+                {
+                    var text = new StringBuilder();
+                    WebSocketReceiveResult got;
+                    do
+                    {
+                        got = await relay.ReceiveAsync(buffer, CancellationToken.None);
+                        text.Append(Encoding.UTF8.GetString(buffer, 0, got.Count));
+                    } while (!got.EndOfMessage);
+                    if (got.MessageType == WebSocketMessageType.Close)
+                        break;
+                    using (var message = JsonDocument.Parse(text.ToString()))
+                    {
+                        var name = message.RootElement.GetProperty("name").GetString();
+                        if (message.RootElement.GetProperty("type").GetString() == "peerJoined")
+                            PeerJoined?.Invoke(name);
+                        else
+                            PeerLeft?.Invoke(name);
+                    }
+                }
+            }
+            catch (WebSocketException) { }
+            relay.Dispose();
         }
 
         public void SetCamera() { }
