@@ -117,7 +117,8 @@ namespace Xamarin.Forms
 
         static List<Subscription> Matching<TSender>(TSender sender, string message, Type args)
         {
-            subscriptions.RemoveAll(s => !s.Subscriber.IsAlive);
+            // a device runs one Application: one that is no longer the current one (an earlier start) hears nothing
+            subscriptions.RemoveAll(s => !s.Subscriber.IsAlive || s.Subscriber.Target is Application app && app != Application.Current);
             return subscriptions.Where(s => s.Message == message && s.Sender == typeof(TSender) && s.Args == args && (s.Source == null || ReferenceEquals(s.Source, sender))).ToList();
         }
     }

@@ -153,6 +153,7 @@ namespace VirtualCare247.Views
                 options.Add(new MenuOption() { MenuImage = "\ue7f4", Name = "Prisalin Wellness Portal" });
                 options.Add(new MenuOption() { MenuImage = "\ue756", Name = "Virtual Visit Reports" });
                 options.Add(new MenuOption() { MenuImage = "\ue811", Name = "Tele Messenger" });
+                options.Add(new MenuOption() { MenuImage = "\ue80b", Name = "Logout" });
 
             }
             else if (MyWellness.ActiveUserMode == UserMode.Provider)
@@ -162,6 +163,7 @@ namespace VirtualCare247.Views
                 options.Add(new MenuOption() { MenuImage = "\ue7f4", Name = "Prisalin Wellness Portal" });
                 options.Add(new MenuOption() { MenuImage = "\ue756", Name = "Business Center" });
                 options.Add(new MenuOption() { MenuImage = "\ue811", Name = "Tele Messenger" });
+                options.Add(new MenuOption() { MenuImage = "\ue80b", Name = "Logout" });
             }
             Plugin.Hud.CrossHud.Current.Dismiss();
         }

@@ -1,0 +1,37 @@
+using LUMISOFT.MyWellnessPortal;
+using Xamarin.Forms;
+using Xunit;
+
+namespace WellnessPortal.Tests
+{
+    // Job J44: the nursing-home menu's extras (the profile, the placeholder pages, log out).
+    [Collection("App")]
+    public class ProviderMenuTests : IClassFixture<PortalFixture>
+    {
+        readonly PortalFixture portal;
+
+        public ProviderMenuTests(PortalFixture portal) { this.portal = portal; }
+
+        static object Shown(Prisalin.Host.Driver app) => ((ContentView)app.Find("ContainerObject")).Content;
+
+        [Fact]
+        public void Menu_OpensTheProfileAndBusinessCenter_AndLogoutReturnsToSignIn()
+        {
+            var app = portal.StartApp();
+            app.Type("EntryUserId", "drhale");
+            app.Type("EntryPassword", "Provider#123");
+            app.Tap("BtnLogin");
+            app.Tap("Please Enter");
+
+            app.Tap("My Basic Profile");
+            Assert.IsType<Prisalin.WellnessPortal.MyViews.ProviderDetails.ProviderCompleteProfile>(Shown(app));
+            Assert.Equal(501, MyWellness.VMProviderStatic.SelectedProvider.ProviderId);
+            app.Back();
+            app.Tap("Business Center");
+            Assert.IsType<EmptyTemplate>(Shown(app));
+            app.Back();
+            app.Tap("Logout");
+            Assert.IsType<CtrlMyLogin>(app.Page);
+        }
+    }
+}
