@@ -271,11 +271,10 @@ namespace Prisalin.Host
                 Do(() => { if (key == "OK") picker.SendOkButtonClicked(); else picker.SendCancelButtonClicked(); });
                 return;
             }
-            // a user waits a moment for what the app is still working on (thread-pool work posts nothing meanwhile)
-            for (var i = 0; i < 20 && !Candidates(key).Any(); i++)
-                Do(() => { });
-            // the first of the elements the key may mean that a user can tap
-            var target = Candidates(key).FirstOrDefault(CanTap) ?? Find(key);
+            // the first of the elements the key may mean that a user can tap (Candidates waits while none is there yet)
+            var candidates = Candidates(key).ToList();
+            var target = candidates.FirstOrDefault(CanTap) ?? candidates.FirstOrDefault()
+                ?? throw new InvalidOperationException($"nothing named or showing \"{key}\" on {Page.GetType().Name}");
             Do(() => TapElement(target));
         }
 
