@@ -21,6 +21,19 @@ namespace WellnessPortal.Tests
         /// <summary>The app as the host starts it: a flavour, on a fresh device folder.</summary>
         public Driver StartApp(string flavour = "nhc247") => Driver.Start(flavour, Server.BaseUrl, NewFolder());
 
+        /// <summary>The app of a flavour with a user signed in (as a role of the login's picker) and past the welcome screen.</summary>
+        public Driver EnterAs(string flavour, string user, string password, string role = null)
+        {
+            var app = StartApp(flavour);
+            app.Type("EntryUserId", user);
+            app.Type("EntryPassword", password);
+            if (role != null)
+                app.Pick("RolePicker", role);
+            app.Tap("BtnLogin");
+            app.Tap("Please Enter");
+            return app;
+        }
+
         public static string NewFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "prisalin-tests", Guid.NewGuid().ToString("N"))).FullName;
 
         static string RepoRoot()

@@ -16,11 +16,7 @@ namespace WellnessPortal.Tests
         [Fact]
         public void BookAppointment_ADateShowsItsSlots_AndASlotAsksToReserveIt()
         {
-            var app = portal.StartApp("patient");
-            app.Type("EntryUserId", "patient1");
-            app.Type("EntryPassword", "Patient#123");
-            app.Tap("BtnLogin");
-            app.Tap("Please Enter");
+            var app = portal.EnterAs("patient", "patient1", "Patient#123");
             app.Tap("Find a Doctor");
             app.Type("EntryDoctorName", "Hale");
             app.Tap("Search");

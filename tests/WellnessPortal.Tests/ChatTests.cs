@@ -30,11 +30,7 @@ namespace WellnessPortal.Tests
         /// <summary>The provider's app in the chat room of patient Maria Lopez.</summary>
         Prisalin.Host.Driver ProviderInTheRoom()
         {
-            var app = portal.StartApp();
-            app.Type("EntryUserId", "drhale");
-            app.Type("EntryPassword", "Provider#123");
-            app.Tap("BtnLogin");
-            app.Tap("Please Enter");
+            var app = portal.EnterAs("nhc247", "drhale", "Provider#123");
             app.Tap("Tele Messenger");
             Assert.IsType<ChatingRoom>(app.Page);
             app.Tap("Maria Lopez");

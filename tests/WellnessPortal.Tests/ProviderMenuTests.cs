@@ -17,11 +17,7 @@ namespace WellnessPortal.Tests
         [Fact]
         public void Menu_OpensTheProfileAndBusinessCenter_AndLogoutReturnsToSignIn()
         {
-            var app = portal.StartApp();
-            app.Type("EntryUserId", "drhale");
-            app.Type("EntryPassword", "Provider#123");
-            app.Tap("BtnLogin");
-            app.Tap("Please Enter");
+            var app = portal.EnterAs("nhc247", "drhale", "Provider#123");
 
             app.Tap("My Basic Profile");
             Assert.IsType<Prisalin.WellnessPortal.MyViews.ProviderDetails.ProviderCompleteProfile>(Shown(app));

@@ -19,11 +19,7 @@ namespace WellnessPortal.Tests
 
         Prisalin.Host.Driver SignIn()
         {
-            var app = portal.StartApp("patient");
-            app.Type("EntryUserId", "patient1");
-            app.Type("EntryPassword", "Patient#123");
-            app.Tap("BtnLogin");
-            app.Tap("Please Enter");
+            var app = portal.EnterAs("patient", "patient1", "Patient#123");
             return app;
         }
 

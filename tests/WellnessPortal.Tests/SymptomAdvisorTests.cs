@@ -18,11 +18,7 @@ namespace WellnessPortal.Tests
 
         Prisalin.Host.Driver OpenAdvisor(params string[] symptoms)
         {
-            var app = portal.StartApp("patient");
-            app.Type("EntryUserId", "patient1");
-            app.Type("EntryPassword", "Patient#123");
-            app.Tap("BtnLogin");
-            app.Tap("Please Enter");
+            var app = portal.EnterAs("patient", "patient1", "Patient#123");
             app.Tap("My Symptom Advisor");
             Assert.IsType<MySymptomAdvisor>(app.Page);
             foreach (var symptom in symptoms)

@@ -16,12 +16,7 @@ namespace WellnessPortal.Tests
 
         (Prisalin.Host.Driver App, ElvoTra.ChatService Provider, BlockingCollection<Notification> Received) NurseAndProvider()
         {
-            var app = portal.StartApp();
-            app.Type("EntryUserId", "nurse1");
-            app.Type("EntryPassword", "Nurse#123");
-            app.Pick("RolePicker", "Nurse");
-            app.Tap("BtnLogin");
-            app.Tap("Please Enter");
+            var app = portal.EnterAs("nhc247", "nurse1", "Nurse#123", "Nurse");
             app.Tap("Sunrise Nursing Home - Maple Wing");
             var provider = new ElvoTra.ChatService();
             provider.Init(portal.Server.Store.NewSession("drhale", "provider", 0, 501, 11).Token, portal.Server.BaseUrl);

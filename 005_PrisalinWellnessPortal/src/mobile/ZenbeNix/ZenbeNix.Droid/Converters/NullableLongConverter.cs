@@ -1,33 +1,12 @@
-using System;
-using System.Globalization;
-using Xamarin.Forms;
-
 namespace Prisalin.WellnessPortal.Converters
 {
     /// <summary>
-    /// Two-way text binding of a long? property: null shows as an empty text, and an empty or
-    /// unreadable text is written back as null instead of failing the binding.
+    /// Two-way text binding of a long? property.
     /// </summary>
-    public class NullableLongConverter : IValueConverter
+    public class NullableLongConverter : NullableNumberConverter<long>
     {
-        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        public NullableLongConverter() : base(long.TryParse)
         {
-            if (value == null)
-            {
-                return string.Empty;
-            }
-            return System.Convert.ToString(value, culture);
-        }
-
-        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            var text = value as string;
-            long result;
-            if (string.IsNullOrWhiteSpace(text) || !long.TryParse(text.Trim(), NumberStyles.Number, culture, out result))
-            {
-                return null;
-            }
-            return (long?)result;
         }
     }
 }
