@@ -151,28 +151,6 @@ namespace Rg.Plugins.Popup.Services
     }
 }
 
-namespace Rg.Plugins.Popup
-{
-    /// <summary>What the Android activity calls: the back key closes the top popup unless the popup handles it.</summary>
-    public static class Popup
-    {
-        /// <summary>True when a popup took the back key; otherwise runs backPressedHandler (the page's own back).</summary>
-        public static bool SendBackPressed(Action backPressedHandler = null)
-        {
-            var stack = PopupNavigation.Instance.PopupStack;
-            if (stack.Count == 0)
-            {
-                backPressedHandler?.Invoke();
-                return false;
-            }
-            var top = stack[stack.Count - 1];
-            if (!top.SendBackButtonPressed())
-                PopupNavigation.Instance.RemovePageAsync(top).GetAwaiter().GetResult();
-            return true;
-        }
-    }
-}
-
 namespace Rg.Plugins.Popup.Extensions
 {
     public static class NavigationExtension

@@ -25,10 +25,6 @@ namespace Xamarin.Forms
 
         public static Color FromRgb(int r, int g, int b) => new Color(r / 255.0, g / 255.0, b / 255.0);
         public static Color FromRgba(int r, int g, int b, int a) => new Color(r / 255.0, g / 255.0, b / 255.0, a / 255.0);
-        public static Color FromRgb(double r, double g, double b) => new Color(r, g, b);
-
-        public Color MultiplyAlpha(double alpha) => new Color(R, G, B, A * alpha);
-        public Color WithAlpha(double alpha) => new Color(R, G, B, alpha);
 
         public static Color FromHex(string hex)
         {
@@ -82,7 +78,6 @@ namespace Xamarin.Forms
         public static readonly Color Blue = FromRgb(0, 0, 255);
         public static readonly Color Gray = FromRgb(128, 128, 128);
         public static readonly Color LightGray = FromRgb(211, 211, 211);
-        public static readonly Color DarkGray = FromRgb(169, 169, 169);
         public static readonly Color Maroon = FromRgb(128, 0, 0);
         public static readonly Color Orange = FromRgb(255, 165, 0);
         public static readonly Color Teal = FromRgb(0, 128, 128);

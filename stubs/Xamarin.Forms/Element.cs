@@ -25,9 +25,7 @@ namespace Xamarin.Forms
         readonly Dictionary<BindableProperty, string> dynamicResources = new Dictionary<BindableProperty, string>();
 
         public string AutomationId { get; set; }
-        public string ClassId { get; set; }
         public string StyleId { get; set; }
-        public Guid Id { get; } = Guid.NewGuid();
 
         public Element Parent
         {
@@ -43,8 +41,6 @@ namespace Xamarin.Forms
                 OnPropertyChanged(nameof(Parent));
             }
         }
-
-        public Element RealParent => parent;
 
         internal override object ParentBindingContext => parent?.BindingContext;
 
@@ -102,8 +98,6 @@ namespace Xamarin.Forms
             ApplyDynamicResource(property, key);
         }
 
-        public void RemoveDynamicResource(BindableProperty property) => dynamicResources.Remove(property);
-
         void ApplyDynamicResource(BindableProperty property, string key)
         {
             if (TryFindResource(key, out var value))
@@ -123,17 +117,6 @@ namespace Xamarin.Forms
             return false;
         }
 
-        public IEnumerable<Element> Descendants()
-        {
-            foreach (var child in LogicalChildren)
-            {
-                if (child == null)
-                    continue;
-                yield return child;
-                foreach (var d in child.Descendants())
-                    yield return d;
-            }
-        }
     }
 
     public class NavigableElement : Element
@@ -146,8 +129,6 @@ namespace Xamarin.Forms
             get => (Style)GetValue(StyleProperty);
             set => SetValue(StyleProperty, value);
         }
-
-        public IList<string> StyleClass { get; set; }
 
         Style implicitStyle;
 
@@ -201,12 +182,8 @@ namespace Xamarin.Forms
         public static readonly BindableProperty HeightRequestProperty = BindableProperty.Create(nameof(HeightRequest), typeof(double), typeof(VisualElement), -1d);
         public static readonly BindableProperty WidthRequestProperty = BindableProperty.Create(nameof(WidthRequest), typeof(double), typeof(VisualElement), -1d);
         public static readonly BindableProperty MinimumHeightRequestProperty = BindableProperty.Create(nameof(MinimumHeightRequest), typeof(double), typeof(VisualElement), -1d);
-        public static readonly BindableProperty MinimumWidthRequestProperty = BindableProperty.Create(nameof(MinimumWidthRequest), typeof(double), typeof(VisualElement), -1d);
         public static readonly BindableProperty RotationProperty = BindableProperty.Create(nameof(Rotation), typeof(double), typeof(VisualElement), 0d);
         public static readonly BindableProperty ScaleProperty = BindableProperty.Create(nameof(Scale), typeof(double), typeof(VisualElement), 1d);
-        public static readonly BindableProperty TranslationXProperty = BindableProperty.Create(nameof(TranslationX), typeof(double), typeof(VisualElement), 0d);
-        public static readonly BindableProperty TranslationYProperty = BindableProperty.Create(nameof(TranslationY), typeof(double), typeof(VisualElement), 0d);
-        public static readonly BindableProperty InputTransparentProperty = BindableProperty.Create(nameof(InputTransparent), typeof(bool), typeof(VisualElement), false);
         public static readonly BindableProperty FlowDirectionProperty = BindableProperty.Create(nameof(FlowDirection), typeof(FlowDirection), typeof(VisualElement), FlowDirection.MatchParent);
         public static readonly BindableProperty IsFocusedProperty = BindableProperty.Create(nameof(IsFocused), typeof(bool), typeof(VisualElement), false);
 
@@ -217,23 +194,13 @@ namespace Xamarin.Forms
         public double HeightRequest { get => (double)GetValue(HeightRequestProperty); set => SetValue(HeightRequestProperty, value); }
         public double WidthRequest { get => (double)GetValue(WidthRequestProperty); set => SetValue(WidthRequestProperty, value); }
         public double MinimumHeightRequest { get => (double)GetValue(MinimumHeightRequestProperty); set => SetValue(MinimumHeightRequestProperty, value); }
-        public double MinimumWidthRequest { get => (double)GetValue(MinimumWidthRequestProperty); set => SetValue(MinimumWidthRequestProperty, value); }
         public double Rotation { get => (double)GetValue(RotationProperty); set => SetValue(RotationProperty, value); }
         public double Scale { get => (double)GetValue(ScaleProperty); set => SetValue(ScaleProperty, value); }
-        public double TranslationX { get => (double)GetValue(TranslationXProperty); set => SetValue(TranslationXProperty, value); }
-        public double TranslationY { get => (double)GetValue(TranslationYProperty); set => SetValue(TranslationYProperty, value); }
-        public bool InputTransparent { get => (bool)GetValue(InputTransparentProperty); set => SetValue(InputTransparentProperty, value); }
         public FlowDirection FlowDirection { get => (FlowDirection)GetValue(FlowDirectionProperty); set => SetValue(FlowDirectionProperty, value); }
         public bool IsFocused => (bool)GetValue(IsFocusedProperty);
 
-        public double Width { get; private set; } = -1;
-        public double Height { get; private set; } = -1;
-        public double X { get; private set; }
-        public double Y { get; private set; }
-
         public event EventHandler<FocusEventArgs> Focused;
         public event EventHandler<FocusEventArgs> Unfocused;
-        public event EventHandler SizeChanged;
 
         public bool Focus()
         {
@@ -249,7 +216,7 @@ namespace Xamarin.Forms
         }
 
         public virtual void InvalidateMeasure() { }
-        protected virtual void OnSizeAllocated(double width, double height) { SizeChanged?.Invoke(this, EventArgs.Empty); }
+        protected virtual void OnSizeAllocated(double width, double height) { }
 
         ResourceDictionary resources;
         public bool IsResourcesCreated => resources != null;

@@ -14,7 +14,6 @@ namespace Xamarin.Forms
     {
         public const string iOS = "iOS";
         public const string Android = "Android";
-        public const string UWP = "UWP";
 
         public static string RuntimePlatform => Android;
         public static TargetIdiom Idiom { get; set; } = TargetIdiom.Phone;
@@ -47,7 +46,6 @@ namespace Xamarin.Forms
             }
         }
 
-        public static double GetNamedSize(NamedSize size, Element targetElement) => GetNamedSize(size, targetElement?.GetType());
 
         public static class Styles
         {
@@ -139,7 +137,6 @@ namespace Xamarin.Forms
 
         public static void Register<T>() where T : class => registered.Add(typeof(T));
         public static void Register<T, TImpl>() where T : class where TImpl : class, T => registered.Add(typeof(TImpl));
-        public static void RegisterSingleton<T>(T instance) where T : class => instances[typeof(T)] = instance;
 
         public static T Get<T>(DependencyFetchTarget fetchTarget = DependencyFetchTarget.GlobalInstance) where T : class
         {
@@ -210,7 +207,7 @@ namespace Xamarin.Forms
         public ExportRendererAttribute(Type handler, Type target) { }
     }
 
-    /// <summary>An alert, action sheet or prompt the app shows: the host prints it and answers it.</summary>
+    /// <summary>An alert or action sheet the app shows: the host prints it and answers it.</summary>
     public sealed class HostDialog
     {
         internal readonly TaskCompletionSource<string> Answer = new TaskCompletionSource<string>();
@@ -222,10 +219,9 @@ namespace Xamarin.Forms
         public string Cancel { get; internal set; }
         public string Destruction { get; internal set; }
         public IReadOnlyList<string> Buttons { get; internal set; }
-        public bool IsPrompt { get; internal set; }
         public bool IsAnswered => Answer.Task.IsCompleted;
 
-        /// <summary>The button pressed (its text), or for a prompt the text typed; null for cancel.</summary>
+        /// <summary>The button pressed (its text); null for cancel.</summary>
         public void Respond(string choice) => Answer.TrySetResult(choice);
     }
 
@@ -271,16 +267,11 @@ namespace Xamarin.Forms
             return Show(new HostDialog { Page = page, Title = title, Cancel = cancel, Destruction = destruction, Buttons = all }).Answer.Task;
         }
 
-        internal static Task<string> Prompt(Page page, string title, string message, string accept, string cancel, string initialValue) =>
-            Show(new HostDialog { Page = page, Title = title, Message = message, Accept = accept, Cancel = cancel, Buttons = new[] { accept, cancel }, IsPrompt = true }).Answer.Task;
-
         /// <summary>A page shown outside the navigation stacks (a popup) appears or disappears.</summary>
         public static void SendAppearing(Page page) => page.SendAppearing();
         public static void SendDisappearing(Page page) => page.SendDisappearing();
 
         public static void Start(Application application) => application.SendStart();
-        public static void Sleep(Application application) => application.SendSleep();
-        public static void Resume(Application application) => application.SendResume();
 
         /// <summary>Runs every timer callback once; a callback that returns false stops its timer.</summary>
         public static int TickTimers()

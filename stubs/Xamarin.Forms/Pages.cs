@@ -16,14 +16,10 @@ namespace Xamarin.Forms
         Task PushAsync(Page page, bool animated);
         Task<Page> PopAsync();
         Task<Page> PopAsync(bool animated);
-        Task PopToRootAsync();
-        Task PopToRootAsync(bool animated);
         Task PushModalAsync(Page page);
         Task PushModalAsync(Page page, bool animated);
         Task<Page> PopModalAsync();
         Task<Page> PopModalAsync(bool animated);
-        void InsertPageBefore(Page page, Page before);
-        void RemovePage(Page page);
     }
 
     public class Application : Element, IResourcesProvider
@@ -67,15 +63,11 @@ namespace Xamarin.Forms
 
         public override IEnumerable<Element> LogicalChildren => mainPage == null ? Enumerable.Empty<Element>() : new Element[] { mainPage };
 
-        public Task SavePropertiesAsync() => Task.CompletedTask;
-
         protected virtual void OnStart() { }
         protected virtual void OnSleep() { }
         protected virtual void OnResume() { }
 
         internal void SendStart() => OnStart();
-        internal void SendSleep() => OnSleep();
-        internal void SendResume() => OnResume();
 
         /// <summary>The page the user sees: the top modal page, else the main page's current page.</summary>
         public Page CurrentPage => Modals.LastOrDefault() ?? Page.Visible(mainPage);
@@ -114,10 +106,6 @@ namespace Xamarin.Forms
 
         protected virtual void OnAppearing() { }
         protected virtual void OnDisappearing() { }
-        protected virtual bool OnBackButtonPressed() => false;
-
-        public bool SendBackButtonPressed() => OnBackButtonPressed();
-
         public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.Concat(toolbarItems);
 
         internal virtual void SendAppearing()
@@ -146,7 +134,6 @@ namespace Xamarin.Forms
                 {
                     case NavigationPage navigation: page = navigation.CurrentPage; break;
                     case IMultiPage multi when multi.CurrentChild != null: page = multi.CurrentChild; break;
-                    case MasterDetailPage md: page = md.IsPresented ? md.Master : md.Detail; break;
                     default: return page;
                 }
             }
@@ -159,8 +146,6 @@ namespace Xamarin.Forms
         public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons) =>
             HostBridge.ActionSheet(this, title, cancel, destruction, buttons);
 
-        public Task<string> DisplayPromptAsync(string title, string message, string accept = "OK", string cancel = "Cancel", string placeholder = null,
-            int maxLength = -1, Keyboard keyboard = null, string initialValue = "") => HostBridge.Prompt(this, title, message, accept, cancel, initialValue);
     }
 
     public interface IPageController { }
@@ -193,8 +178,6 @@ namespace Xamarin.Forms
         public static readonly BindableProperty HasBackButtonProperty = BindableProperty.CreateAttached("HasBackButton", typeof(bool), typeof(NavigationPage), true);
         public static readonly BindableProperty BackButtonTitleProperty = BindableProperty.CreateAttached("BackButtonTitle", typeof(string), typeof(NavigationPage), null);
         public static readonly BindableProperty TitleViewProperty = BindableProperty.CreateAttached("TitleView", typeof(View), typeof(NavigationPage), null);
-        public static readonly BindableProperty BarBackgroundColorProperty = BindableProperty.Create(nameof(BarBackgroundColor), typeof(Color), typeof(NavigationPage), Color.Default);
-        public static readonly BindableProperty BarTextColorProperty = BindableProperty.Create(nameof(BarTextColor), typeof(Color), typeof(NavigationPage), Color.Default);
 
         internal readonly List<Page> Stack = new List<Page>();
         internal readonly NavigationProxy NavigationProxy;
@@ -210,17 +193,7 @@ namespace Xamarin.Forms
             OnChildAdded(root);
         }
 
-        public Color BarBackgroundColor { get => (Color)GetValue(BarBackgroundColorProperty); set => SetValue(BarBackgroundColorProperty, value); }
-        public Color BarTextColor { get => (Color)GetValue(BarTextColorProperty); set => SetValue(BarTextColorProperty, value); }
-
         public Page CurrentPage => Stack.LastOrDefault();
-        public Page RootPage => Stack.FirstOrDefault();
-
-        public event EventHandler<NavigationEventArgs> Pushed;
-        public event EventHandler<NavigationEventArgs> Popped;
-
-        internal void RaisePushed(Page page) => Pushed?.Invoke(this, new NavigationEventArgs(page));
-        internal void RaisePopped(Page page) => Popped?.Invoke(this, new NavigationEventArgs(page));
 
         public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.Concat(Stack);
 
@@ -238,7 +211,6 @@ namespace Xamarin.Forms
 
         public Task PushAsync(Page page) => NavigationProxy.PushAsync(page);
         public Task<Page> PopAsync() => NavigationProxy.PopAsync();
-        public Task PopToRootAsync() => NavigationProxy.PopToRootAsync();
 
         public static bool GetHasNavigationBar(BindableObject page) => (bool)page.GetValue(HasNavigationBarProperty);
         public static void SetHasNavigationBar(BindableObject page, bool value) => page.SetValue(HasNavigationBarProperty, value);
@@ -248,12 +220,6 @@ namespace Xamarin.Forms
         public static void SetBackButtonTitle(BindableObject page, string value) => page.SetValue(BackButtonTitleProperty, value);
         public static View GetTitleView(BindableObject bindable) => (View)bindable.GetValue(TitleViewProperty);
         public static void SetTitleView(BindableObject bindable, View value) => bindable.SetValue(TitleViewProperty, value);
-    }
-
-    public class NavigationEventArgs : EventArgs
-    {
-        public NavigationEventArgs(Page page) { Page = page; }
-        public Page Page { get; }
     }
 
     /// <summary>The navigation of a NavigationPage's stack (or, with no NavigationPage, the application's modal stack).</summary>
@@ -288,7 +254,6 @@ namespace Xamarin.Forms
             if (shown) top?.SendDisappearing();
             owner.Stack.Add(page);
             owner.OnChildAdded(page);
-            owner.RaisePushed(page);
             if (shown) page.SendAppearing();
             return Task.CompletedTask;
         }
@@ -306,17 +271,8 @@ namespace Xamarin.Forms
             if (shown) page.SendDisappearing();
             owner.Stack.Remove(page);
             owner.OnChildRemoved(page);
-            owner.RaisePopped(page);
             if (shown) owner.CurrentPage.SendAppearing();
             return Task.FromResult(page);
-        }
-
-        public Task PopToRootAsync() => PopToRootAsync(true);
-
-        public async Task PopToRootAsync(bool animated)
-        {
-            while (owner != null && owner.Stack.Count > 1)
-                await PopAsync(animated);
         }
 
         public Task PushModalAsync(Page page) => PushModalAsync(page, true);
@@ -346,22 +302,6 @@ namespace Xamarin.Forms
             return Task.FromResult(page);
         }
 
-        public void InsertPageBefore(Page page, Page before)
-        {
-            owner.Stack.Insert(owner.Stack.IndexOf(before), page);
-            owner.OnChildAdded(page);
-        }
-
-        public void RemovePage(Page page)
-        {
-            if (page == owner.CurrentPage)
-            {
-                PopAsync(false);
-                return;
-            }
-            owner.Stack.Remove(page);
-            owner.OnChildRemoved(page);
-        }
     }
 
     public abstract class MultiPage<T> : Page, IMultiPage where T : Page
@@ -393,13 +333,8 @@ namespace Xamarin.Forms
                 currentPage = value;
                 OnPropertyChanged(nameof(CurrentPage));
                 if (appearing) currentPage?.SendAppearing();
-                OnCurrentPageChanged();
-                CurrentPageChanged?.Invoke(this, EventArgs.Empty);
             }
         }
-
-        public event EventHandler CurrentPageChanged;
-        protected virtual void OnCurrentPageChanged() { }
 
         Page IMultiPage.CurrentChild => currentPage;
 
@@ -421,65 +356,5 @@ namespace Xamarin.Forms
     [ContentProperty("Children")]
     public class TabbedPage : MultiPage<Page>
     {
-        public static readonly BindableProperty BarBackgroundColorProperty = BindableProperty.Create(nameof(BarBackgroundColor), typeof(Color), typeof(TabbedPage), Color.Default);
-        public static readonly BindableProperty BarTextColorProperty = BindableProperty.Create(nameof(BarTextColor), typeof(Color), typeof(TabbedPage), Color.Default);
-        public static readonly BindableProperty SelectedTabColorProperty = BindableProperty.Create(nameof(SelectedTabColor), typeof(Color), typeof(TabbedPage), Color.Default);
-        public static readonly BindableProperty UnselectedTabColorProperty = BindableProperty.Create(nameof(UnselectedTabColor), typeof(Color), typeof(TabbedPage), Color.Default);
-
-        public Color BarBackgroundColor { get => (Color)GetValue(BarBackgroundColorProperty); set => SetValue(BarBackgroundColorProperty, value); }
-        public Color BarTextColor { get => (Color)GetValue(BarTextColorProperty); set => SetValue(BarTextColorProperty, value); }
-        public Color SelectedTabColor { get => (Color)GetValue(SelectedTabColorProperty); set => SetValue(SelectedTabColorProperty, value); }
-        public Color UnselectedTabColor { get => (Color)GetValue(UnselectedTabColorProperty); set => SetValue(UnselectedTabColorProperty, value); }
-    }
-
-    [ContentProperty("Children")]
-    public class CarouselPage : MultiPage<ContentPage> { }
-
-    public class MasterDetailPage : Page
-    {
-        Page master, detail;
-        bool isPresented;
-
-        public Page Master { get => master; set { OnChildRemoved(master); master = value; OnChildAdded(value); } }
-
-        public Page Detail
-        {
-            get => detail;
-            set
-            {
-                var appearing = IsAppearing && !isPresented;
-                if (appearing) detail?.SendDisappearing();
-                OnChildRemoved(detail);
-                detail = value;
-                OnChildAdded(value);
-                if (appearing) detail?.SendAppearing();
-            }
-        }
-
-        public bool IsPresented
-        {
-            get => isPresented;
-            set
-            {
-                if (isPresented == value)
-                    return;
-                isPresented = value;
-                OnPropertyChanged(nameof(IsPresented));
-            }
-        }
-
-        public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.Concat(new[] { master, detail }.Where(p => p != null));
-
-        internal override void SendAppearing()
-        {
-            base.SendAppearing();
-            detail?.SendAppearing();
-        }
-
-        internal override void SendDisappearing()
-        {
-            detail?.SendDisappearing();
-            base.SendDisappearing();
-        }
     }
 }

@@ -89,10 +89,7 @@ namespace Xamarin.Forms
         public Type TargetType { get; }
         public IList<Setter> Setters { get; } = new List<Setter>();
         public Style BasedOn { get; set; }
-        public string BaseResourceKey { get; set; }
         public bool ApplyToDerivedTypes { get; set; }
-        public bool CanCascade { get; set; }
-        public string Class { get; set; }
         public IList<Behavior> Behaviors { get; } = new List<Behavior>();
         public IList<TriggerBase> Triggers { get; } = new List<TriggerBase>();
 

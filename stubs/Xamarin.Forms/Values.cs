@@ -204,12 +204,7 @@ namespace Xamarin.Forms
 
         public static Keyboard Default { get; } = new Keyboard(nameof(Default));
         public static Keyboard Chat { get; } = new Keyboard(nameof(Chat));
-        public static Keyboard Email { get; } = new Keyboard(nameof(Email));
         public static Keyboard Numeric { get; } = new Keyboard(nameof(Numeric));
-        public static Keyboard Plain { get; } = new Keyboard(nameof(Plain));
-        public static Keyboard Telephone { get; } = new Keyboard(nameof(Telephone));
-        public static Keyboard Text { get; } = new Keyboard(nameof(Text));
-        public static Keyboard Url { get; } = new Keyboard(nameof(Url));
 
         public static Keyboard Parse(string text)
         {
@@ -228,11 +223,6 @@ namespace Xamarin.Forms
         public double FontSize { get; private set; }
         public NamedSize NamedSize { get; private set; }
         public FontAttributes FontAttributes { get; private set; }
-
-        public static Font Default => default(Font);
-        public static Font SystemFontOfSize(double size, FontAttributes attributes = FontAttributes.None) => new Font { FontSize = size, FontAttributes = attributes };
-        public static Font SystemFontOfSize(NamedSize size, FontAttributes attributes = FontAttributes.None) => new Font { NamedSize = size, FontAttributes = attributes };
-        public static Font OfSize(string name, double size) => new Font { FontFamily = name, FontSize = size };
 
         /// <summary>XAML's "Bold,14", "Large", "Italic" or "FamilyName, 14".</summary>
         public static Font Parse(string text)
