@@ -392,6 +392,9 @@ namespace Prisalin.Host
                     case InputView input:
                         input.Text = text;
                         break;
+                    case Syncfusion.XForms.MaskedEdit.SfMaskedEdit masked:
+                        masked.Value = text;
+                        break;
                     default:
                         var property = target.GetType().GetProperty("Text") ?? throw new InvalidOperationException($"can't type into {target.GetType().Name}");
                         property.SetValue(target, text);

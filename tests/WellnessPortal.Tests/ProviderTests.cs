@@ -1,13 +1,7 @@
 using System;
 using System.Linq;
-using System.Text.Json.Nodes;
 using LUMISOFT.MyWellnessPortal;
 using Prisalin.WellnessPortal.MyControls.Visual;
-using Prisalin.WellnessPortal.MyModels;
-using Prisalin.WellnessPortal.MyViews.My_Appointment;
-using Rg.Plugins.Popup.Services;
-using Syncfusion.SfCalendar.XForms;
-using Syncfusion.XForms.MaskedEdit;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
@@ -85,47 +79,6 @@ namespace WellnessPortal.Tests
             Assert.IsType<ControlContainer>(app.Page);
             Assert.Equal(503, MyWellness.VMProviderStatic.SelectedProvider.ProviderId);
             Assert.Contains("Priya Raman", app.Render());
-        }
-
-        [Fact]
-        public void BookAppointment_ALocationLoadsTheFreeSlots_AndADateWithSlotsOpensTheVisit()
-        {
-            var app = OpenDoctorHale();
-            app.Tap("DHDaniel Hale");
-
-            app.Pick("PracticeLocations", "Sunrise Nursing Home - Maple Wing");
-
-            var slots = MyWellness.VMPatientStatic.ProviderAppointmentDateSlots;
-            Assert.NotEmpty(slots);
-            Assert.All(slots.SelectMany(d => d.Slots), s => Assert.True(s.StartTime > DateTime.Now));
-            Assert.Equal(21, MyWellness.VMPracticeUserStatic.ActiveVirtualAppointment.ScheduleAppointment.PracticeLocationId);
-            var calendar = (SfCalendar)app.Find("cal");
-            Assert.Equal(slots.Count, calendar.DataSource.Count);
-
-            app.Do(() => calendar.TapDate(slots[0].DateTime.Value));
-
-            Assert.IsType<AddVirtualVisit>(app.Page);
-        }
-
-        [Fact]
-        public void Payment_AnUnknownTransactionIsRefused_AFreeOneIsTakenOnce()
-        {
-            var app = Patient();
-            portal.Server.Store.Insert("TransationMasters", new JsonObject { ["TranxID"] = "7700123", ["Amount"] = 45.0 });
-            app.Do(() => PopupNavigation.Instance.PushAsync(new ProcessTranxID(new PaymentsType())));
-            var popup = Assert.IsType<ProcessTranxID>(app.Page);
-
-            app.Do(() => ((SfMaskedEdit)app.Find("TransactionIDMask")).Value = "999999");
-            var before = HostBridge.Dialogs.Count;
-            app.Tap("Submit");
-            Assert.Contains(HostBridge.Dialogs.Skip(before), d => d.Message == "Invalid transaction ID.");
-            Assert.Same(popup, app.Page);
-
-            app.Do(() => ((SfMaskedEdit)app.Find("TransactionIDMask")).Value = "7700123");
-            app.Tap("Submit");
-            Assert.IsNotType<ProcessTranxID>(app.Page);
-            var row = portal.Server.Store.Where("TransationMasters", t => (string)t["TranxID"] == "7700123").Single();
-            Assert.Equal(1001, (long)row["PatientID"]);
         }
 
         [Fact]

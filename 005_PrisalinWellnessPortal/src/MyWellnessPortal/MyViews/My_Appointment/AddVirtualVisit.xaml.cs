@@ -108,6 +108,7 @@ namespace LUMISOFT.MyWellnessPortal
                     ConsultationDetail objConsultationDetail = new ConsultationDetail();
                     objConsultationDetail.ConsultationFee = "$" + selectedProviderProfile.Practice.PracticeLocations[0].Charges;
                     objConsultationDetail.NetPay = "$" + selectedProviderProfile.Practice.PracticeLocations[0].Charges;
+                    await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new Prisalin.WellnessPortal.MyViews.My_Appointment.ProcessTranxID(new PaymentsType()));
                 }
             }
             catch
