@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net.Http;
+using Prisalin.WellnessPortal.MyViews.My_Vitals;
 using Prisalin.Host;
 using Xunit;
 
@@ -33,6 +35,18 @@ namespace WellnessPortal.Tests
             app.Tap("Please Enter");
             return app;
         }
+
+        /// <summary>Enters a reading on the tile's data-entry form: plus, the fields, Update.</summary>
+        public static void Enter(Driver app, params (string field, string value)[] values)
+        {
+            app.Tap("plus");
+            Assert.IsType<VitalDataEntry>(app.Page);
+            foreach (var (field, value) in values)
+                app.Type(field, value);
+            app.Tap("Update");
+        }
+
+        public string ServerObservations() => new HttpClient().GetStringAsync(Server.BaseUrl + "/api/PatientObservations?PatientDemographicsID=1001").Result;
 
         public static string NewFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "prisalin-tests", Guid.NewGuid().ToString("N"))).FullName;
 

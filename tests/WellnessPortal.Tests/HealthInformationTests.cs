@@ -6,6 +6,8 @@ using Prisalin.WellnessPortal.MyViewModels;
 using Prisalin.WellnessPortal.MyViews.My_Vitals;
 using Xunit;
 
+using static WellnessPortal.Tests.PortalFixture;
+
 namespace WellnessPortal.Tests
 {
     // Jobs J23–J26: immunizations, problems/allergies/medications/surgical and family history, social history,
@@ -29,15 +31,6 @@ namespace WellnessPortal.Tests
             var app = SignIn("My Dashboard");
             app.Tap("Health Information");
             return app;
-        }
-
-        static void Enter(Prisalin.Host.Driver app, params (string field, string value)[] values)
-        {
-            app.Tap("plus");
-            Assert.IsType<VitalDataEntry>(app.Page);
-            foreach (var (field, value) in values)
-                app.Type(field, value);
-            app.Tap("Update");
         }
 
         HttpResponseMessage Get(string path) => new HttpClient().GetAsync(portal.Server.BaseUrl + path).Result;

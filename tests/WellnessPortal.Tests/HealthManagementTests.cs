@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
 using LUMISOFT.MyWellnessPortal;
 using LUMISOFT.MyWellnessPortal.Model;
 using LUMISOFT.VitalCalculater;
@@ -9,6 +8,8 @@ using Prisalin.WellnessPortal.Converters;
 using Prisalin.WellnessPortal.MyViews.My_Vitals;
 using Prisalin.WellnessPortal.MyViews.My_Vitals.ReadingTemplate;
 using Xunit;
+
+using static WellnessPortal.Tests.PortalFixture;
 
 namespace WellnessPortal.Tests
 {
@@ -26,17 +27,6 @@ namespace WellnessPortal.Tests
             app.Tap(menu);
             return app;
         }
-
-        static void Enter(Prisalin.Host.Driver app, params (string field, string value)[] values)
-        {
-            app.Tap("plus");
-            Assert.IsType<VitalDataEntry>(app.Page);
-            foreach (var (field, value) in values)
-                app.Type(field, value);
-            app.Tap("Update");
-        }
-
-        string ServerObservations() => new HttpClient().GetStringAsync(portal.Server.BaseUrl + "/api/PatientObservations?PatientDemographicsID=1001").Result;
 
         [Fact]
         public void Hypertension_AddsAReadingOnTheTile_AndTheChartsPlusOpensTheMedications()
@@ -110,7 +100,7 @@ namespace WellnessPortal.Tests
             Assert.Contains("You are at increased risk for having type 2 diabetes", app.Render());
             Assert.Equal(5, MyWellness.VmObservationStatic.CurrentDiabeticRisk.DiabeticRiskScore);
             app.Tick();
-            Assert.Contains("\\\"SisterBrotherDiabetes\\\":true,\\\"BloodPressure\\\":true", ServerObservations());
+            Assert.Contains("\\\"SisterBrotherDiabetes\\\":true,\\\"BloodPressure\\\":true", portal.ServerObservations());
         }
 
         [Fact]
@@ -132,7 +122,7 @@ namespace WellnessPortal.Tests
             app.Tap("List");
             Assert.Contains("Normal", app.Render());
             app.Tick();
-            Assert.Contains("\"ResourceTypeID\":14", ServerObservations());
+            Assert.Contains("\"ResourceTypeID\":14", portal.ServerObservations());
         }
 
         [Theory]

@@ -18,17 +18,6 @@ namespace WellnessPortal.Tests
 
         public NursingTests(PortalFixture portal) { this.portal = portal; }
 
-        static Prisalin.Host.Driver SignIn(Prisalin.Host.Driver app, string user, string password, string role = null)
-        {
-            app.Type("EntryUserId", user);
-            app.Type("EntryPassword", password);
-            if (role != null)
-                app.Pick("RolePicker", role);
-            app.Tap("BtnLogin");
-            app.Tap("Please Enter");
-            return app;
-        }
-
         (ElvoTra.ChatService Hub, BlockingCollection<Notification> Received) Client(string user, string role, long providerId)
         {
             var hub = new ElvoTra.ChatService();
@@ -58,7 +47,7 @@ namespace WellnessPortal.Tests
             var (provider, received) = Client("drhale", "provider", 501);
             provider.JoinChannelAsync(new ChatGroupMember { GroupName = "11", PracticeID = 11, ProviderID = 501, UserName = "Daniel Hale" }).Wait();
 
-            var app = SignIn(portal.StartApp(), "nurse1", "Nurse#123", "Nurse");
+            var app = portal.EnterAs("nhc247", "nurse1", "Nurse#123", "Nurse");
             app.Tap("Sunrise Nursing Home - Maple Wing");
             app.Tap("Request Virtual Visit");
             app.Tap("Next");
@@ -81,7 +70,7 @@ namespace WellnessPortal.Tests
         [Fact]
         public void Provider_SeesTheRequestPending_AcceptingItSchedulesIt()
         {
-            var app = SignIn(portal.StartApp(), "drhale", "Provider#123");
+            var app = portal.EnterAs("nhc247", "drhale", "Provider#123");
             var (nurse, received) = Client("nurse1", "nurse", 502);
             nurse.SendNotificationAsync(new Notification
             {
@@ -106,7 +95,7 @@ namespace WellnessPortal.Tests
         [Fact]
         public void PatientSearch_QueriesFromThreeLetters_AndATapOpensTheChart()
         {
-            var app = SignIn(portal.StartApp(), "drhale", "Provider#123");
+            var app = portal.EnterAs("nhc247", "drhale", "Provider#123");
             app.Tap("Prisalin Wellness Portal");
             var list = (SfListView)app.Find("GCPatientList");
             var all = list.ItemsSource;

@@ -7,6 +7,8 @@ using Prisalin.WellnessPortal.MyViews.My_Vitals;
 using Xamarin.Forms;
 using Xunit;
 
+using static WellnessPortal.Tests.PortalFixture;
+
 namespace WellnessPortal.Tests
 {
     // Jobs J13–J16, J18 and N2–N4: readings entered on the data-entry form, the offline write queue to the server.
@@ -25,17 +27,6 @@ namespace WellnessPortal.Tests
             return app;
         }
 
-        static void Enter(Prisalin.Host.Driver app, params (string field, string value)[] values)
-        {
-            app.Tap("plus");
-            Assert.IsType<VitalDataEntry>(app.Page);
-            foreach (var (field, value) in values)
-                app.Type(field, value);
-            app.Tap("Update");
-        }
-
-        string ServerObservations() => new HttpClient().GetStringAsync(portal.Server.BaseUrl + "/api/PatientObservations?PatientDemographicsID=1001").Result;
-
         [Fact]
         public void BloodPressure_ShowsOnTheTileAndReachesTheServerWhenTheQueueRuns()
         {
@@ -49,7 +40,7 @@ namespace WellnessPortal.Tests
             app.Tick();
 
             Assert.Empty(MyWellness.Database.ReadAllItems());
-            Assert.Contains("\"Value1\":131", ServerObservations());
+            Assert.Contains("\"Value1\":131", portal.ServerObservations());
             Assert.Contains("131", new HttpClient().GetStringAsync(portal.Server.BaseUrl + "/api/EventLoggers").Result);
         }
 
@@ -111,7 +102,7 @@ namespace WellnessPortal.Tests
             app.Tick();
 
             Assert.Equal(refused.AppID, Assert.Single(MyWellness.Database.ReadAllItems()).AppID);
-            Assert.Contains("\"Value1\":70", ServerObservations());
+            Assert.Contains("\"Value1\":70", portal.ServerObservations());
         }
     }
 }
