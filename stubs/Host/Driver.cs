@@ -40,6 +40,7 @@ namespace Prisalin.Host
             Prisalin.WellnessPortal.MySymptomAdvisor.SymptomCheckerURI = server;
             Prisalin.WellnessPortal.Triage.ClinicServiceURI = server;
             MyReportTiles.DocumentURI = server;
+            LUMISOFT.MyWellnessPortal.ViewModels.VMPracticeUser.PictureURI = server;
             MyWellness.GoogleMapsURI = server;
             Chat.WebSync4.Context.ServerUrl = server;
             // the server's places stand-in takes any key but an empty one
@@ -74,7 +75,25 @@ namespace Prisalin.Host
             return driver;
         }
 
-        public void Do(Action action) => Ui.Run(action, Quiet);
+        public void Do(Action action)
+        {
+            Ui.Run(action, Quiet);
+            Ui.Run(LoadImages, Quiet);
+        }
+
+        // the source each shown image was loaded from
+        readonly System.Runtime.CompilerServices.ConditionalWeakTable<FFImageLoading.Forms.CachedImage, ImageSource> loadedSources = new System.Runtime.CompilerServices.ConditionalWeakTable<FFImageLoading.Forms.CachedImage, ImageSource>();
+
+        /// <summary>The device loads each image on screen whose source is new (an http source from the server) and raises its events.</summary>
+        void LoadImages()
+        {
+            foreach (var image in Visible(Page).OfType<FFImageLoading.Forms.CachedImage>().ToList())
+                if (image.Source != null && !(loadedSources.TryGetValue(image, out var source) && source == image.Source))
+                {
+                    loadedSources.AddOrUpdate(image, image.Source);
+                    _ = image.LoadAsync();
+                }
+        }
 
         // ---- what the user sees ----
 
@@ -430,10 +449,16 @@ namespace Prisalin.Host
             });
         }
 
-        /// <summary>Taps a date of a calendar.</summary>
+        /// <summary>Taps a date of a calendar, or sets a date picker's date.</summary>
         public void TapDate(string key, DateTime date)
         {
-            var calendar = Find(key) as Syncfusion.SfCalendar.XForms.SfCalendar ?? throw new InvalidOperationException($"{key} is no calendar");
+            var target = Find(key);
+            if (target is DatePicker picker)
+            {
+                Do(() => picker.Date = date);
+                return;
+            }
+            var calendar = target as Syncfusion.SfCalendar.XForms.SfCalendar ?? throw new InvalidOperationException($"{key} is no calendar");
             Do(() => calendar.TapDate(date));
         }
 

@@ -14,7 +14,7 @@ namespace Prisalin.Host
   swipe [name or text]     swipe the list row that shows it; with no name, show the next item of a rotator
   type <name> <text>       type into an entry or a form field
   pick <name> <item text>  choose an item of a picker, combo box (multi-select: adds it) or segmented control
-  date <name> <yyyy-MM-dd> tap a date of a calendar
+  date <name> <yyyy-MM-dd> tap a date of a calendar, or set a date picker's date
   answer <button>          answer the open alert
   files <path> [path...]   the files the next picture pick returns (the first: the next photo or video taken or picked)
   location <lat> <lng>     where the device is

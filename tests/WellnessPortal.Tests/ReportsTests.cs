@@ -35,7 +35,7 @@ namespace WellnessPortal.Tests
         int ServerDocuments(string group) => portal.Server.Store.Where("DocumentsSchemas", d => PortalServer.J.Str(d, "GroupName") == group).Count;
 
         [Fact]
-        public async System.Threading.Tasks.Task AnUploadedPicture_ComesBackInTheReportList_AndDownloadsByteForByte()
+        public async System.Threading.Tasks.Task AnUploadedPicture_ComesBackInTheReportList_WithItsDateAndComment_AndIsShared()
         {
             var picture = Path.Combine(PortalFixture.NewFolder(), "culture.png");
             var bytes = new byte[] { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10, 1, 2, 3, 4, 5, 250, 251 };
@@ -45,15 +45,19 @@ namespace WellnessPortal.Tests
             app.Tap("plus");
             Assert.IsType<DocumentUploader>(app.Page);
             app.Pick("DocTypes", "Microbiology");
+            app.TapDate("dateOfBirth", new DateTime(2025, 12, 1));
             app.Tap("Next");
             app.Picker.NextFiles.Add(picture);
             app.Tap("Add File");
             app.Tap("Next");
+            app.Type("Editor", "CBC from 1 Dec, two pages");
             app.Tap("Upload");
             Assert.Contains("UPLOAD SUCCESS", app.Render());
             app.Tap("Go Back");
             Assert.IsType<MyLabResult>(app.Page);
-            Assert.Equal(1, ServerDocuments("Microbiology"));
+            var sent = portal.Server.Store.Where("DocumentsSchemas", d => PortalServer.J.Str(d, "GroupName") == "Microbiology").Single();
+            Assert.Equal("CBC from 1 Dec, two pages", PortalServer.J.Str(sent, "Comments"));
+            Assert.StartsWith("2025-12-01", PortalServer.J.Str(sent, "CreationDateTime"));
 
             // a new sign-in reads it from the server: group row → report tiles → viewer
             app = Open("Labs", "Microbiology");
@@ -61,9 +65,13 @@ namespace WellnessPortal.Tests
             Assert.IsType<MyReportTiles>(((ContentPage)app.Page).Content);
             var thumbnail = (UriImageSource)((CustomCachedImage)app.Find("DocImage")).Source;
             Assert.Equal(bytes, await new HttpClient().GetByteArrayAsync(thumbnail.Uri));
-            app.Tap(DateTime.Now.ToString("MMM dd,yyyy"));
+            app.Tap("Dec 01,2025");
             var viewer = Assert.IsType<DocumnetViewer>(app.Page);
             Assert.Equal(".png", viewer.ActiveDocumentsSchema.DocumentExtention);
+            // the shown report is shared as the file the device saved
+            app.Tap("ShareAsset");
+            Assert.Equal("share file: Microbiology: " + viewer.Localpath, Xamarin.Essentials.EssentialsHost.Requests.Last());
+            Assert.Equal(bytes, File.ReadAllBytes(viewer.Localpath));
         }
 
         [Fact]

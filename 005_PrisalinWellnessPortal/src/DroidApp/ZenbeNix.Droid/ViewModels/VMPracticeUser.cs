@@ -37,6 +37,8 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
 {
     public class VMPracticeUser : BaseViewModel
     {
+        /// <summary>The host of the pictures of a provider's patients.</summary>
+        public static string PictureURI { get; set; } = "https://srv.clinic-portal.example";
         private ObservableCollection<DashboardItem> _DashboardItems = new ObservableCollection<DashboardItem>();
 
         public ObservableCollection<DashboardItem> DashboardItems { get => _DashboardItems; set { _DashboardItems = value; OnPropertyChanged(nameof(DashboardItems)); } }
@@ -282,7 +284,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                     }
                     else
                     {
-                        MyWellness.VMPatientStatic.SelectedPatient.PictureURL = "https://srv.clinic-portal.example/images/patient/" + MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString();
+                        MyWellness.VMPatientStatic.SelectedPatient.PictureURL = PictureURI + "/images/patient/" + MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString();
                     }
                 }
                 catch (Exception ex)

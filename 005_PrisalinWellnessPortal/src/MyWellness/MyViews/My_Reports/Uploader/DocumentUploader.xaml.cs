@@ -235,7 +235,8 @@ namespace LUMISOFT.MyWellnessPortal
                             DocumentName = MyWellness.VMPatientHealthStatic.SelectedDocumentType.SubGroupName,
                             DocumentTypeId = MyWellness.VMPatientHealthStatic.SelectedDocumentType.DocumentTypeID,
                             CreatedBy = MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID,
-                            CreationDateTime = DateTime.Now,
+                            CreationDateTime = MyWellness.VMMultImagePickerStatic.SelectedDocumentsSchema.CreationDateTime,
+                            Comments = MyWellness.VMMultImagePickerStatic.SelectedDocumentsSchema.Comments,
                         };
                         var d = await MyWellness.VMPatientStatic.UpLoadFile(item, item.ImageBytes, doc);
                     }
