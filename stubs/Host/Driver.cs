@@ -55,6 +55,8 @@ namespace Prisalin.Host
                 DataBaseAccess.DataFolder = dataFolder;
                 // the device's personal folder (chat files): {dataFolder}/Documents
                 Environment.SetEnvironmentVariable("HOME", dataFolder);
+                // the Essentials' own folder (secure storage, cache)
+                Environment.SetEnvironmentVariable("PRISALIN_DATA", dataFolder);
                 System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dataFolder, "Documents"));
             }
             DependencyService.Register<DataBaseAccess>();

@@ -20,8 +20,8 @@ namespace WellnessPortal.Tests
             Server = PortalServer.Server.Start(dataDir: data);
         }
 
-        /// <summary>The app as the host starts it: a flavour, on a fresh device folder.</summary>
-        public Driver StartApp(string flavour = "nhc247") => Driver.Start(flavour, Server.BaseUrl, NewFolder());
+        /// <summary>The app as the host starts it: a flavour, on a fresh device folder (or the given one).</summary>
+        public Driver StartApp(string flavour = "nhc247", string device = null) => Driver.Start(flavour, Server.BaseUrl, device ?? NewFolder());
 
         /// <summary>The app of a flavour with a user signed in (as a role of the login's picker) and past the welcome screen.</summary>
         public Driver EnterAs(string flavour, string user, string password, string role = null)

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Job J35: a location loads the free slots; a date shows them; a slot asks to reserve it and opens the payment.
+    // Job J35: a location loads the free slots; a date shows them; a slot asks to reserve it and opens the payment; a paid slot is booked.
     [Collection("App")]
     public class BookingTests : IClassFixture<PortalFixture>
     {
@@ -18,7 +18,7 @@ namespace WellnessPortal.Tests
         public BookingTests(PortalFixture portal) { this.portal = portal; }
 
         [Fact]
-        public void BookAppointment_ADateShowsItsSlots_AReservedSlotOpensThePayment_WhichTakesOnlyAKnownTransaction()
+        public void BookAppointment_ADateShowsItsSlots_AReservedSlotOpensThePayment_WhichTakesOnlyAKnownTransaction_AndBooksTheSlot()
         {
             var app = portal.EnterAs("patient", "patient1", "Patient#123");
             app.Tap("Find a Doctor");
@@ -42,7 +42,8 @@ namespace WellnessPortal.Tests
             app.TapDate("cal", day.DateTime.Value);
             var slots = BindableLayout.GetItemsSource((BindableObject)app.Find("SlotList")).Cast<object>();
             Assert.Equal(day.Slots, slots);
-            var time = day.Slots[1].StartTime.Value.ToString("hh:mm tt");
+            var start = day.Slots[1].StartTime.Value;
+            var time = start.ToString("hh:mm tt");
             app.Tap(time);
 
             Assert.StartsWith($"Are you sure to reserve {time} slot", app.Dialog.Message);
@@ -61,6 +62,33 @@ namespace WellnessPortal.Tests
             Assert.IsType<AddVirtualVisit>(app.Page);
             var row = portal.Server.Store.Where("TransationMasters", t => (string)t["TranxID"] == "7700123").Single();
             Assert.Equal(1001, (long)row["PatientID"]);
+
+            // the paid slot is booked at its time with the doctor and the location
+            var visit = portal.Server.Store.Where("ScheduleAppointments", a => (long)a["providerID"] == 501 && (long)a["appointmentID"] > 9002).Single();
+            Assert.Equal(start, DateTimeOffset.Parse((string)visit["startTime"]).LocalDateTime);
+            Assert.Equal(21, (long)visit["practiceLocationID"]);
+            Assert.Equal(1001, (long)visit["patientDemographicsID"]);
+
+            // a location without slots offers none (not the last one's); the calendar no longer offers the booked slot
+            app.Back();
+            app.Pick("PracticeLocations", "Sunrise Virtual Clinic");
+            Assert.Empty(MyWellness.VMPatientStatic.ProviderAppointmentDateSlots);
+            before = HostBridge.Dialogs.Count;
+            app.TapDate("cal", day.DateTime.Value);
+            Assert.Contains(HostBridge.Dialogs.Skip(before), d => d.Message == "No Appointments available on this date");
+            app.Pick("PracticeLocations", "Sunrise Nursing Home - Maple Wing");
+            var free = MyWellness.VMPatientStatic.ProviderAppointmentDateSlots.Single(d => d.DateTime == day.DateTime).Slots;
+            Assert.Equal(day.Slots.Where(s => s.StartTime != start).Select(s => s.StartTime), free.Select(s => s.StartTime));
+
+            // My Appointments lists the visit
+            app.Back();
+            app.Back();
+            app.Back();
+            app.Tap("My Dashboard");
+            app.Tap("My Appointment");
+            app.Tap("List");
+            Assert.Contains(MyWellness.VMScheduleAppointmentStatic.ScheduleAppointmentList, a => a.AppointmentID == (long)visit["appointmentID"] && a.DateOfAppointment == start.Date);
+            Assert.Contains(start.ToString("ddd, MMM dd yyyy"), app.Render());
         }
     }
 }

@@ -44,13 +44,13 @@ namespace WellnessPortal.Tests
             Assert.Equal(501, MyWellness.VMProviderStatic.SelectedProvider.ProviderId);
             Assert.Equal(501, MyWellness.VMPracticeUserStatic.ActiveVirtualAppointment.ScheduleAppointment.ProviderId);
             var shown = app.Render();
-            Assert.Contains("Hypertension, Memory care", shown);
+            Assert.Contains("Geriatrics, Wound Care", shown);
             Assert.Contains("Professional Statement", shown);
             Assert.Contains("Board Certifications", shown);
         }
 
         [Fact]
-        public void FindADoctor_WithoutCriteriaStaysOnTheSearch_AndNoMatchSaysSo()
+        public void FindADoctor_WithoutCriteriaStaysOnTheSearch_NoMatchSaysSo_AndASpecialityOfTheListFindsItsDoctor()
         {
             var app = Patient();
             app.Tap("Find a Doctor");
@@ -64,6 +64,11 @@ namespace WellnessPortal.Tests
             app.Tap("Search");
             Assert.IsType<FindDoctor>(app.Page);
             Assert.Contains(HostBridge.Dialogs.Skip(before), d => d.Message == "No record found");
+
+            app.Tap("Clear");
+            app.Pick("DropdownSpeciality", "Cardiovascular Disease");
+            app.Tap("Search");
+            Assert.Equal(503, Assert.Single(Assert.IsType<DoctorList>(app.Page).Providers).ProviderID);
         }
 
         [Fact]

@@ -39,9 +39,11 @@ namespace WellnessPortal.Tests
         }
 
         [Fact]
-        public void PatientLogin_GoesThroughTheWelcomeToTheMainDashboard()
+        public void PatientLogin_GoesThroughTheWelcomeToTheMainDashboard_AndTheNextStartShowsTheUserId()
         {
-            var app = SignIn(portal.StartApp("patient"), "patient1", "Patient#123");
+            var device = PortalFixture.NewFolder();
+            Assert.Null(((Entry)portal.StartApp("patient", device).Find("EntryUserId")).Text);
+            var app = SignIn(portal.StartApp("patient", device), "patient1", "Patient#123");
             Assert.IsType<WelcomeScreen>(app.Page);
 
             app.Tap("Please Enter");
@@ -49,22 +51,29 @@ namespace WellnessPortal.Tests
             var dashboard = Assert.IsType<MainDashboard>(app.Page);
             Assert.Equal(1001, MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID);
             Assert.Contains(MyWellness.VMPracticeUserStatic.DashboardItems, i => i.DisplayName == "My Symptom Advisor");
+
+            // a second start on the same device: the id is filled in, the password is not
+            var again = portal.StartApp("patient", device);
+            Assert.Equal("patient1", ((Entry)again.Find("EntryUserId")).Text);
+            Assert.Null(((Entry)again.Find("EntryPassword")).Text);
         }
 
         [Fact]
-        public void ProviderAndNurseLogins_ReachTheNursingHomeDashboard()
+        public void ProviderAndNurseLogins_ReachTheNursingHomeDashboard_AndTheNextStartShowsTheUserId()
         {
             var provider = SignIn(portal.StartApp(), "drhale", "Provider#123");
             provider.Tap("Please Enter");
             Assert.IsType<VirtualCare247.Views.NursingHomeDashboard>(provider.Page);
             Assert.Equal(UserMode.Provider, MyWellness.ActiveUserMode);
 
-            var nurse = SignIn(portal.StartApp(), "nurse1", "Nurse#123", "Nurse");
+            var device = PortalFixture.NewFolder();
+            var nurse = SignIn(portal.StartApp(device: device), "nurse1", "Nurse#123", "Nurse");
             nurse.Tap("Please Enter");
             Assert.IsType<ZenbeNix.Views.PracticeLocationList>(nurse.Page);
             nurse.Tap("Sunrise Nursing Home - Maple Wing");
             Assert.IsType<VirtualCare247.Views.NursingHomeDashboard>(nurse.Page);
             Assert.Equal(21, MyWellness.VMProviderStatic.ActivePracticeLocation.PracticeLocationId);
+            Assert.Equal("nurse1", ((Entry)portal.StartApp(device: device).Find("EntryUserId")).Text);
         }
 
         [Fact]

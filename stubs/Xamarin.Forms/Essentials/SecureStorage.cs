@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Essentials.SecureStorage: a string store in memory, saved as JSON in the data folder (not encrypted).
+// Stand-in for Xamarin.Essentials.SecureStorage: a string store saved as JSON in the device's data folder (not encrypted).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,7 +10,6 @@ namespace Xamarin.Essentials
     public static class SecureStorage
     {
         static readonly object gate = new object();
-        static Dictionary<string, string> values;
 
         static string FilePath => Path.Combine(FileSystem.DataRoot, "securestorage.json");
 
@@ -27,19 +26,17 @@ namespace Xamarin.Essentials
             if (value == null) throw new ArgumentNullException(nameof(value));
             lock (gate)
             {
-                Load()[key] = value;
+                var values = Load();
+                values[key] = value;
                 File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
             }
             return Task.CompletedTask;
         }
 
-        static Dictionary<string, string> Load()
-        {
-            if (values == null)
-                values = File.Exists(FilePath)
-                    ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) ?? new Dictionary<string, string>()
-                    : new Dictionary<string, string>();
-            return values;
-        }
+        // read from the folder each time: a new start may be on another device folder
+        static Dictionary<string, string> Load() =>
+            File.Exists(FilePath)
+                ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) ?? new Dictionary<string, string>()
+                : new Dictionary<string, string>();
     }
 }

@@ -105,6 +105,9 @@ namespace LUMISOFT.MyWellnessPortal
 
                 if (respanser)
                 {
+                    MyWellness.VMPracticeUserStatic.ActiveVirtualAppointment.ScheduleAppointment.DateOfAppointment = selectSlot.StartTime.Value.Date;
+                    MyWellness.VMPracticeUserStatic.ActiveVirtualAppointment.ScheduleAppointment.StartTime = selectSlot.StartTime.Value;
+                    MyWellness.VMPracticeUserStatic.ActiveVirtualAppointment.ScheduleAppointment.EndTime = selectSlot.EndTime.Value;
                     ConsultationDetail objConsultationDetail = new ConsultationDetail();
                     objConsultationDetail.ConsultationFee = "$" + selectedProviderProfile.Practice.PracticeLocations[0].Charges;
                     objConsultationDetail.NetPay = "$" + selectedProviderProfile.Practice.PracticeLocations[0].Charges;

@@ -30,6 +30,16 @@ namespace LUMISOFT.MyWellnessPortal
             RolePicker.SelectedItem = roles.Find(r => r.Name == MyWellness.LoginMode) ?? roles[0];
         }
 
+        /// <summary>The user id kept on the device by the last sign-in of the chosen role (no password is kept).</summary>
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            if (string.IsNullOrEmpty(EntryUserId.Text))
+                EntryUserId.Text = await MyWellness.VMPracticeUserStatic.GetStoredDataAsync(StorageOf(((LoginModeOption)RolePicker.SelectedItem).Name), null);
+        }
+
+        static StorageMode StorageOf(string role) => role == "Patient" ? StorageMode.UserCredentials : StorageMode.ProviderCredentials;
+
         async void OnLogin(object sender, EventArgs e)
         {
             var userId = EntryUserId.Text ?? "";
@@ -48,6 +58,7 @@ namespace LUMISOFT.MyWellnessPortal
                 {
                     case LoginResult.Accept:
                         EntryPassword.Text = string.Empty;
+                        await MyWellness.VMPracticeUserStatic.StoreUserDataAsync(StorageOf(role), userId, userId);
                         // the signed-in patient's record (readings, insurance, history, documents) for the dashboard, as a provider's pick loads it
                         await MyWellness.VmObservationStatic.LoadObservations();
                         await MyWellness.VMPatientHealthStatic.LoadPatientHealth();
@@ -69,7 +80,10 @@ namespace LUMISOFT.MyWellnessPortal
             MyWellness.LoginMode = role == "Nurse" ? "Nursing Home" : "Provider";
             await MyWellness.VMPracticeUserStatic.OnLoginProvider(userId, password);
             if (MyWellness._ProviderAuthTokenDetail.AccessToken != null)
+            {
                 EntryPassword.Text = string.Empty;
+                await MyWellness.VMPracticeUserStatic.StoreUserDataAsync(StorageOf(role), userId, userId);
+            }
         }
 
         async void OnForgotPassword(object sender, EventArgs e)

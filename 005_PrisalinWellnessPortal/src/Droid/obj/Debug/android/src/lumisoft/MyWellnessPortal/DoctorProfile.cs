@@ -137,7 +137,7 @@ namespace LUMISOFT.MyWellnessPortal {
 					httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue ("Bearer", MyWellness.access_token.access_token);
 					httpClient.DefaultRequestHeaders.Accept.Add (new MediaTypeWithQualityHeaderValue ("application/json"));
 					httpClient.DefaultRequestHeaders.Accept.Add (new MediaTypeWithQualityHeaderValue ("application/json"));
-					string url = string.Format (MyWellness.SchedulingApiURI + "/api/AppointmentSettingDetails/GetAppointmentSettingDetailid?PracticeLocationID={0}&ProviderID={1}&Duration={2}", selectedProviderProfile.Practice.PracticeLocations[0].PracticeLocationId, selectedProviderProfile.ProviderId, selectedProviderProfile.Practice.PracticeLocations[0].SlotDuration);
+					string url = string.Format (MyWellness.SchedulingApiURI + "/api/AppointmentSettingDetails/GetAppointmentSettingDetailid?PracticeLocationID={0}&ProviderID={1}&Duration={2}", LocationID, selectedProviderProfile.ProviderId, selectedProviderProfile.Practice.PracticeLocations.First (en => en.PracticeLocationId == LocationID).SlotDuration);
 					HttpResponseMessage response = await httpClient.GetAsync (url);
 					string result = await response.Content.ReadAsStringAsync ();
 					List<AppointmentDateSlots> data = null;
@@ -152,8 +152,8 @@ namespace LUMISOFT.MyWellnessPortal {
 							slot.StartTime = DateTime.Parse (parsed.ToString ()).ToLocalTime ();
 						}
 					}
-					int firstSettingDaysId = data[0].AppointmentSettingDaysID;
 					MyWellness.VMPatientStatic.ProviderAppointmentDateSlots = data;
+					int firstSettingDaysId = data[0].AppointmentSettingDaysID;
 					CalendarEventCollection events = new CalendarEventCollection ();
 					foreach (AppointmentDateSlots dateSlot in data) {
 						CalendarInlineEvent inlineEvent = new CalendarInlineEvent ();

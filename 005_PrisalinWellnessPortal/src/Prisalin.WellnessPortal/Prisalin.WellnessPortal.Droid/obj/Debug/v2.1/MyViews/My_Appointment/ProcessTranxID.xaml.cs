@@ -32,6 +32,7 @@ namespace Prisalin.WellnessPortal.MyViews.My_Appointment {
                                                                                                                          .ReadAsStreamAsync());
                     if (apiResponse.Successful)
                     {
+                        await LUMISOFT.MyWellnessPortal.MyWellness.apiClient.Post("/api/ScheduleAppointments", Newtonsoft.Json.JsonConvert.SerializeObject(LUMISOFT.MyWellnessPortal.MyWellness.VMPracticeUserStatic.ActiveVirtualAppointment.ScheduleAppointment));
                         Device.BeginInvokeOnMainThread(async() => {
                             await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync();
                         });
