@@ -1,5 +1,5 @@
 // Stand-in for Android.Graphics(.Drawables), Android.Media, Android.Net and Android.Text of Xamarin.Android: colours,
-// bitmaps and drawables as values; MediaMetadataRetriever keeps its source and has no frames to give (no decoder);
+// bitmaps and drawables as values; MediaMetadataRetriever keeps its source and gives a blank frame (no decoder);
 // Uri keeps its text; Html.FromHtml gives the text without its tags.
 using System.IO;
 using System.Net;
@@ -32,8 +32,13 @@ namespace Android.Graphics
             public static CompressFormat Png { get; } = new CompressFormat();
         }
 
-        /// <summary>There is no pixel data to encode: nothing is written.</summary>
-        public bool Compress(CompressFormat format, int quality, Stream stream) => false;
+        /// <summary>A blank frame: a one-pixel black PNG is written.</summary>
+        public bool Compress(CompressFormat format, int quality, Stream stream)
+        {
+            var png = System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAAAAAA6fptVAAAACklEQVR4nGNgAAAAAgABSK+kcQAAAABJRU5ErkJggg==");
+            stream.Write(png, 0, png.Length);
+            return true;
+        }
     }
 }
 
@@ -55,8 +60,8 @@ namespace Android.Media
 
         public void SetDataSource(string path) => DataSource = path;
 
-        /// <summary>No video decoder here: there is no frame, as when Android cannot read one.</summary>
-        public global::Android.Graphics.Bitmap GetFrameAtTime(long timeUs) => null;
+        /// <summary>No video decoder here: a blank frame, as a device always gives one.</summary>
+        public global::Android.Graphics.Bitmap GetFrameAtTime(long timeUs) => new global::Android.Graphics.Bitmap();
     }
 }
 

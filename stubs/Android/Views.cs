@@ -1,6 +1,6 @@
 // Stand-in for Android.Views, Android.Widget and Com.Google.Android.Material.Button of Xamarin.Android: views that hold
 // what is set on them (layout parameters, colours, padding, children, click handlers); nothing is laid out or drawn,
-// and VideoView keeps its address without playing it.
+// and VideoView records the address it is asked to play as a request to the device (EssentialsHost) without playing it.
 using System;
 using System.Collections.Generic;
 using AColor = Android.Graphics.Color;
@@ -133,7 +133,13 @@ namespace Android.Widget
         public bool IsPlaying { get; private set; }
 
         public void SetVideoURI(global::Android.Net.Uri uri) => VideoUri = uri;
-        public void Start() => IsPlaying = true;
+
+        public void Start()
+        {
+            IsPlaying = true;
+            lock (Xamarin.Essentials.EssentialsHost.Requests)
+                Xamarin.Essentials.EssentialsHost.Requests.Add("video: " + VideoUri);
+        }
     }
 }
 

@@ -206,7 +206,7 @@ namespace Xamarin.Forms
             if (property.Validate != null && !property.Validate(this, value))
                 throw new ArgumentException("Value is an invalid value for " + property.PropertyName, nameof(value));
             var old = GetValue(property);
-            bool same = Equals(old, value) && slot.IsSet;
+            bool same = Equals(old, value);
             if (!same)
             {
                 property.Changing?.Invoke(this, old, value);

@@ -74,10 +74,21 @@ namespace WellnessPortal.Tests
         static Type CellOf(Prisalin.Host.Driver app, TeleMessenger message) =>
             new MessageDataTemplateSelector().SelectTemplate(message, null).CreateContent().GetType();
 
+        void ServerHolds(TeleMessenger message) =>
+            portal.Server.Store.Insert("TeleMessengers", (System.Text.Json.Nodes.JsonObject)System.Text.Json.Nodes.JsonNode.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(message)));
+
+        byte[] ChatFile(TeleMessenger message, string ext) =>
+            new HttpClient().GetByteArrayAsync($"{portal.Server.BaseUrl}/api/TeleMessengers/ChatDoc?Fileid={message.MessageID}&Extension={ext}&FileType=image").Result;
+
         [Fact]
-        public void ATextAndAPicture_GoBothWaysThroughTheHub()
+        public void TextPictureAudioAndVideo_GoBothWaysThroughTheHub_TheRoomShowsItsOwnMessages()
         {
+            // the server holds a message of this room and one of the provider room: a new install shows this room's only
+            ServerHolds(new TeleMessenger { MessageID = Guid.NewGuid(), MediaType = "Text", Message = "Maria slept well", SenderID = 502, ReceiverID = 1001, ChatRoomID = 1, Dated = DateTime.Now });
+            ServerHolds(new TeleMessenger { MessageID = Guid.NewGuid(), MediaType = "Text", Message = "Staff meeting moved to 3 PM", SenderID = 502, ReceiverID = 501, ChatRoomID = 2, Dated = DateTime.Now });
             var app = ProviderInTheRoom();
+            Assert.Contains("Maria slept well", app.Render());
+            Assert.DoesNotContain("Staff meeting moved to 3 PM", app.Render());
             var (nurse, received) = Nurse();
 
             // the provider writes: the editor dialog, Send
@@ -107,9 +118,31 @@ namespace WellnessPortal.Tests
             Assert.IsType<ChatRoomFeeds>(app.Page);
             var image = Next(received, m => m.MediaType == "Image");
             var ext = Newtonsoft.Json.JsonConvert.DeserializeObject<DataExtension>(image.DocumentExtension).FileExtension;
-            var file = new HttpClient().GetByteArrayAsync($"{portal.Server.BaseUrl}/api/TeleMessengers/ChatDoc?Fileid={image.MessageID}&Extension={ext}&FileType=image").Result;
-            Assert.Equal(File.ReadAllBytes(picture), file);
+            Assert.Equal(File.ReadAllBytes(picture), ChatFile(image, ext));
+
+            // an audio message: the microphone, then stop/send; the nurse gets the recording
+            app.Tap(Glyph(0xE806));
+            app.Tap("SfButton [2]");
+            Assert.IsType<ChatRoomFeeds>(app.Page);
+            var audio = Next(received, m => m.DocumentExtension != null && m.DocumentExtension.Contains(".wav"));
+            Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(ChatFile(audio, ".wav"), 0, 4));
+
+            // a video from the gallery: the nurse gets the video and its thumbnail
+            var clip = Path.Combine(PortalFixture.NewFolder(), "walk.mp4");
+            File.WriteAllBytes(clip, new byte[] { 0, 0, 0, 0x18, 0x66, 0x74, 0x79, 0x70, 5, 6, 7, 8 });
+            Plugin.Media.MediaHost.NextFilePath = clip;
+            app.Tap(Glyph(0xE820));
+            app.Answer("Add Video");
+            var video = Next(received, m => m.MediaType == "Video");
+            Assert.Equal(File.ReadAllBytes(clip), ChatFile(video, ".mp4"));
+            Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, ChatFile(video, ".png").Take(4));
             app.Back(); // leaves the room
+
+            // opened again, from the device's store: still this room's messages only
+            app.Tap("Maria Lopez");
+            Assert.Contains("128/82, steady", app.Render());
+            Assert.DoesNotContain("Staff meeting moved to 3 PM", app.Render());
+            app.Back();
             nurse.DisconnectAsync().Wait();
         }
 

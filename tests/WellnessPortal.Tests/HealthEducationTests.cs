@@ -41,6 +41,7 @@ namespace WellnessPortal.Tests
             app.Tap("My Multimedia");
             app.Tap("Measuring your blood pressure at home");
             Assert.Equal("Measuring your blood pressure at home", Assert.IsType<ViewInternetOrMultimediaResource>(app.Page).Title);
+            Assert.Contains("-> video: https://medlineplus.gov/videos/blood-pressure-at-home.mp4", app.Render());
         }
 
         [Fact]

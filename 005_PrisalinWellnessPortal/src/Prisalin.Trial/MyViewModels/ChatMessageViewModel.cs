@@ -414,7 +414,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
             try
             {
                 ChatMessagesStorage chatMessagesStorage = new ChatMessagesStorage();
-                var messages = chatMessagesStorage.ReadAllItems();
+                var messages = chatMessagesStorage.ReadAllItems().Where(en => en.ChatRoomID == ChatRoomID);
                 MyWellness.ChatVMStatic.chatMessageInfo.Clear();
                 MyWellness.ChatVMStatic.chatMessageInfo.AddRange(messages);
 
@@ -423,6 +423,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     return await Task.FromResult(true);
                 }
                 var res = await LoadChatRoomMessages(ChatRoomID);
+                MyWellness.ChatVMStatic.chatMessageInfo.AddRange(res.Where(en => en.ChatRoomID == ChatRoomID));
 
                 return await Task.FromResult(true);
             }
