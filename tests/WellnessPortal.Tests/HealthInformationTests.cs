@@ -101,6 +101,12 @@ namespace WellnessPortal.Tests
             var allergy = MyWellness.VMPatientHealthStatic.PatientHealth.Allergy.Single(a => a.AllergyName == "Latex");
             Assert.Contains("\"PatientDemographicsID\":1001", Server("/api/Allergies/" + allergy.AllergyID));
 
+            app.Tap("Latex");
+            app.Type("Reaction", "Hives");
+            app.Tap("Update");
+            Assert.Contains("Hives", app.Render()); // the edited row
+            app.Tick();
+
             app.Swipe("Latex");
             app.Tap("SfButton");
             app.Tap("Update");
@@ -151,14 +157,21 @@ namespace WellnessPortal.Tests
 
             app.Tap("SfButton");
             Assert.Equal(TransactionMode.Add, MyWellness.VMPatientObservationStatic.ActiveTransactionMode);
-            app.Type("Status", "Current every day smoker");
+            app.Type("Status", "Current smoker");
+            app.Type("Qty", "1");
+            app.Type("QtyUnit", "pack(s)/day");
+            app.Type("Duration", "20");
+            app.Type("DurationUnit", "years");
             app.Tap("Update");
-            Assert.Contains("Current every day smoker", app.Render());
+            Assert.Contains("Current smoker, 1 pack(s)/day for 20 years", app.Render());
             app.Tick();
-            Assert.Contains("Current every day smoker", Server("/api/PatientObservations?PatientDemographicsID=1001"));
+            Assert.Contains("Current smoker", Server("/api/PatientObservations?PatientDemographicsID=1001"));
 
             app.Tap("SfButton");
             Assert.Equal(TransactionMode.Edit, MyWellness.VMPatientObservationStatic.ActiveTransactionMode);
+            app.Type("Status", "Never smoked");
+            app.Tap("Update");
+            Assert.DoesNotContain("pack(s)/day", app.Render());
         }
 
         [Fact]

@@ -35,6 +35,7 @@ namespace WellnessPortal.Tests
             app.Tap("My Hypertension");
             Enter(app, ("Systolic", "142"), ("Diastolic", "92"));
             Assert.Equal(142m, MyWellness.VmObservationStatic.CurrentBloodPressure.Value1);
+            Assert.Contains("I have hypertension", app.Render());
             app.Tap("List");
             Assert.IsType<ReadingDetails>(app.Page);
             Assert.Contains("142", app.Render());

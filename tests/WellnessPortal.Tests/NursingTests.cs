@@ -53,6 +53,7 @@ namespace WellnessPortal.Tests
             app.Tap("Next");
             Assert.Equal("Please select a patient", HostBridge.Dialogs.Last().Message);
             app.Tap("Maria Lopez");
+            Assert.True(((Syncfusion.XForms.Buttons.SfRadioButton)app.Find("SfRadioButton")).IsChecked); // her row is ticked
             app.Tap("Next");
             app.Tap("Daniel Hale");
             app.Tap("Next");

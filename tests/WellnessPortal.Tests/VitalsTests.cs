@@ -62,12 +62,27 @@ namespace WellnessPortal.Tests
             var app = Biometrics("My Body Weight");
             Enter(app, ("Body Weight", "172"));
             Assert.Equal("29.52 Kg/m²", MyWellness.VMBodyWeightStatic.BMI);
+            Enter(app, ("Body Weight", "167"));
+            var tile = app.Render();
+            Assert.Contains("#InnerLabel 55 Lbs", tile); // ideal body weight of 64 in, female
+            Assert.Contains("#InnerHeader I lost since " + DateTime.Today.ToString("MMM dd,yyyy"), tile);
+            Assert.Contains("#InnerLabel 5 lbs", tile);
 
             app.Swipe();
             app.Swipe();
             app.Swipe();
             Enter(app, ("Body Activity", "350"));
             Assert.Equal(350m, MyWellness.VmObservationStatic.CurrentPatientActivity.Value1);
+            for (var i = 0; i < 2; i++)
+                app.Swipe();
+            Assert.Contains("#InnerHeaderReading [Header] 1635 Kcal/day", app.Render()); // the calorie tile opened before the weight
+
+            app.Back();
+            app.Tap("My Biometrics");
+            app.Tap("My Body Weight");
+            for (var i = 0; i < 4; i++)
+                app.Swipe();
+            Assert.Single(((Syncfusion.SfChart.XForms.SplineSeries)app.Find("Chart")).ItemsSource);
         }
 
         [Fact]
@@ -78,7 +93,7 @@ namespace WellnessPortal.Tests
 
             app.Tap("ShareButton");
 
-            Assert.Contains(Xamarin.Essentials.EssentialsHost.Requests, r => r.Contains("My current Heart Rate is 72"));
+            Assert.EndsWith(": My current Heart Rate is 72 " + MyWellness.VmObservationStatic.CurrentHeartRate.Unit, Xamarin.Essentials.EssentialsHost.Requests.Last()); // the shared text
         }
 
         [Fact]

@@ -225,7 +225,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                 OnPropertyChanged("LAV");
             }
         }
-        public double IdealBodyWeight { get; set; }
+        public double IdealBodyWeight { get { return this._IdealBodyWeight; } set { this._IdealBodyWeight = value; OnPropertyChanged("IdealBodyWeight"); } }
         public bool OnlyIdealBodyWeight
         {
             get

@@ -671,7 +671,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     case BindingModelType.SmokingStatus:
                         {
                             var smokingStatus = (dataForm as SfDataForm).DataObject as SmokingStatus;
-                            if (smokingStatus.SmokeStatus == "Never consumed")
+                            if (smokingStatus.SmokeStatus == "Never smoked")
                             {
                                 smokingStatus.Duration = null;
                                 smokingStatus.Qty = null;

@@ -89,7 +89,7 @@ namespace Prisalin.WellnessPortal.MyControls.Visual.GaugeButtons
                 {
                     await Xamarin.Essentials.Share.RequestAsync(new Xamarin.Essentials.ShareTextRequest
                     {
-                        Text = ActiveBindingModelType.ToString(),
+                        Text = readingStr,
                         Title = readingStr
                     });
                 }

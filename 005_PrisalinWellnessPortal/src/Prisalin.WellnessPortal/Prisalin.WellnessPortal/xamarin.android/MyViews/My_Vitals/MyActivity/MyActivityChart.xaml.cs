@@ -14,6 +14,7 @@ namespace LUMISOFT.MyWellnessPortal
         {
             InitializeComponent();
             MyWellness.VmObservationStatic.PatientActivity.CollectionChanged += PatientActivity_CollectionChanged;
+            SegmentedControl_SelectionChanged(null, null);
         }
 
         private void PatientActivity_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
