@@ -414,6 +414,17 @@ namespace Prisalin.Host
                     picker.SelectedItem = picker.ItemsSource.Cast<object>().First(i => picker.ItemDisplayText(i) == itemText);
                     return;
                 }
+                // an SfPicker with columns takes one value per column ("10 30 PM")
+                if (target is Syncfusion.SfPicker.XForms.SfPicker columnPicker && columnPicker.Columns is IReadOnlyList<IList<object>> columns)
+                {
+                    var values = itemText.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    for (var c = 0; c < values.Length; c++)
+                    {
+                        var row = columns[c].Select(i => i?.ToString()).ToList().IndexOf(values[c]);
+                        columnPicker.SelectItem(c, row >= 0 ? row : throw new InvalidOperationException($"no {values[c]} in column {c + 1} of {key}"));
+                    }
+                    return;
+                }
                 // a combo box (SelectItem; a multi-select one adds the item) or a segmented control (SelectSegment)
                 var type = target.GetType();
                 var items = type.GetProperty("SegmentTexts")?.GetValue(target) is IEnumerable<string> segments ? segments.Cast<object>().ToList()

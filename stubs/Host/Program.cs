@@ -14,6 +14,7 @@ namespace Prisalin.Host
   swipe [name or text]     swipe the list row that shows it; with no name, show the next item of a rotator
   type <name> <text>       type into an entry or a form field
   pick <name> <item text>  choose an item of a picker, combo box (multi-select: adds it) or segmented control
+                           a picker with columns takes one value per column: pick date 10 30 PM (a time)
   date <name> <yyyy-MM-dd> tap a date of a calendar
   answer <button>          answer the open alert
   files <path> [path...]   the files the next picture pick returns (the first: the next photo or video taken or picked)

@@ -228,14 +228,15 @@ namespace PortalServer
             return new JsonObject { ["diagnoses_checklist"] = new JsonObject { ["diagnoses"] = list, ["triage_api_url"] = url } };
         }
 
-        /// <summary>Triage score 1–100: the answers q1..q7 (1–4, higher = worse) give up to 70, a red-flag dx adds 25.</summary>
+        /// <summary>Triage score 1–100: the answers q1..q7 (the app's Triage offers 4, 3, 3, 4, 3, 3 and 2 options, value 1 = best) give up to
+        /// 70 at the worst (a sum of 15 above the best), a red-flag dx adds 25.</summary>
         static JsonObject WhereToNow(JsonObject check, Store store)
         {
             var answers = Enumerable.Range(1, 7).Select(i => (int)Math.Clamp(J.Long(check, "q" + i), 0, 4)).ToList();
             var sum = answers.Sum(a => Math.Max(0, a - 1));
             var dx = J.Str(check, "dx") ?? "";
             var red = store.StubList("diagnoses").Any(d => J.Str(d, "diagnoses_id") == dx && J.Bool(d, "red_flag"));
-            var score = Math.Clamp(1 + (int)Math.Round(sum / 21.0 * 70) + (red ? 25 : 0), 1, 100);
+            var score = Math.Clamp(1 + (int)Math.Round(sum / 15.0 * 70) + (red ? 25 : 0), 1, 100);
             return new JsonObject { ["where_to_now"] = new JsonObject { ["triage_score"] = score.ToString(CultureInfo.InvariantCulture) } };
         }
 

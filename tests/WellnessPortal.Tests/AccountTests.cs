@@ -43,6 +43,8 @@ namespace WellnessPortal.Tests
             Assert.Equal("Congratulations", HostBridge.Dialogs.Last().Title);
             var account = portal.Server.Store.StubList("accounts").Single(a => (string)a["Email"] == email);
             Assert.Equal("Secret#99", (string)account["Password"]);
+            var posted = JsonNode.Parse(portal.Server.Store.Requests().OfType<JsonObject>().Last(r => PortalServer.J.Str(r, "path") == "/api/register")["body"].GetValue<string>());
+            Assert.Equal(email, (string)posted["Username"]); // the user name is the e-mail, in the form as posted
             var result = LoginResult.Reject;
             app.Do(async () => result = await MyWellness.VMPracticeUserStatic.OnLogin(false, email, "Secret#99"));
             Assert.Equal(LoginResult.PendingProfile, result);

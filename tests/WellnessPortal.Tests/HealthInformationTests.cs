@@ -96,6 +96,7 @@ namespace WellnessPortal.Tests
             var app = HealthInformation();
             app.Tap("My Allergies");
             Assert.Contains("Penicillin", app.Render());
+            Assert.Contains("Hives", app.Render());
             Enter(app, ("Name", "Latex"), ("Reaction", "Rash"));
             app.Tick();
             var allergy = MyWellness.VMPatientHealthStatic.PatientHealth.Allergy.Single(a => a.AllergyName == "Latex");

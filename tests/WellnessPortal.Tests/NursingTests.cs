@@ -83,12 +83,13 @@ namespace WellnessPortal.Tests
             app.Tap("Accept");
             var picker = (Syncfusion.SfPicker.XForms.SfPicker)app.Find("date");
             Assert.True(picker.IsOpen);
-            app.Do(() => picker.SendOkButtonClicked());
+            app.Pick("date", "10 30 PM");
+            app.Tap("OK");
 
             Assert.Equal(1, Rows(app, "ScheduledList"));
             Assert.Empty(((SfListView)app.Find("PendingRequestList")).ItemViews);
             Assert.True(received.TryTake(out var scheduled, 10000));
-            Assert.Equal((2L, "Scheduled"), (scheduled.Type, scheduled.RequestStatus));
+            Assert.Equal((2L, "Scheduled", new TimeSpan(22, 30, 0)), (scheduled.Type, scheduled.RequestStatus, scheduled.SendTime.TimeOfDay));
             nurse.DisconnectAsync().Wait();
         }
 
@@ -109,6 +110,9 @@ namespace WellnessPortal.Tests
             app.Tap("Maria Lopez");
             Assert.IsType<MainDashboard>(app.Page);
             Assert.Equal(1001, MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID);
+            app.Back();
+            app.Tap("Maria Lopez"); // a second chart lists its menu once
+            Assert.Equal(6, MyWellness.VMPracticeUserStatic.DashboardItems.Count);
         }
     }
 }

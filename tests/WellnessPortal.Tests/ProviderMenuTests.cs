@@ -28,6 +28,17 @@ namespace WellnessPortal.Tests
             app.Back();
             app.Tap("Logout");
             Assert.IsType<CtrlMyLogin>(app.Page);
+
+            // the nurse's menu: her own profile, and Logout past her practice-location list
+            app = portal.EnterAs("nhc247", "nurse1", "Nurse#123", "Nurse");
+            app.Tap("Sunrise Nursing Home - Maple Wing");
+            app.Tap("My Basic Profile");
+            var shown = app.Render();
+            Assert.Contains("Grace Okafor", shown);
+            Assert.Contains("Professional Statement", shown);
+            app.Back();
+            app.Tap("Logout");
+            Assert.IsType<CtrlMyLogin>(app.Page);
         }
     }
 }

@@ -75,11 +75,11 @@ namespace WellnessPortal.Tests
                 app.Tap(answer);
             app.Tap("Where to go?");
 
-            // answers 1,3,3,4,3,3,2 give 1 + 12/21 × 70 = 41; the red-flag pneumonia on top adds 25
+            // answers 1,3,3,4,3,3,2 of at most 4,3,3,4,3,3,2 give 1 + 12/15 × 70 = 57; the red-flag pneumonia on top adds 25
             var gauge = Assert.IsType<TriageGauge>(app.Page);
-            Assert.Equal(66, gauge.UnitValue);
-            Assert.True(gauge.FindByName<View>("BtnYellowUCU").IsVisible);
-            Assert.False(gauge.FindByName<View>("BtnEmergencyRoom").IsVisible);
+            Assert.Equal(82, gauge.UnitValue);
+            Assert.True(gauge.FindByName<View>("BtnEmergencyRoom").IsVisible);
+            Assert.False(gauge.FindByName<View>("BtnYellowUCU").IsVisible);
         }
 
         [Fact]

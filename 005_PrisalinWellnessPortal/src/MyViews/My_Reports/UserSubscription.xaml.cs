@@ -77,12 +77,12 @@ namespace LUMISOFT.MyWellnessPortal
                     return;
                 }
 
+                MyWellness.VMPracticeUserStatic.registerCredentialsApiModel.Username = MyWellness.VMPracticeUserStatic.registerCredentialsApiModel.Email;
                 var jsonData = JsonConvert.SerializeObject(MyWellness.VMPracticeUserStatic.registerCredentialsApiModel);
 
 
                 if (MyWellness.apiClient == null)
                     MyWellness.apiClient = new AppHttpClient();
-                MyWellness.VMPracticeUserStatic.registerCredentialsApiModel.Username = MyWellness.VMPracticeUserStatic.registerCredentialsApiModel.Email;
                 var response = await MyWellness.apiClient.Post($"{MyWellness.WebURI}/api/register", jsonData);
                 var content = await response.Content.ReadAsStreamAsync();
                 ErrorMessage Respond = Utilities.DeserializeJsonFromStream<ErrorMessage>(content);

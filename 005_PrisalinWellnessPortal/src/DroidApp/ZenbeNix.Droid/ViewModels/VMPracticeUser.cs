@@ -231,6 +231,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
             if (MyWellness.LoginMode != "Patient")
                 Appname = string.Empty;
 
+            DashboardItems.Clear();
             DashboardItems.Add(new DashboardItem { DisplayName = $"{Appname}Dashboard", PictureURL = $"MyDashboard" });
             DashboardItems.Add(new DashboardItem { DisplayName = $"{Appname}Biometrics", PictureURL = $"MyBiometrics" });
             DashboardItems.Add(new DashboardItem { DisplayName = $"{Appname}Preventive Care", PictureURL = $"PreventiveCare" });

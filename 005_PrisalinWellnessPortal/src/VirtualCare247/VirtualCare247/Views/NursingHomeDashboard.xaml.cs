@@ -179,6 +179,8 @@ namespace VirtualCare247.Views
             {
                 case "Logout":
                     navigationDrawer.ToggleDrawer();
+                    if (MyWellness.ActiveUserMode == UserMode.Nurse) // the nurse's practice-location list stands between
+                        await Application.Current.MainPage.Navigation.PopAsync();
                     await Application.Current.MainPage.Navigation.PopAsync();
                     await Application.Current.MainPage.Navigation.PopAsync();
                     break;
