@@ -80,21 +80,25 @@ namespace Prisalin.Host
         public void Do(Action action)
         {
             Ui.Run(action, Quiet);
-            Ui.Run(LoadImages, Quiet);
+            var images = NewImages();
+            if (images.Count > 0)
+                Ui.Run(() => images.ForEach(image => _ = image.LoadAsync()), Quiet);
         }
 
         // the source each shown image was loaded from
         readonly System.Runtime.CompilerServices.ConditionalWeakTable<FFImageLoading.Forms.CachedImage, ImageSource> loadedSources = new System.Runtime.CompilerServices.ConditionalWeakTable<FFImageLoading.Forms.CachedImage, ImageSource>();
 
-        /// <summary>The device loads each image on screen whose source is new (an http source from the server) and raises its events.</summary>
-        void LoadImages()
+        /// <summary>The images on screen whose source is new: the device loads them (an http source from the server) and raises their events.</summary>
+        List<FFImageLoading.Forms.CachedImage> NewImages()
         {
+            var images = new List<FFImageLoading.Forms.CachedImage>();
             foreach (var image in Visible(Page).OfType<FFImageLoading.Forms.CachedImage>().ToList())
                 if (image.Source != null && !(loadedSources.TryGetValue(image, out var source) && source == image.Source))
                 {
                     loadedSources.AddOrUpdate(image, image.Source);
-                    _ = image.LoadAsync();
+                    images.Add(image);
                 }
+            return images;
         }
 
         // ---- what the user sees ----
