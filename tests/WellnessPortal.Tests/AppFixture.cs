@@ -23,15 +23,23 @@ namespace WellnessPortal.Tests
         /// <summary>The app as the host starts it: a flavour, on a fresh device folder (or the given one).</summary>
         public Driver StartApp(string flavour = "nhc247", string device = null) => Driver.Start(flavour, Server.BaseUrl, device ?? NewFolder());
 
-        /// <summary>The app of a flavour with a user signed in (as a role of the login's picker) and past the welcome screen.</summary>
-        public Driver EnterAs(string flavour, string user, string password, string role = null)
+        /// <summary>Signs in on the login page (as a role of its picker) and waits while the app, asking the server, stays on it.</summary>
+        public static Driver SignIn(Driver app, string user, string password, string role = null)
         {
-            var app = StartApp(flavour);
             app.Type("EntryUserId", user);
             app.Type("EntryPassword", password);
             if (role != null)
                 app.Pick("RolePicker", role);
             app.Tap("BtnLogin");
+            for (int i = 0; i < 25 && app.Page is LUMISOFT.MyWellnessPortal.CtrlMyLogin; i++)
+                app.Do(() => { });
+            return app;
+        }
+
+        /// <summary>The app of a flavour with a user signed in (as a role of the login's picker) and past the welcome screen.</summary>
+        public Driver EnterAs(string flavour, string user, string password, string role = null)
+        {
+            var app = SignIn(StartApp(flavour), user, password, role);
             app.Tap("Please Enter");
             return app;
         }

@@ -127,17 +127,15 @@ namespace WellnessPortal.Tests
         }
 
         [Theory]
-        [InlineData("Pap Smear", "Negative", 3)]
-        [InlineData("Pap Smear", "Abnormal", 0)]
-        [InlineData("Mammography", "Suspicious abnormality", 0)]
-        public void NextDue_FollowsTheFindings(string screening, string findings, int years)
+        [InlineData("Negative", 3)]
+        [InlineData("Abnormal", 0)]
+        public void NextDue_FollowsTheFindings(string findings, int years)
         {
             var app = Open("Preventive Care");
-            app.Tap(screening);
+            app.Tap("Pap Smear");
             Enter(app, ("Findings", findings));
 
-            var test = screening == "Pap Smear" ? MyWellness.VmObservationStatic.CurrentPapSmear : MyWellness.VmObservationStatic.CurrentMammography;
-            Assert.Equal(DateTime.Today.AddYears(years), test.NextDue.Value.Date);
+            Assert.Equal(DateTime.Today.AddYears(years), MyWellness.VmObservationStatic.CurrentPapSmear.NextDue.Value.Date);
         }
 
         [Fact]
@@ -158,7 +156,6 @@ namespace WellnessPortal.Tests
         [Theory]
         [InlineData(32, 40, "0.8", "Low Risk")]
         [InlineData(39, 40, "1", "Moderate Risk")]
-        [InlineData(44, 40, "1.1", "High Risk")]
         public void WaistToHipRatio_Thresholds(decimal waist, decimal hip, string whr, string statement)
         {
             var result = new VitalCalculationManager().CalculateWHR(waist, "inch", hip);

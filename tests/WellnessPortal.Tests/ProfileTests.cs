@@ -19,27 +19,9 @@ namespace WellnessPortal.Tests
 
         public ProfileTests(PortalFixture portal) { this.portal = portal; }
 
-        Driver SignIn(string user = "patient1")
-        {
-            var app = portal.StartApp("patient");
-            app.Type("EntryUserId", user);
-            app.Type("EntryPassword", "Patient#123");
-            app.Tap("BtnLogin");
-            return LeftTheLogin(app);
-        }
-
-        // signing in waits on the server: the app's callbacks run on until the page changes
-        static Driver LeftTheLogin(Driver app)
-        {
-            for (int i = 0; i < 25 && app.Page is CtrlMyLogin; i++)
-                app.Do(() => { });
-            return app;
-        }
-
         Driver MyDashboard()
         {
-            var app = SignIn();
-            app.Tap("Please Enter");
+            var app = portal.EnterAs("patient", "patient1", "Patient#123");
             app.Tap("My Dashboard");
             return app;
         }
@@ -47,8 +29,7 @@ namespace WellnessPortal.Tests
         [Fact]
         public void J09_EveryDashboardTileAndMenuButtonOpensItsPage()
         {
-            var app = SignIn();
-            app.Tap("Please Enter");
+            var app = portal.EnterAs("patient", "patient1", "Patient#123");
             foreach (var (tile, page) in new[] { ("My Biometrics", "MyBiometrics"), ("My Preventive Care", "MyPreventiveCare"),
                 ("My Health Risk", "MyHealthRisks"), ("My Health Management", "MyHealthManagement"), ("My Chart", "MyHealthChart"),
                 ("My Symptom Advisor", "MySymptomAdvisor"), ("My Care Team", "MyCareTeam"), ("Find a Doctor", "FindDoctor"), ("My Dashboard", "MyDashboard") })
@@ -133,7 +114,7 @@ namespace WellnessPortal.Tests
         [Fact]
         public void J08_APendingProfileIsCompletedAndThenShows()
         {
-            var app = SignIn("newpatient");
+            var app = PortalFixture.SignIn(portal.StartApp("patient"), "newpatient", "Patient#123");
             Assert.IsType<PendingUserProfile>(app.Page);
             app.Type("FirstName", "Sam");
             app.Type("LastName", "Patel");
@@ -147,8 +128,7 @@ namespace WellnessPortal.Tests
             Assert.Equal("Sam", PortalServer.J.Str(stored, "FirstName"));
             Assert.Equal("M", PortalServer.J.Str(stored, "Gender"));
 
-            app.Tap("BtnLogin");
-            LeftTheLogin(app);
+            PortalFixture.SignIn(app, "newpatient", "Patient#123");
             app.Tap("Please Enter");
             app.Tap("My Dashboard");
             Assert.Contains("Patel Sam", app.Render());
@@ -157,7 +137,7 @@ namespace WellnessPortal.Tests
         [Fact]
         public void J08_AProfileWithoutBirthDateIsNotSaved()
         {
-            var app = SignIn("newpatient");
+            var app = PortalFixture.SignIn(portal.StartApp("patient"), "newpatient", "Patient#123");
             app.Type("FirstName", "Sam");
             app.Tap("Save");
 

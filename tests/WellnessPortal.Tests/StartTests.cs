@@ -15,16 +15,6 @@ namespace WellnessPortal.Tests
 
         public StartTests(PortalFixture portal) { this.portal = portal; }
 
-        static Prisalin.Host.Driver SignIn(Prisalin.Host.Driver app, string user, string password, string role = null)
-        {
-            app.Type("EntryUserId", user);
-            app.Type("EntryPassword", password);
-            if (role != null)
-                app.Pick("RolePicker", role);
-            app.Tap("BtnLogin");
-            return app;
-        }
-
         [Fact]
         public void Launch_MergesTheResourcesStartsTheBackgroundServiceAndShowsTheLogin()
         {
@@ -43,7 +33,7 @@ namespace WellnessPortal.Tests
         {
             var device = PortalFixture.NewFolder();
             Assert.Null(((Entry)portal.StartApp("patient", device).Find("EntryUserId")).Text);
-            var app = SignIn(portal.StartApp("patient", device), "patient1", "Patient#123");
+            var app = PortalFixture.SignIn(portal.StartApp("patient", device), "patient1", "Patient#123");
             Assert.IsType<WelcomeScreen>(app.Page);
 
             app.Tap("Please Enter");
@@ -61,13 +51,12 @@ namespace WellnessPortal.Tests
         [Fact]
         public void ProviderAndNurseLogins_ReachTheNursingHomeDashboard_AndTheNextStartShowsTheUserId()
         {
-            var provider = SignIn(portal.StartApp(), "drhale", "Provider#123");
-            provider.Tap("Please Enter");
+            var provider = portal.EnterAs("nhc247", "drhale", "Provider#123");
             Assert.IsType<VirtualCare247.Views.NursingHomeDashboard>(provider.Page);
             Assert.Equal(UserMode.Provider, MyWellness.ActiveUserMode);
 
             var device = PortalFixture.NewFolder();
-            var nurse = SignIn(portal.StartApp(device: device), "nurse1", "Nurse#123", "Nurse");
+            var nurse = PortalFixture.SignIn(portal.StartApp(device: device), "nurse1", "Nurse#123", "Nurse");
             nurse.Tap("Please Enter");
             Assert.IsType<ZenbeNix.Views.PracticeLocationList>(nurse.Page);
             nurse.Tap("Sunrise Nursing Home - Maple Wing");
@@ -79,7 +68,7 @@ namespace WellnessPortal.Tests
         [Fact]
         public void WelcomeScreen_ShowsTheNameTheDateAndTheWeather()
         {
-            var app = SignIn(portal.StartApp("patient"), "patient1", "Patient#123");
+            var app = PortalFixture.SignIn(portal.StartApp("patient"), "patient1", "Patient#123");
 
             var shown = app.Render();
             Assert.Contains("Maria Lopez", shown);
@@ -91,7 +80,7 @@ namespace WellnessPortal.Tests
         [Fact]
         public void WrongPassword_ShowsTheAppsAlertAndStaysOnTheLogin()
         {
-            var app = SignIn(portal.StartApp(), "drhale", "not-the-password");
+            var app = PortalFixture.SignIn(portal.StartApp(), "drhale", "not-the-password");
 
             Assert.IsType<CtrlMyLogin>(app.Page);
             Assert.Equal("Invalid User Name and Password", HostBridge.Dialogs.Last().Message);
