@@ -18,7 +18,7 @@ namespace Prisalin.Host
         public Application App { get; private set; }
         public MultiMediaPicker Picker { get; } = new MultiMediaPicker();
         public UiThread Ui { get; } = new UiThread();
-        public TimeSpan Quiet { get; set; } = TimeSpan.FromMilliseconds(250);
+        public TimeSpan Quiet { get; } = TimeSpan.FromMilliseconds(250);
 
         // who joins and leaves the video meeting the device is in (the screen would show their video)
         static readonly System.Collections.Concurrent.ConcurrentQueue<string> peers = new System.Collections.Concurrent.ConcurrentQueue<string>();

@@ -57,7 +57,7 @@ namespace Prisalin.Host
         }
     }
 
-    /// <summary>The device's gallery: the files the user names (command "pick-files").</summary>
+    /// <summary>The device's gallery: the files the user names (command "files").</summary>
     public class MultiMediaPicker : IMultiMediaPickerService
     {
         public event EventHandler<GalleryFile> OnMediaPicked;

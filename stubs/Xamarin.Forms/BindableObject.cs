@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 
 namespace Xamarin.Forms
@@ -17,11 +16,6 @@ namespace Xamarin.Forms
         public delegate void BindingPropertyChangingDelegate(BindableObject bindable, object oldValue, object newValue);
         public delegate object CoerceValueDelegate(BindableObject bindable, object value);
         public delegate object CreateDefaultValueDelegate(BindableObject bindable);
-        public delegate bool ValidateValueDelegate<in TPropertyType>(BindableObject bindable, TPropertyType value);
-        public delegate void BindingPropertyChangedDelegate<in TPropertyType>(BindableObject bindable, TPropertyType oldValue, TPropertyType newValue);
-        public delegate void BindingPropertyChangingDelegate<in TPropertyType>(BindableObject bindable, TPropertyType oldValue, TPropertyType newValue);
-        public delegate TPropertyType CoerceValueDelegate<TPropertyType>(BindableObject bindable, TPropertyType value);
-        public delegate TPropertyType CreateDefaultValueDelegate<in TDeclarer, TPropertyType>(TDeclarer bindable);
 
         public string PropertyName { get; }
         public Type ReturnType { get; }
@@ -57,23 +51,6 @@ namespace Xamarin.Forms
                 Validate = validateValue, Changed = propertyChanged, Changing = propertyChanging, Coerce = coerceValue,
                 DefaultValueCreator = defaultValueCreator
             };
-        }
-
-        public static BindableProperty Create<TDeclarer, TPropertyType>(Expression<Func<TDeclarer, TPropertyType>> getter,
-            TPropertyType defaultValue, BindingMode defaultBindingMode = BindingMode.OneWay,
-            ValidateValueDelegate<TPropertyType> validateValue = null,
-            BindingPropertyChangedDelegate<TPropertyType> propertyChanged = null,
-            BindingPropertyChangingDelegate<TPropertyType> propertyChanging = null,
-            CoerceValueDelegate<TPropertyType> coerceValue = null,
-            CreateDefaultValueDelegate<TDeclarer, TPropertyType> defaultValueCreator = null) where TDeclarer : BindableObject
-        {
-            var name = ((MemberExpression)getter.Body).Member.Name;
-            return Create(name, typeof(TPropertyType), typeof(TDeclarer), defaultValue, defaultBindingMode,
-                validateValue == null ? null : (b, v) => validateValue(b, (TPropertyType)v),
-                propertyChanged == null ? null : (b, o, n) => propertyChanged(b, (TPropertyType)o, (TPropertyType)n),
-                propertyChanging == null ? null : (b, o, n) => propertyChanging(b, (TPropertyType)o, (TPropertyType)n),
-                coerceValue == null ? null : (b, v) => coerceValue(b, (TPropertyType)v),
-                defaultValueCreator == null ? null : b => defaultValueCreator((TDeclarer)b));
         }
 
         public static BindableProperty CreateAttached(string propertyName, Type returnType, Type declaringType, object defaultValue,
@@ -120,14 +97,12 @@ namespace Xamarin.Forms
             public bool IsSet;
             public Source Source;
             public BindingBase Binding;
-            public string DynamicKey;
         }
 
         readonly Dictionary<BindableProperty, Slot> slots = new Dictionary<BindableProperty, Slot>();
         bool inheritedContext = true;
 
         public event PropertyChangedEventHandler PropertyChanged;
-        public event PropertyChangingEventHandler PropertyChanging;
         public event EventHandler BindingContextChanged;
 
         public object BindingContext
@@ -135,8 +110,6 @@ namespace Xamarin.Forms
             get => GetValue(BindingContextProperty);
             set => SetValue(BindingContextProperty, value);
         }
-
-        internal IEnumerable<KeyValuePair<BindableProperty, Slot>> Slots => slots;
 
         Slot GetSlot(BindableProperty property, bool create)
         {
@@ -161,12 +134,6 @@ namespace Xamarin.Forms
                 return slot.Value;
             }
             return property.DefaultValue;
-        }
-
-        public bool IsSet(BindableProperty property)
-        {
-            var slot = GetSlot(property, false);
-            return slot != null && slot.IsSet && slot.Source != Source.Default;
         }
 
         public void SetValue(BindableProperty property, object value)
@@ -208,10 +175,7 @@ namespace Xamarin.Forms
             var old = GetValue(property);
             bool same = Equals(old, value);
             if (!same)
-            {
                 property.Changing?.Invoke(this, old, value);
-                OnPropertyChanging(property.PropertyName);
-            }
             slot.Value = value;
             slot.IsSet = true;
             slot.Source = source;
@@ -251,10 +215,6 @@ namespace Xamarin.Forms
             slot.Binding.Unapply();
             slot.Binding = null;
         }
-
-        internal BindingBase GetBinding(BindableProperty property) => GetSlot(property, false)?.Binding;
-
-        internal void SetDynamicKey(BindableProperty property, string key) => GetSlot(property, true).DynamicKey = key;
 
         internal virtual object ParentBindingContext => null;
 
@@ -296,12 +256,5 @@ namespace Xamarin.Forms
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
-
-        protected virtual void OnPropertyChanging([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
-        }
-
-        public static void SetInheritedBindingContext(BindableObject bindable, object value) => bindable.SetInheritedBindingContext(value);
     }
 }

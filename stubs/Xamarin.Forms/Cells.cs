@@ -13,9 +13,6 @@ namespace Xamarin.Forms
     {
         protected virtual void OnAppearing() { }
 
-        /// <summary>The host shows the cell.</summary>
-        public void SendAppearing() => OnAppearing();
-
         /// <summary>The host taps the cell.</summary>
         public virtual void OnTapped() { }
     }
@@ -113,10 +110,8 @@ namespace Xamarin.Forms
 
     public class ListView : ItemsView<Cell>
     {
-        public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(ListView), null, BindingMode.TwoWay);
         public static readonly BindableProperty SeparatorColorProperty = BindableProperty.Create(nameof(SeparatorColor), typeof(Color), typeof(ListView), Color.Default);
 
-        public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
         public Color SeparatorColor { get => (Color)GetValue(SeparatorColorProperty); set => SetValue(SeparatorColorProperty, value); }
 
         /// <summary>One cell per item of ItemsSource, made again when the source or its contents change.</summary>
@@ -126,29 +121,20 @@ namespace Xamarin.Forms
 
         protected override Cell CreateDefault(object item) => new TextCell { Text = item?.ToString() };
 
-        /// <summary>The host taps the row at index: selects its item, taps its cell, raises ItemTapped.</summary>
+        /// <summary>The host taps the row at index: taps its cell, raises ItemTapped.</summary>
         public void NotifyRowTapped(int index)
         {
             var cell = Cells[index];
-            var item = cell.BindingContext;
-            SelectedItem = item;
             cell.OnTapped();
-            ItemTapped?.Invoke(this, new ItemTappedEventArgs(null, item, index));
+            ItemTapped?.Invoke(this, new ItemTappedEventArgs(cell.BindingContext));
         }
     }
 
     public class ItemTappedEventArgs : EventArgs
     {
-        public ItemTappedEventArgs(object group, object item, int itemIndex)
-        {
-            Group = group;
-            Item = item;
-            ItemIndex = itemIndex;
-        }
+        public ItemTappedEventArgs(object item) { Item = item; }
 
-        public object Group { get; }
         public object Item { get; }
-        public int ItemIndex { get; }
     }
 
     public class TableView : View
@@ -173,10 +159,6 @@ namespace Xamarin.Forms
 
     public abstract class TableSectionBase : BindableObject
     {
-        public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(TableSectionBase), null);
-
-        public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
-
         internal TableView Owner { get; private set; }
 
         internal void SetOwner(TableView owner)
@@ -224,6 +206,6 @@ namespace Xamarin.Forms
 
     public sealed class TableRoot : TableSectionBase<TableSection>
     {
-        public TableRoot(string title) { Title = title; }
+        public TableRoot(string title) { }
     }
 }

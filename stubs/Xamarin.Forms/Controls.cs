@@ -1,5 +1,5 @@
 // Stand-in for the Xamarin.Forms controls (Label, Span, Button, Image, inputs, pickers, WebView, gestures, menu items):
-// data only — bindable properties and events, raised by the host through the Send…/On… methods. No rendering.
+// data only — bindable properties and events, raised by the host through the Send… methods. No rendering.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -157,7 +157,7 @@ namespace Xamarin.Forms
     public class InputView : View
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(InputView), null, BindingMode.TwoWay,
-            propertyChanged: (b, o, n) => ((InputView)b).TextChanged?.Invoke(b, new TextChangedEventArgs((string)o, (string)n)));
+            propertyChanged: (b, o, n) => ((InputView)b).TextChanged?.Invoke(b, new TextChangedEventArgs((string)n)));
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(InputView), Color.Default);
         public static readonly BindableProperty PlaceholderProperty = BindableProperty.Create(nameof(Placeholder), typeof(string), typeof(InputView), null);
         public static readonly BindableProperty KeyboardProperty = BindableProperty.Create(nameof(Keyboard), typeof(Keyboard), typeof(InputView), Keyboard.Default);
@@ -173,13 +173,8 @@ namespace Xamarin.Forms
 
     public class TextChangedEventArgs : EventArgs
     {
-        public TextChangedEventArgs(string oldTextValue, string newTextValue)
-        {
-            OldTextValue = oldTextValue;
-            NewTextValue = newTextValue;
-        }
+        public TextChangedEventArgs(string newTextValue) { NewTextValue = newTextValue; }
 
-        public string OldTextValue { get; }
         public string NewTextValue { get; }
     }
 
@@ -197,13 +192,6 @@ namespace Xamarin.Forms
     public class SearchBar : InputView
     {
         public event EventHandler SearchButtonPressed;
-
-        /// <summary>The host presses the search key.</summary>
-        public void OnSearchButtonPressed()
-        {
-            if (IsEnabled)
-                SearchButtonPressed?.Invoke(this, EventArgs.Empty);
-        }
     }
 
     public class Switch : View
@@ -262,9 +250,6 @@ namespace Xamarin.Forms
         public WebViewSource Source { get => (WebViewSource)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
 
         public event EventHandler<WebNavigatedEventArgs> Navigated;
-
-        /// <summary>The host reports that a page finished loading.</summary>
-        public void SendNavigated(WebNavigatedEventArgs args) => Navigated?.Invoke(this, args);
     }
 
     public abstract class WebViewSource : BindableObject
@@ -286,17 +271,7 @@ namespace Xamarin.Forms
         public string Html { get => (string)GetValue(HtmlProperty); set => SetValue(HtmlProperty, value); }
     }
 
-    public class WebNavigatedEventArgs : EventArgs
-    {
-        public WebNavigatedEventArgs(WebViewSource source, string url)
-        {
-            Source = source;
-            Url = url;
-        }
-
-        public WebViewSource Source { get; }
-        public string Url { get; }
-    }
+    public class WebNavigatedEventArgs : EventArgs { }
 
     public interface IGestureRecognizer : INotifyPropertyChanged { }
 

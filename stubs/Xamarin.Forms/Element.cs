@@ -94,7 +94,6 @@ namespace Xamarin.Forms
         public void SetDynamicResource(BindableProperty property, string key)
         {
             dynamicResources[property] = key;
-            SetDynamicKey(property, key);
             ApplyDynamicResource(property, key);
         }
 
@@ -148,14 +147,10 @@ namespace Xamarin.Forms
         {
             if (Style != null || implicitStyle != null)
                 return;
-            for (var type = GetType(); type != null && type != typeof(object); type = type.BaseType)
+            if (TryFindResource(GetType().FullName, out var found) && found is Style style)
             {
-                if (TryFindResource(type.FullName, out var found) && found is Style style && (type == GetType() || style.ApplyToDerivedTypes))
-                {
-                    implicitStyle = style;
-                    style.Apply(this);
-                    return;
-                }
+                implicitStyle = style;
+                style.Apply(this);
             }
         }
 
@@ -175,7 +170,6 @@ namespace Xamarin.Forms
     public class VisualElement : NavigableElement, IResourcesProvider, IAnimatable
     {
         public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(Color), typeof(VisualElement), Color.Default);
-        public static readonly BindableProperty BackgroundProperty = BindableProperty.Create("Background", typeof(object), typeof(VisualElement), null);
         public static readonly BindableProperty IsVisibleProperty = BindableProperty.Create(nameof(IsVisible), typeof(bool), typeof(VisualElement), true);
         public static readonly BindableProperty IsEnabledProperty = BindableProperty.Create(nameof(IsEnabled), typeof(bool), typeof(VisualElement), true);
         public static readonly BindableProperty OpacityProperty = BindableProperty.Create(nameof(Opacity), typeof(double), typeof(VisualElement), 1d);
@@ -183,9 +177,7 @@ namespace Xamarin.Forms
         public static readonly BindableProperty WidthRequestProperty = BindableProperty.Create(nameof(WidthRequest), typeof(double), typeof(VisualElement), -1d);
         public static readonly BindableProperty MinimumHeightRequestProperty = BindableProperty.Create(nameof(MinimumHeightRequest), typeof(double), typeof(VisualElement), -1d);
         public static readonly BindableProperty RotationProperty = BindableProperty.Create(nameof(Rotation), typeof(double), typeof(VisualElement), 0d);
-        public static readonly BindableProperty ScaleProperty = BindableProperty.Create(nameof(Scale), typeof(double), typeof(VisualElement), 1d);
         public static readonly BindableProperty FlowDirectionProperty = BindableProperty.Create(nameof(FlowDirection), typeof(FlowDirection), typeof(VisualElement), FlowDirection.MatchParent);
-        public static readonly BindableProperty IsFocusedProperty = BindableProperty.Create(nameof(IsFocused), typeof(bool), typeof(VisualElement), false);
 
         public Color BackgroundColor { get => (Color)GetValue(BackgroundColorProperty); set => SetValue(BackgroundColorProperty, value); }
         public bool IsVisible { get => (bool)GetValue(IsVisibleProperty); set => SetValue(IsVisibleProperty, value); }
@@ -195,25 +187,11 @@ namespace Xamarin.Forms
         public double WidthRequest { get => (double)GetValue(WidthRequestProperty); set => SetValue(WidthRequestProperty, value); }
         public double MinimumHeightRequest { get => (double)GetValue(MinimumHeightRequestProperty); set => SetValue(MinimumHeightRequestProperty, value); }
         public double Rotation { get => (double)GetValue(RotationProperty); set => SetValue(RotationProperty, value); }
-        public double Scale { get => (double)GetValue(ScaleProperty); set => SetValue(ScaleProperty, value); }
         public FlowDirection FlowDirection { get => (FlowDirection)GetValue(FlowDirectionProperty); set => SetValue(FlowDirectionProperty, value); }
-        public bool IsFocused => (bool)GetValue(IsFocusedProperty);
 
-        public event EventHandler<FocusEventArgs> Focused;
-        public event EventHandler<FocusEventArgs> Unfocused;
+        public bool Focus() => true;
 
-        public bool Focus()
-        {
-            SetValueCore(IsFocusedProperty, true, Source.Local);
-            Focused?.Invoke(this, new FocusEventArgs(this, true));
-            return true;
-        }
-
-        public void Unfocus()
-        {
-            SetValueCore(IsFocusedProperty, false, Source.Local);
-            Unfocused?.Invoke(this, new FocusEventArgs(this, false));
-        }
+        public void Unfocus() { }
 
         public virtual void InvalidateMeasure() { }
         protected virtual void OnSizeAllocated(double width, double height) { }
@@ -246,23 +224,7 @@ namespace Xamarin.Forms
         public IList<Behavior> Behaviors => behaviors;
         public IList<TriggerBase> Triggers => triggers;
 
-        public class FocusRequestArgs : EventArgs
-        {
-            public bool Focus { get; set; }
-            public bool Result { get; set; }
-        }
-    }
-
-    public class FocusEventArgs : EventArgs
-    {
-        public FocusEventArgs(VisualElement visualElement, bool isFocused)
-        {
-            VisualElement = visualElement;
-            IsFocused = isFocused;
-        }
-
-        public bool IsFocused { get; }
-        public VisualElement VisualElement { get; }
+        public class FocusRequestArgs : EventArgs { }
     }
 
     public class View : VisualElement

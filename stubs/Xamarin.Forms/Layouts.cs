@@ -87,73 +87,16 @@ namespace Xamarin.Forms
         public RowDefinitionCollection RowDefinitions { get => (RowDefinitionCollection)GetValue(RowDefinitionsProperty); set => SetValue(RowDefinitionsProperty, value); }
         public ColumnDefinitionCollection ColumnDefinitions { get => (ColumnDefinitionCollection)GetValue(ColumnDefinitionsProperty); set => SetValue(ColumnDefinitionsProperty, value); }
 
-        public new IGridList<View> Children { get; }
-
-        public Grid()
-        {
-            Children = new GridList(this);
-        }
-
-        public interface IGridList<T> : IList<T> where T : View
-        {
-            void Add(View view, int left, int top);
-            void Add(View view, int left, int right, int top, int bottom);
-        }
-
-        sealed class GridList : IGridList<View>
-        {
-            readonly Grid grid;
-            IList<View> Inner => ((Layout<View>)grid).Children;
-
-            public GridList(Grid grid) { this.grid = grid; }
-
-            public void Add(View view, int left, int top)
-            {
-                SetColumn(view, left);
-                SetRow(view, top);
-                Inner.Add(view);
-            }
-
-            public void Add(View view, int left, int right, int top, int bottom)
-            {
-                SetColumn(view, left);
-                SetRow(view, top);
-                SetColumnSpan(view, Math.Max(1, right - left));
-                SetRowSpan(view, Math.Max(1, bottom - top));
-                Inner.Add(view);
-            }
-
-
-            public View this[int index] { get => Inner[index]; set => Inner[index] = value; }
-            public int Count => Inner.Count;
-            public bool IsReadOnly => false;
-            public void Add(View item) => Inner.Add(item);
-            public void Clear() => Inner.Clear();
-            public bool Contains(View item) => Inner.Contains(item);
-            public void CopyTo(View[] array, int arrayIndex) => Inner.CopyTo(array, arrayIndex);
-            public IEnumerator<View> GetEnumerator() => Inner.GetEnumerator();
-            public int IndexOf(View item) => Inner.IndexOf(item);
-            public void Insert(int index, View item) => Inner.Insert(index, item);
-            public bool Remove(View item) => Inner.Remove(item);
-            public void RemoveAt(int index) => Inner.RemoveAt(index);
-            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
-        }
-
-        public static int GetRow(BindableObject bindable) => (int)bindable.GetValue(RowProperty);
         public static void SetRow(BindableObject bindable, int value) => bindable.SetValue(RowProperty, value);
-        public static int GetColumn(BindableObject bindable) => (int)bindable.GetValue(ColumnProperty);
         public static void SetColumn(BindableObject bindable, int value) => bindable.SetValue(ColumnProperty, value);
-        public static int GetRowSpan(BindableObject bindable) => (int)bindable.GetValue(RowSpanProperty);
-        public static void SetRowSpan(BindableObject bindable, int value) => bindable.SetValue(RowSpanProperty, value);
-        public static int GetColumnSpan(BindableObject bindable) => (int)bindable.GetValue(ColumnSpanProperty);
         public static void SetColumnSpan(BindableObject bindable, int value) => bindable.SetValue(ColumnSpanProperty, value);
     }
 
-    public enum FlexDirection { Column, ColumnReverse, Row, RowReverse }
-    public enum FlexJustify { Start = 1, Center, End, SpaceBetween, SpaceAround, SpaceEvenly }
-    public enum FlexAlignContent { Stretch, Center, Start, End, SpaceBetween, SpaceAround, SpaceEvenly }
-    public enum FlexWrap { NoWrap, Wrap, Reverse }
-    public enum FlexAlignSelf { Auto, Stretch, Center, Start, End }
+    public enum FlexDirection { Column, Row }
+    public enum FlexJustify { Start = 1, SpaceBetween, SpaceAround, SpaceEvenly }
+    public enum FlexAlignContent { Stretch, Center }
+    public enum FlexWrap { NoWrap, Wrap }
+    public enum FlexAlignSelf { Auto, Stretch, Center, End }
 
     public class FlexLayout : Layout<View>
     {
@@ -170,28 +113,18 @@ namespace Xamarin.Forms
         public FlexWrap Wrap { get => (FlexWrap)GetValue(WrapProperty); set => SetValue(WrapProperty, value); }
         // XAML writes Grow on the FlexLayout itself as well as attached on children
         public float Grow { get => (float)GetValue(GrowProperty); set => SetValue(GrowProperty, value); }
-
-        public static float GetGrow(BindableObject bindable) => (float)bindable.GetValue(GrowProperty);
-        public static void SetGrow(BindableObject bindable, float value) => bindable.SetValue(GrowProperty, value);
-        public static FlexAlignSelf GetAlignSelf(BindableObject bindable) => (FlexAlignSelf)bindable.GetValue(AlignSelfProperty);
-        public static void SetAlignSelf(BindableObject bindable, FlexAlignSelf value) => bindable.SetValue(AlignSelfProperty, value);
     }
 
     [Flags]
-    public enum AbsoluteLayoutFlags { None = 0, XProportional = 1, YProportional = 2, WidthProportional = 4, HeightProportional = 8, PositionProportional = 3, SizeProportional = 12, All = 15 }
+    public enum AbsoluteLayoutFlags { None = 0, All = 15 }
 
     public class AbsoluteLayout : Layout<View>
     {
-        public static readonly BindableProperty LayoutBoundsProperty = BindableProperty.CreateAttached("LayoutBounds", typeof(Rectangle), typeof(AbsoluteLayout), new Rectangle(0, 0, -1, -1));
+        public static readonly BindableProperty LayoutBoundsProperty = BindableProperty.CreateAttached("LayoutBounds", typeof(Rectangle), typeof(AbsoluteLayout), default(Rectangle));
         public static readonly BindableProperty LayoutFlagsProperty = BindableProperty.CreateAttached("LayoutFlags", typeof(AbsoluteLayoutFlags), typeof(AbsoluteLayout), AbsoluteLayoutFlags.None);
-
-        public static Rectangle GetLayoutBounds(BindableObject bindable) => (Rectangle)bindable.GetValue(LayoutBoundsProperty);
-        public static void SetLayoutBounds(BindableObject bindable, Rectangle value) => bindable.SetValue(LayoutBoundsProperty, value);
-        public static AbsoluteLayoutFlags GetLayoutFlags(BindableObject bindable) => (AbsoluteLayoutFlags)bindable.GetValue(LayoutFlagsProperty);
-        public static void SetLayoutFlags(BindableObject bindable, AbsoluteLayoutFlags value) => bindable.SetValue(LayoutFlagsProperty, value);
     }
 
-    public enum ScrollOrientation { Vertical, Horizontal, Both, Neither }
+    public enum ScrollOrientation { Vertical }
 
     [ContentProperty("Content")]
     public class ScrollView : Layout
@@ -206,11 +139,7 @@ namespace Xamarin.Forms
         public override IEnumerable<Element> LogicalChildren => Content == null ? base.LogicalChildren : base.LogicalChildren.Concat(new Element[] { Content });
     }
 
-    public class TemplatedView : Layout
-    {
-        public static readonly BindableProperty ControlTemplateProperty = BindableProperty.Create(nameof(ControlTemplate), typeof(ControlTemplate), typeof(TemplatedView), null);
-        public ControlTemplate ControlTemplate { get => (ControlTemplate)GetValue(ControlTemplateProperty); set => SetValue(ControlTemplateProperty, value); }
-    }
+    public class TemplatedView : Layout { }
 
     [ContentProperty("Content")]
     public class ContentView : TemplatedView
@@ -252,8 +181,6 @@ namespace Xamarin.Forms
 
         public static System.Collections.IEnumerable GetItemsSource(BindableObject b) => (System.Collections.IEnumerable)b.GetValue(ItemsSourceProperty);
         public static void SetItemsSource(BindableObject b, System.Collections.IEnumerable value) => b.SetValue(ItemsSourceProperty, value);
-        public static DataTemplate GetItemTemplate(BindableObject b) => (DataTemplate)b.GetValue(ItemTemplateProperty);
-        public static void SetItemTemplate(BindableObject b, DataTemplate value) => b.SetValue(ItemTemplateProperty, value);
 
         static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Layout<View>, System.Collections.Specialized.NotifyCollectionChangedEventHandler> handlers =
             new System.Runtime.CompilerServices.ConditionalWeakTable<Layout<View>, System.Collections.Specialized.NotifyCollectionChangedEventHandler>();
@@ -280,7 +207,7 @@ namespace Xamarin.Forms
                 return;
             foreach (var item in items)
             {
-                var template = GetItemTemplate(layout);
+                var template = (DataTemplate)layout.GetValue(ItemTemplateProperty);
                 if (template is DataTemplateSelector selector)
                     template = selector.SelectTemplate(item, layout);
                 var view = template?.CreateContent() as View ?? new Label { Text = item?.ToString() };

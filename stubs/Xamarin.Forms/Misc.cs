@@ -35,13 +35,9 @@ namespace Xamarin.Forms
         {
             switch (size)
             {
-                case NamedSize.Micro: return 10;
                 case NamedSize.Small: return 14;
                 case NamedSize.Large: return 22;
                 case NamedSize.Title: return 24;
-                case NamedSize.Header: return 14;
-                case NamedSize.Subtitle: return 16;
-                case NamedSize.Caption: return 12;
                 default: return 16;
             }
         }
@@ -67,7 +63,6 @@ namespace Xamarin.Forms
 
         public bool CanExecute(object parameter) => canExecute == null || canExecute(parameter);
         public void Execute(object parameter) => execute(parameter);
-        public void ChangeCanExecute() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 
     public sealed class Command<T> : Command
@@ -81,7 +76,7 @@ namespace Xamarin.Forms
         sealed class Subscription
         {
             public WeakReference Subscriber;
-            public Type Sender, Args;
+            public Type Sender;
             public string Message;
             public Delegate Callback;
             public object Source;
@@ -92,36 +87,22 @@ namespace Xamarin.Forms
         public static void Subscribe<TSender>(object subscriber, string message, Action<TSender> callback, TSender source = null) where TSender : class =>
             subscriptions.Add(new Subscription { Subscriber = new WeakReference(subscriber), Sender = typeof(TSender), Message = message, Callback = callback, Source = source });
 
-        public static void Subscribe<TSender, TArgs>(object subscriber, string message, Action<TSender, TArgs> callback, TSender source = null) where TSender : class =>
-            subscriptions.Add(new Subscription { Subscriber = new WeakReference(subscriber), Sender = typeof(TSender), Args = typeof(TArgs), Message = message, Callback = callback, Source = source });
-
         public static void Unsubscribe<TSender>(object subscriber, string message) where TSender : class =>
-            subscriptions.RemoveAll(s => s.Subscriber.Target == subscriber && s.Message == message && s.Sender == typeof(TSender) && s.Args == null);
-
-        public static void Unsubscribe<TSender, TArgs>(object subscriber, string message) where TSender : class =>
-            subscriptions.RemoveAll(s => s.Subscriber.Target == subscriber && s.Message == message && s.Sender == typeof(TSender) && s.Args == typeof(TArgs));
+            subscriptions.RemoveAll(s => s.Subscriber.Target == subscriber && s.Message == message && s.Sender == typeof(TSender));
 
         public static void Send<TSender>(TSender sender, string message) where TSender : class
         {
-            foreach (var s in Matching(sender, message, null))
+            foreach (var s in Matching(sender, message))
                 ((Action<TSender>)s.Callback)(sender);
         }
 
-        public static void Send<TSender, TArgs>(TSender sender, string message, TArgs args) where TSender : class
-        {
-            foreach (var s in Matching(sender, message, typeof(TArgs)))
-                ((Action<TSender, TArgs>)s.Callback)(sender, args);
-        }
-
-        static List<Subscription> Matching<TSender>(TSender sender, string message, Type args)
+        static List<Subscription> Matching<TSender>(TSender sender, string message)
         {
             // a device runs one Application: one that is no longer the current one (an earlier start) hears nothing
             subscriptions.RemoveAll(s => !s.Subscriber.IsAlive || s.Subscriber.Target is Application app && app != Application.Current);
-            return subscriptions.Where(s => s.Message == message && s.Sender == typeof(TSender) && s.Args == args && (s.Source == null || ReferenceEquals(s.Source, sender))).ToList();
+            return subscriptions.Where(s => s.Message == message && s.Sender == typeof(TSender) && (s.Source == null || ReferenceEquals(s.Source, sender))).ToList();
         }
     }
-
-    public enum DependencyFetchTarget { GlobalInstance, NewInstance }
 
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public class DependencyAttribute : Attribute
@@ -136,18 +117,16 @@ namespace Xamarin.Forms
         static readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
 
         public static void Register<T>() where T : class => registered.Add(typeof(T));
-        public static void Register<T, TImpl>() where T : class where TImpl : class, T => registered.Add(typeof(TImpl));
 
-        public static T Get<T>(DependencyFetchTarget fetchTarget = DependencyFetchTarget.GlobalInstance) where T : class
+        public static T Get<T>() where T : class
         {
-            if (fetchTarget == DependencyFetchTarget.GlobalInstance && instances.TryGetValue(typeof(T), out var instance))
+            if (instances.TryGetValue(typeof(T), out var instance))
                 return (T)instance;
             var implementor = registered.FirstOrDefault(t => typeof(T).IsAssignableFrom(t)) ?? AttributeImplementor(typeof(T));
             if (implementor == null)
                 return null;
             var created = (T)Activator.CreateInstance(implementor);
-            if (fetchTarget == DependencyFetchTarget.GlobalInstance)
-                instances[typeof(T)] = created;
+            instances[typeof(T)] = created;
             return created;
         }
 
@@ -157,27 +136,24 @@ namespace Xamarin.Forms
             .FirstOrDefault(t => contract.IsAssignableFrom(t));
     }
 
+    /// <summary>Animations end at once: an easing is only a name.</summary>
     public class Easing
     {
-        readonly Func<double, double> function;
-        public Easing(Func<double, double> easingFunc) { function = easingFunc; }
-        public double Ease(double v) => function(v);
-
-        public static readonly Easing Linear = new Easing(x => x);
-        public static readonly Easing SinInOut = new Easing(x => -Math.Cos(Math.PI * x) / 2 + 0.5);
-        public static readonly Easing CubicIn = new Easing(x => x * x * x);
-        public static readonly Easing CubicInOut = new Easing(x => x < 0.5 ? 4 * x * x * x : 1 - Math.Pow(-2 * x + 2, 3) / 2);
-        public static readonly Easing SinIn = new Easing(x => 1 - Math.Cos(x * Math.PI / 2));
-        public static readonly Easing SinOut = new Easing(x => Math.Sin(x * Math.PI / 2));
-        public static readonly Easing SpringIn = new Easing(x => x * x * ((1.70158 + 1) * x - 1.70158));
-        public static readonly Easing SpringOut = new Easing(x => (x - 1) * (x - 1) * ((1.70158 + 1) * (x - 1) + 1.70158) + 1);
+        public static readonly Easing Linear = new Easing();
+        public static readonly Easing SinInOut = new Easing();
+        public static readonly Easing CubicIn = new Easing();
+        public static readonly Easing CubicInOut = new Easing();
+        public static readonly Easing SinIn = new Easing();
+        public static readonly Easing SinOut = new Easing();
+        public static readonly Easing SpringIn = new Easing();
+        public static readonly Easing SpringOut = new Easing();
 
         /// <summary>An easing named in XAML ("SinOut").</summary>
         public static Easing Parse(string name) =>
             (Easing)typeof(Easing).GetField(name.Trim().Replace("Easing.", ""))?.GetValue(null) ?? throw new FormatException("Not an easing: " + name);
     }
 
-    /// <summary>Animations end at once on their final value: there is nothing to draw.</summary>
+    /// <summary>Animations end at once (a fade on its final opacity): there is nothing to draw.</summary>
     public static class ViewExtensions
     {
         public static Task<bool> FadeTo(this VisualElement view, double opacity, uint length = 250, Easing easing = null)
@@ -186,11 +162,7 @@ namespace Xamarin.Forms
             return Task.FromResult(true);
         }
 
-        public static Task<bool> ScaleTo(this VisualElement view, double scale, uint length = 250, Easing easing = null)
-        {
-            view.Scale = scale;
-            return Task.FromResult(true);
-        }
+        public static Task<bool> ScaleTo(this VisualElement view, double scale, uint length = 250, Easing easing = null) => Task.FromResult(true);
     }
 
     public interface IAnimatable { }
@@ -212,12 +184,8 @@ namespace Xamarin.Forms
     {
         internal readonly TaskCompletionSource<string> Answer = new TaskCompletionSource<string>();
 
-        public Page Page { get; internal set; }
         public string Title { get; internal set; }
         public string Message { get; internal set; }
-        public string Accept { get; internal set; }
-        public string Cancel { get; internal set; }
-        public string Destruction { get; internal set; }
         public IReadOnlyList<string> Buttons { get; internal set; }
         public bool IsAnswered => Answer.Task.IsCompleted;
 
@@ -232,7 +200,6 @@ namespace Xamarin.Forms
 
         /// <summary>The host's UI thread, if it runs one: main-thread calls from other threads are posted to it.</summary>
         public static System.Threading.SynchronizationContext MainThread { get; set; }
-        public static event Action<HostDialog> DialogShown;
         internal static readonly List<Func<bool>> Timers = new List<Func<bool>>();
 
         public static HostDialog PendingDialog => Dialogs.FirstOrDefault(d => !d.IsAnswered);
@@ -240,31 +207,30 @@ namespace Xamarin.Forms
         static HostDialog Show(HostDialog dialog)
         {
             Dialogs.Add(dialog);
-            DialogShown?.Invoke(dialog);
             return dialog;
         }
 
-        internal static Task Inform(Page page, string title, string message, string cancel)
+        internal static Task Inform(string title, string message, string cancel)
         {
             // an alert with one button only informs: it is shown and the app goes on
-            var dialog = Show(new HostDialog { Page = page, Title = title, Message = message, Cancel = cancel, Buttons = new[] { cancel } });
+            var dialog = Show(new HostDialog { Title = title, Message = message, Buttons = new[] { cancel } });
             dialog.Respond(cancel);
             return Task.CompletedTask;
         }
 
-        internal static async Task<bool> Ask(Page page, string title, string message, string accept, string cancel)
+        internal static async Task<bool> Ask(string title, string message, string accept, string cancel)
         {
-            var dialog = Show(new HostDialog { Page = page, Title = title, Message = message, Accept = accept, Cancel = cancel, Buttons = new[] { accept, cancel } });
+            var dialog = Show(new HostDialog { Title = title, Message = message, Buttons = new[] { accept, cancel } });
             return await dialog.Answer.Task == accept;
         }
 
-        internal static Task<string> ActionSheet(Page page, string title, string cancel, string destruction, string[] buttons)
+        internal static Task<string> ActionSheet(string title, string cancel, string destruction, string[] buttons)
         {
             var all = new List<string>();
             if (destruction != null) all.Add(destruction);
             all.AddRange(buttons ?? new string[0]);
             if (cancel != null) all.Add(cancel);
-            return Show(new HostDialog { Page = page, Title = title, Cancel = cancel, Destruction = destruction, Buttons = all }).Answer.Task;
+            return Show(new HostDialog { Title = title, Buttons = all }).Answer.Task;
         }
 
         /// <summary>A page shown outside the navigation stacks (a popup) appears or disappears.</summary>

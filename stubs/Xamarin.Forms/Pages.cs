@@ -10,16 +10,12 @@ namespace Xamarin.Forms
 {
     public interface INavigation
     {
-        IReadOnlyList<Page> NavigationStack { get; }
         IReadOnlyList<Page> ModalStack { get; }
         Task PushAsync(Page page);
         Task PushAsync(Page page, bool animated);
         Task<Page> PopAsync();
-        Task<Page> PopAsync(bool animated);
         Task PushModalAsync(Page page);
-        Task PushModalAsync(Page page, bool animated);
         Task<Page> PopModalAsync();
-        Task<Page> PopModalAsync(bool animated);
     }
 
     public class Application : Element, IResourcesProvider
@@ -59,7 +55,6 @@ namespace Xamarin.Forms
 
         public bool IsResourcesCreated => true;
         public ResourceDictionary Resources { get => resources; set => resources = value; }
-        public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>();
 
         public override IEnumerable<Element> LogicalChildren => mainPage == null ? Enumerable.Empty<Element>() : new Element[] { mainPage };
 
@@ -80,14 +75,12 @@ namespace Xamarin.Forms
         public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(Page), null);
         public static readonly BindableProperty IconImageSourceProperty = BindableProperty.Create(nameof(IconImageSource), typeof(ImageSource), typeof(Page), null);
         public static readonly BindableProperty PaddingProperty = BindableProperty.Create(nameof(Padding), typeof(Thickness), typeof(Page), default(Thickness));
-        public static readonly BindableProperty IsBusyProperty = BindableProperty.Create(nameof(IsBusy), typeof(bool), typeof(Page), false);
         public static readonly BindableProperty BackgroundImageSourceProperty = BindableProperty.Create(nameof(BackgroundImageSource), typeof(ImageSource), typeof(Page), null);
 
         public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
         public ImageSource IconImageSource { get => (ImageSource)GetValue(IconImageSourceProperty); set => SetValue(IconImageSourceProperty, value); }
         public FileImageSource Icon { get => IconImageSource as FileImageSource; set => IconImageSource = value; }
         public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
-        public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
         public ImageSource BackgroundImageSource { get => (ImageSource)GetValue(BackgroundImageSourceProperty); set => SetValue(BackgroundImageSourceProperty, value); }
 
         readonly ElementCollection<ToolbarItem> toolbarItems;
@@ -139,12 +132,12 @@ namespace Xamarin.Forms
             }
         }
 
-        public Task DisplayAlert(string title, string message, string cancel) => HostBridge.Inform(this, title, message, cancel);
+        public Task DisplayAlert(string title, string message, string cancel) => HostBridge.Inform(title, message, cancel);
 
-        public Task<bool> DisplayAlert(string title, string message, string accept, string cancel) => HostBridge.Ask(this, title, message, accept, cancel);
+        public Task<bool> DisplayAlert(string title, string message, string accept, string cancel) => HostBridge.Ask(title, message, accept, cancel);
 
         public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons) =>
-            HostBridge.ActionSheet(this, title, cancel, destruction, buttons);
+            HostBridge.ActionSheet(title, cancel, destruction, buttons);
 
     }
 
@@ -155,11 +148,7 @@ namespace Xamarin.Forms
         Page CurrentChild { get; }
     }
 
-    public class TemplatedPage : Page
-    {
-        public static readonly BindableProperty ControlTemplateProperty = BindableProperty.Create(nameof(ControlTemplate), typeof(ControlTemplate), typeof(TemplatedPage), null);
-        public ControlTemplate ControlTemplate { get => (ControlTemplate)GetValue(ControlTemplateProperty); set => SetValue(ControlTemplateProperty, value); }
-    }
+    public class TemplatedPage : Page { }
 
     [ContentProperty("Content")]
     public class ContentPage : TemplatedPage
@@ -209,17 +198,9 @@ namespace Xamarin.Forms
             base.SendDisappearing();
         }
 
-        public Task PushAsync(Page page) => NavigationProxy.PushAsync(page);
-        public Task<Page> PopAsync() => NavigationProxy.PopAsync();
-
-        public static bool GetHasNavigationBar(BindableObject page) => (bool)page.GetValue(HasNavigationBarProperty);
         public static void SetHasNavigationBar(BindableObject page, bool value) => page.SetValue(HasNavigationBarProperty, value);
-        public static bool GetHasBackButton(Page page) => (bool)page.GetValue(HasBackButtonProperty);
         public static void SetHasBackButton(Page page, bool value) => page.SetValue(HasBackButtonProperty, value);
-        public static string GetBackButtonTitle(BindableObject page) => (string)page.GetValue(BackButtonTitleProperty);
         public static void SetBackButtonTitle(BindableObject page, string value) => page.SetValue(BackButtonTitleProperty, value);
-        public static View GetTitleView(BindableObject bindable) => (View)bindable.GetValue(TitleViewProperty);
-        public static void SetTitleView(BindableObject bindable, View value) => bindable.SetValue(TitleViewProperty, value);
     }
 
     /// <summary>The navigation of a NavigationPage's stack (or, with no NavigationPage, the application's modal stack).</summary>
@@ -231,7 +212,6 @@ namespace Xamarin.Forms
 
         static Application App => Application.Current ?? throw new InvalidOperationException("No Application");
 
-        public IReadOnlyList<Page> NavigationStack => owner == null ? new List<Page>() : owner.Stack.ToList();
         public IReadOnlyList<Page> ModalStack => App.Modals.ToList();
 
         bool Shown => owner != null && owner.IsAppearing && !App.Modals.Any(m => !IsInside(owner, m));
@@ -248,7 +228,7 @@ namespace Xamarin.Forms
         public Task PushAsync(Page page, bool animated)
         {
             if (owner == null)
-                return PushModalAsync(page, animated);
+                return PushModalAsync(page);
             var shown = Shown;
             var top = owner.CurrentPage;
             if (shown) top?.SendDisappearing();
@@ -258,12 +238,10 @@ namespace Xamarin.Forms
             return Task.CompletedTask;
         }
 
-        public Task<Page> PopAsync() => PopAsync(true);
-
-        public Task<Page> PopAsync(bool animated)
+        public Task<Page> PopAsync()
         {
             if (owner == null)
-                return PopModalAsync(animated);
+                return PopModalAsync();
             if (owner.Stack.Count <= 1)
                 return Task.FromResult<Page>(null);
             var shown = Shown;
@@ -275,9 +253,7 @@ namespace Xamarin.Forms
             return Task.FromResult(page);
         }
 
-        public Task PushModalAsync(Page page) => PushModalAsync(page, true);
-
-        public Task PushModalAsync(Page page, bool animated)
+        public Task PushModalAsync(Page page)
         {
             var app = App;
             app.CurrentPage?.SendDisappearing();
@@ -287,9 +263,7 @@ namespace Xamarin.Forms
             return Task.CompletedTask;
         }
 
-        public Task<Page> PopModalAsync() => PopModalAsync(true);
-
-        public Task<Page> PopModalAsync(bool animated)
+        public Task<Page> PopModalAsync()
         {
             var app = App;
             var page = app.Modals.LastOrDefault();

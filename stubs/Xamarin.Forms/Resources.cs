@@ -1,5 +1,5 @@
 // Stand-in for Xamarin.Forms resources, styles, behaviors and triggers: ResourceDictionary (merged dictionaries,
-// implicit styles by type), Style/Setter (BasedOn, dynamic values), Behavior<T>, Trigger and DataTrigger; and the name scopes.
+// implicit styles by type), Style/Setter (bindings, dynamic values), Behavior<T>, Trigger and DataTrigger; and the name scopes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,7 +18,6 @@ namespace Xamarin.Forms
 
         public void Add(string key, object value) => inner.Add(key, value);
         public void Add(Style style) => inner[style.TargetType.FullName] = style;
-        public void Add(ResourceDictionary mergedResourceDictionary) => merged.Add(mergedResourceDictionary);
 
         public bool TryGetValue(string key, out object value)
         {
@@ -60,7 +59,6 @@ namespace Xamarin.Forms
     {
         public BindableProperty Property { get; set; }
         public object Value { get; set; }
-        public string TargetName { get; set; }
 
         internal void Apply(BindableObject target)
         {
@@ -88,38 +86,22 @@ namespace Xamarin.Forms
 
         public Type TargetType { get; }
         public IList<Setter> Setters { get; } = new List<Setter>();
-        public Style BasedOn { get; set; }
-        public bool ApplyToDerivedTypes { get; set; }
-        public IList<Behavior> Behaviors { get; } = new List<Behavior>();
-        public IList<TriggerBase> Triggers { get; } = new List<TriggerBase>();
-
-        IEnumerable<Setter> AllSetters => (BasedOn?.AllSetters ?? Enumerable.Empty<Setter>()).Concat(Setters);
 
         internal void Apply(BindableObject target)
         {
-            foreach (var setter in AllSetters)
+            foreach (var setter in Setters)
                 setter.Apply(target);
-            if (target is VisualElement visual)
-            {
-                foreach (var behavior in Behaviors) visual.Behaviors.Add(behavior);
-                foreach (var trigger in Triggers) visual.Triggers.Add(trigger);
-            }
         }
 
         internal void Unapply(BindableObject target)
         {
-            foreach (var setter in AllSetters)
+            foreach (var setter in Setters)
                 setter.Unapply(target);
         }
     }
 
     public abstract class Behavior : BindableObject
     {
-        protected Behavior() : this(typeof(BindableObject)) { }
-        internal Behavior(Type associatedType) { AssociatedType = associatedType; }
-
-        protected Type AssociatedType { get; }
-
         internal void AttachTo(BindableObject bindable) => OnAttachedTo(bindable);
         internal void DetachFrom(BindableObject bindable) => OnDetachingFrom(bindable);
 
@@ -129,8 +111,6 @@ namespace Xamarin.Forms
 
     public abstract class Behavior<T> : Behavior where T : BindableObject
     {
-        protected Behavior() : base(typeof(T)) { }
-
         protected override void OnAttachedTo(BindableObject bindable)
         {
             base.OnAttachedTo(bindable);
@@ -301,9 +281,6 @@ namespace Xamarin.Forms.Internals
     [AttributeUsage(AttributeTargets.All)]
     public sealed class PreserveAttribute : Attribute
     {
-        public PreserveAttribute() { }
-        public PreserveAttribute(bool allMembers, bool conditional) { AllMembers = allMembers; Conditional = conditional; }
         public bool AllMembers;
-        public bool Conditional;
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Xamarin.Forms templates: DataTemplate and ControlTemplate keep a factory (a type, a function, or the
-// XAML loader's closure over the template's markup); DataTemplateSelector chooses one per item.
+// Stand-in for Xamarin.Forms templates: a DataTemplate keeps a factory (a type, a function, or the XAML loader's closure
+// over the template's markup); DataTemplateSelector chooses one per item.
 using System;
 
 namespace Xamarin.Forms
@@ -10,17 +10,12 @@ namespace Xamarin.Forms
 
         internal ElementTemplate() { }
 
-        internal ElementTemplate(Type type) : this(() => Activator.CreateInstance(type))
-        {
-            Type = type;
-        }
+        internal ElementTemplate(Type type) : this(() => Activator.CreateInstance(type)) { }
 
         internal ElementTemplate(Func<object> loadTemplate)
         {
             this.loadTemplate = loadTemplate ?? throw new ArgumentNullException(nameof(loadTemplate));
         }
-
-        internal Type Type { get; }
 
         public object CreateContent()
         {
@@ -46,12 +41,5 @@ namespace Xamarin.Forms
         }
 
         protected abstract DataTemplate OnSelectTemplate(object item, BindableObject container);
-    }
-
-    public class ControlTemplate : ElementTemplate
-    {
-        public ControlTemplate() { }
-        public ControlTemplate(Type type) : base(type) { }
-        public ControlTemplate(Func<object> createTemplate) : base(createTemplate) { }
     }
 }

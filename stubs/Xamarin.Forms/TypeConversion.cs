@@ -47,7 +47,7 @@ namespace Xamarin.Forms
             return null;
         }
 
-        static readonly string[] NamedSizes = { "Default", "Micro", "Small", "Medium", "Large", "Body", "Header", "Title", "Subtitle", "Caption" };
+        static readonly string[] NamedSizes = { "Default", "Small", "Medium", "Large", "Title" };
 
         public static object Parse(string text, Type type, string propertyName)
         {

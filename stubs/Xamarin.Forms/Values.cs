@@ -9,13 +9,13 @@ namespace Xamarin.Forms
     public enum LayoutAlignment { Start, Center, End, Fill }
     public enum TextAlignment { Start, Center, End }
     [Flags] public enum FontAttributes { None = 0, Bold = 1, Italic = 2 }
-    [Flags] public enum TextDecorations { None = 0, Underline = 1, Strikethrough = 2 }
-    public enum LineBreakMode { NoWrap, WordWrap, CharacterWrap, HeadTruncation, TailTruncation, MiddleTruncation }
-    public enum NamedSize { Default, Micro, Small, Medium, Large, Body, Header, Title, Subtitle, Caption }
-    public enum TargetIdiom { Unsupported, Phone, Tablet, Desktop, TV, Watch }
+    [Flags] public enum TextDecorations { None = 0, Underline = 1 }
+    public enum LineBreakMode { NoWrap, WordWrap, TailTruncation }
+    public enum NamedSize { Default, Small, Medium, Large, Title }
+    public enum TargetIdiom { Unsupported, Phone, Tablet }
     public enum GridUnitType { Absolute, Star, Auto }
     public enum StackOrientation { Vertical, Horizontal }
-    public enum FlowDirection { MatchParent, LeftToRight, RightToLeft }
+    public enum FlowDirection { MatchParent, RightToLeft }
     public enum Aspect { AspectFit, AspectFill, Fill }
 
     static class Numbers
@@ -37,9 +37,6 @@ namespace Xamarin.Forms
         {
             Left = left; Top = top; Right = right; Bottom = bottom;
         }
-
-        public double HorizontalThickness => Left + Right;
-        public double VerticalThickness => Top + Bottom;
 
         public static implicit operator Thickness(double uniformSize) => new Thickness(uniformSize);
 
@@ -111,7 +108,6 @@ namespace Xamarin.Forms
 
         public double Value { get; }
         public GridUnitType GridUnitType { get; }
-        public bool IsAbsolute => GridUnitType == GridUnitType.Absolute;
         public bool IsAuto => GridUnitType == GridUnitType.Auto;
         public bool IsStar => GridUnitType == GridUnitType.Star;
 
@@ -136,65 +132,25 @@ namespace Xamarin.Forms
         public override string ToString() => IsAuto ? "Auto" : IsStar ? Value + "*" : Value.ToString(CultureInfo.InvariantCulture);
     }
 
+    // nothing lays out or draws: corners, points, sizes and bounds keep no numbers, XAML's text is only checked
     public struct CornerRadius
     {
-        public CornerRadius(double uniformRadius) : this(uniformRadius, uniformRadius, uniformRadius, uniformRadius) { }
-        public CornerRadius(double topLeft, double topRight, double bottomLeft, double bottomRight)
-        {
-            TopLeft = topLeft; TopRight = topRight; BottomLeft = bottomLeft; BottomRight = bottomRight;
-        }
+        public static implicit operator CornerRadius(double uniformRadius) => new CornerRadius();
 
-        public double TopLeft { get; }
-        public double TopRight { get; }
-        public double BottomLeft { get; }
-        public double BottomRight { get; }
-
-        public static implicit operator CornerRadius(double uniformRadius) => new CornerRadius(uniformRadius);
-
-        public static CornerRadius Parse(string text)
-        {
-            var n = Numbers.Parse(text);
-            return n.Length == 4 ? new CornerRadius(n[0], n[1], n[2], n[3]) : new CornerRadius(n[0]);
-        }
+        public static CornerRadius Parse(string text) =>
+            Numbers.Parse(text).Length > 0 ? new CornerRadius() : throw new FormatException("Not a corner radius: " + text);
     }
 
     public struct Point
     {
-        public Point(double x, double y) { X = x; Y = y; }
-        public double X { get; set; }
-        public double Y { get; set; }
-
-        public static Point Parse(string text)
-        {
-            var n = Numbers.Parse(text);
-            return new Point(n[0], n[1]);
-        }
+        public static Point Parse(string text) => Numbers.Parse(text).Length >= 2 ? new Point() : throw new FormatException("Not a point: " + text);
     }
 
-    public struct Size
-    {
-        public Size(double width, double height) { Width = width; Height = height; }
-        public double Width { get; set; }
-        public double Height { get; set; }
-    }
+    public struct Size { }
 
     public struct Rectangle
     {
-        public Rectangle(double x, double y, double width, double height)
-        {
-            X = x; Y = y; Width = width; Height = height;
-        }
-
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Width { get; set; }
-        public double Height { get; set; }
-
-        public static Rectangle Parse(string text)
-        {
-            var n = Numbers.Parse(text);
-            return new Rectangle(n[0], n[1], n[2], n[3]);
-        }
+        public static Rectangle Parse(string text) => Numbers.Parse(text).Length >= 4 ? new Rectangle() : throw new FormatException("Not a rectangle: " + text);
     }
 
     public class Keyboard

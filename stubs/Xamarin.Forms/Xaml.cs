@@ -32,15 +32,13 @@ namespace Xamarin.Forms.Xaml
     [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Module | AttributeTargets.Class, Inherited = false)]
     public sealed class XamlCompilationAttribute : Attribute
     {
-        public XamlCompilationAttribute(XamlCompilationOptions xamlCompilationOptions) { XamlCompilationOptions = xamlCompilationOptions; }
-        public XamlCompilationOptions XamlCompilationOptions { get; set; }
+        public XamlCompilationAttribute(XamlCompilationOptions xamlCompilationOptions) { }
     }
 
     [AttributeUsage(AttributeTargets.Class, Inherited = false)]
     public sealed class XamlFilePathAttribute : Attribute
     {
-        public XamlFilePathAttribute(string filePath = "") { FilePath = filePath; }
-        public string FilePath { get; }
+        public XamlFilePathAttribute(string filePath = "") { }
     }
 
     public class XamlParseException : Exception
@@ -50,14 +48,9 @@ namespace Xamarin.Forms.Xaml
 
     public static class Extensions
     {
-        /// <summary>Loads the XAML of the type's own file (registered by the generated code) into the view.</summary>
-        public static TXaml LoadFromXaml<TXaml>(this TXaml view, Type callingType)
-        {
-            var xaml = Internals.XamlLoader.XamlFileProvider?.Invoke(callingType)
-                ?? throw new XamlParseException("No XAML for " + callingType.FullName);
-            Internals.XamlLoader.Load(view, xaml, callingType.FullName);
-            return view;
-        }
+        /// <summary>XamlG output calls it only when a XamlFileProvider gives the type's XAML, and none is set here (the
+        /// generator's InitializeComponent hands the XAML to XamlLoader.Load).</summary>
+        public static TXaml LoadFromXaml<TXaml>(this TXaml view, Type callingType) => throw new XamlParseException("No XAML for " + callingType.FullName);
     }
 }
 
@@ -92,7 +85,7 @@ namespace Xamarin.Forms.Xaml.Internals
         public const string XNs = "http://schemas.microsoft.com/winfx/2009/xaml";
         const string McNs = "http://schemas.openxmlformats.org/markup-compatibility/2006";
 
-        public static Func<Type, string> XamlFileProvider { get; set; }
+        public static Func<Type, string> XamlFileProvider { get; }
 
         public static INameScope Load(object root, string xaml, string sourcePath)
         {
@@ -324,8 +317,8 @@ namespace Xamarin.Forms.Xaml.Internals
                 }
                 if (ns == FormsNs && (name == "OnPlatform" || name == "OnIdiom"))
                     return OnValue(element, TypeArguments(element)?[0] ?? typeof(object), setterTarget);
-                if (ns == FormsNs && (name == "DataTemplate" || name == "ControlTemplate"))
-                    return Template(element, name == "ControlTemplate");
+                if (ns == FormsNs && name == "DataTemplate")
+                    return Template(element);
                 if (ns == FormsNs && name == "Binding")
                 {
                     var binding = new Binding();
@@ -724,7 +717,7 @@ namespace Xamarin.Forms.Xaml.Internals
 
             bool isTemplate;
 
-            object Template(XElement element, bool control)
+            object Template(XElement element)
             {
                 var body = element.Elements().Where(e => !IsIgnorable(element, e.Name.Namespace)).ToList();
                 if (body.Count != 1)
@@ -739,7 +732,7 @@ namespace Xamarin.Forms.Xaml.Internals
                         NameScope.SetNameScope(bindable, templateScope);
                     return content;
                 };
-                return control ? (object)new ControlTemplate(factory) : new DataTemplate(factory);
+                return new DataTemplate(factory);
             }
         }
 

@@ -17,10 +17,8 @@ namespace Xamarin.Essentials
     public static class Browser
     {
         public static Task OpenAsync(string uri) => OpenAsync(new Uri(uri), new BrowserLaunchOptions());
-        public static Task OpenAsync(string uri, BrowserLaunchMode launchMode) => OpenAsync(new Uri(uri), new BrowserLaunchOptions { LaunchMode = launchMode });
         public static Task OpenAsync(string uri, BrowserLaunchOptions options) => OpenAsync(new Uri(uri), options);
         public static Task OpenAsync(Uri uri) => OpenAsync(uri, new BrowserLaunchOptions());
-        public static Task OpenAsync(Uri uri, BrowserLaunchMode launchMode) => OpenAsync(uri, new BrowserLaunchOptions { LaunchMode = launchMode });
 
         public static Task<bool> OpenAsync(Uri uri, BrowserLaunchOptions options)
         {

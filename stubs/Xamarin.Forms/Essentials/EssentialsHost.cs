@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Essentials: what the host sets (location, placemarks) and reads (the requests the app made).
+// Stand-in for Xamarin.Essentials: what the host sets (the location) and reads (the requests the app made).
 using System.Collections.Generic;
 
 namespace Xamarin.Essentials
@@ -6,7 +6,6 @@ namespace Xamarin.Essentials
     public static class EssentialsHost
     {
         public static Location CurrentLocation { get; set; }
-        public static List<Placemark> Placemarks { get; } = new List<Placemark>();
         public static List<string> Requests { get; } = new List<string>();
 
         internal static void Record(string request)

@@ -1,4 +1,5 @@
-// Stand-in for Xamarin.Essentials location features: the position and placemarks come from EssentialsHost, maps are recorded.
+// Stand-in for Xamarin.Essentials location features: the position comes from EssentialsHost, no place is known at it,
+// maps are recorded.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,23 +38,11 @@ namespace Xamarin.Essentials
         public static Task<Location> GetLocationAsync(GeolocationRequest request) => Task.FromResult(EssentialsHost.CurrentLocation);
     }
 
-    public class Placemark
-    {
-        public Location Location { get; set; }
-    }
+    public class Placemark { }
 
     public static class Geocoding
     {
-        // The placemarks the host set at the known point nearest to (latitude, longitude); none when no placemark has a location.
-        public static Task<IEnumerable<Placemark>> GetPlacemarksAsync(double latitude, double longitude)
-        {
-            var known = EssentialsHost.Placemarks.Where(p => p?.Location != null).ToList();
-            if (known.Count == 0) return Task.FromResult(Enumerable.Empty<Placemark>());
-            Func<Placemark, double> distance = p =>
-                Math.Pow(p.Location.Latitude - latitude, 2) + Math.Pow(p.Location.Longitude - longitude, 2);
-            var nearest = known.Min(distance);
-            return Task.FromResult<IEnumerable<Placemark>>(known.Where(p => distance(p) == nearest).ToList());
-        }
+        public static Task<IEnumerable<Placemark>> GetPlacemarksAsync(double latitude, double longitude) => Task.FromResult(Enumerable.Empty<Placemark>());
     }
 
     public enum NavigationMode { Driving = 3 }
