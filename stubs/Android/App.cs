@@ -1,5 +1,5 @@
 // Stand-in for Android.App, Android.Content(.Res) and Android.Util of Xamarin.Android: the application context, colour
-// state lists and the screen's display metrics (a 1080-pixel-wide phone), as values.
+// state lists (nothing reads their colour) and the screen's display metrics (a 1080-pixel-wide phone), as values.
 namespace Android.Content
 {
     public class Context
@@ -24,7 +24,7 @@ namespace Android.Util
 {
     public class DisplayMetrics
     {
-        public int WidthPixels { get; set; } = 1080;
+        public int WidthPixels { get; } = 1080;
     }
 }
 
@@ -32,11 +32,9 @@ namespace Android.Content.Res
 {
     public class ColorStateList
     {
-        ColorStateList(int defaultColor) { DefaultColor = defaultColor; }
+        ColorStateList() { }
 
-        public int DefaultColor { get; }
-
-        public static ColorStateList ValueOf(global::Android.Graphics.Color color) => new ColorStateList(color.ToArgb());
+        public static ColorStateList ValueOf(global::Android.Graphics.Color color) => new ColorStateList();
     }
 
     public class Resources

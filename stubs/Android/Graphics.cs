@@ -1,6 +1,6 @@
 // Stand-in for Android.Graphics(.Drawables), Android.Media, Android.Net and Android.Text of Xamarin.Android: colours,
-// bitmaps and drawables as values; MediaMetadataRetriever keeps its source and gives a blank frame (no decoder);
-// Uri keeps its text; Html.FromHtml gives the text without its tags.
+// bitmaps and drawables as empty values (nothing reads a colour or a colour filter); MediaMetadataRetriever gives a blank
+// frame (no decoder); Uri keeps its text; Html.FromHtml gives the text without its tags.
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -9,15 +9,7 @@ namespace Android.Graphics
 {
     public struct Color
     {
-        readonly int argb;
-
-        public Color(int argb) { this.argb = argb; }
-
-        public Color(int r, int g, int b, int a) : this((a & 0xFF) << 24 | (r & 0xFF) << 16 | (g & 0xFF) << 8 | (b & 0xFF)) { }
-
-        public static Color White => new Color(unchecked((int)0xFFFFFFFF));
-
-        public int ToArgb() => argb;
+        public static Color White => new Color();
     }
 
     public class ColorFilter
@@ -46,9 +38,7 @@ namespace Android.Graphics.Drawables
 {
     public class Drawable
     {
-        public global::Android.Graphics.ColorFilter ColorFilter { get; private set; }
-
-        public void SetColorFilter(global::Android.Graphics.ColorFilter colorFilter) => ColorFilter = colorFilter;
+        public void SetColorFilter(global::Android.Graphics.ColorFilter colorFilter) { }
     }
 }
 
@@ -56,9 +46,7 @@ namespace Android.Media
 {
     public class MediaMetadataRetriever
     {
-        public string DataSource { get; private set; }
-
-        public void SetDataSource(string path) => DataSource = path;
+        public void SetDataSource(string path) { }
 
         /// <summary>No video decoder here: a blank frame, as a device always gives one.</summary>
         public global::Android.Graphics.Bitmap GetFrameAtTime(long timeUs) => new global::Android.Graphics.Bitmap();

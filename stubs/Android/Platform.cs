@@ -1,6 +1,6 @@
-// Stand-in for Xamarin.Forms.Platform.Android (renderer base classes, ToAndroid/ToView) and Xamarin.Forms.Forms.Context:
-// the types the Android renderer and pages compile against. No platform creates renderers here; ToView wraps an
-// Android view in a Xamarin.Forms view that holds it.
+// Stand-in for Xamarin.Forms.Platform.Android (renderer base classes, ToAndroid/ToView/ToBitmap) and
+// Xamarin.Forms.Forms.Context: the types the Android renderer and pages compile against. No platform creates renderers
+// here; ToView gives an empty Xamarin.Forms view in the Android view's place.
 using System;
 using System.ComponentModel;
 using AView = Android.Views.View;
@@ -10,7 +10,7 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        public static Context Context { get; set; } = global::Android.App.Application.Context;
+        public static Context Context { get; } = global::Android.App.Application.Context;
     }
 }
 
@@ -37,9 +37,7 @@ namespace Xamarin.Forms.Platform.Android
     {
         protected VisualElementRenderer(Context context) : base(context) { }
 
-        public TElement Element { get; private set; }
-
-        public global::Android.Views.ViewGroup ViewGroup => this;
+        public TElement Element { get; }
 
         protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e) { }
 
@@ -50,7 +48,7 @@ namespace Xamarin.Forms.Platform.Android
     {
         protected ViewRenderer(Context context) : base(context) { }
 
-        public TNativeView Control { get; private set; }
+        public TNativeView Control { get; }
 
         protected virtual void OnFocusChangeRequested(object sender, VisualElement.FocusRequestArgs e) { }
     }
@@ -58,22 +56,16 @@ namespace Xamarin.Forms.Platform.Android
     /// <summary>A Xamarin.Forms view standing for an Android view placed in the page.</summary>
     public class NativeViewWrapper : View
     {
-        public NativeViewWrapper(AView nativeView) { NativeView = nativeView; }
-
-        public AView NativeView { get; }
     }
 
     public static class LayoutExtensions
     {
-        public static View ToView(this AView view) => new NativeViewWrapper(view);
+        public static View ToView(this AView view) => new NativeViewWrapper();
     }
 
     public static class ColorExtensions
     {
-        public static global::Android.Graphics.Color ToAndroid(this Color self) =>
-            self.IsDefault
-                ? new global::Android.Graphics.Color(0)
-                : new global::Android.Graphics.Color((int)Math.Round(self.R * 255), (int)Math.Round(self.G * 255), (int)Math.Round(self.B * 255), (int)Math.Round(self.A * 255));
+        public static global::Android.Graphics.Color ToAndroid(this Color self) => new global::Android.Graphics.Color();
     }
 }
 
@@ -81,15 +73,8 @@ namespace Xamarin.Forms.Platform.Android
 {
     public static class ImageSourceExtensions
     {
-        /// <summary>A font glyph as an Android drawable: it keeps the glyph, size and colour; nothing is drawn.</summary>
+        /// <summary>A font glyph as an Android drawable: nothing is drawn.</summary>
         public static global::Android.Graphics.Drawables.Drawable ToBitmap(this FontImageSource source, global::Android.Content.Context context) =>
-            new GlyphDrawable { Glyph = source.Glyph, Size = source.Size, Color = source.Color };
-    }
-
-    public class GlyphDrawable : global::Android.Graphics.Drawables.Drawable
-    {
-        public string Glyph { get; set; }
-        public double Size { get; set; }
-        public Color Color { get; set; }
+            new global::Android.Graphics.Drawables.Drawable();
     }
 }

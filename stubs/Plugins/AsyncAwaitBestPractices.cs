@@ -1,5 +1,5 @@
 // Stand-in for AsyncAwaitBestPractices.MVVM: AsyncCommand<T>, an ICommand that runs an async method (fire and forget,
-// failures handed to onException when one is given, else rethrown as the real library does); ExecuteAsync awaits it.
+// failures handed to onException when one is given, else rethrown as the real library does).
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -8,7 +8,6 @@ namespace AsyncAwaitBestPractices.MVVM
 {
     public interface IAsyncCommand<T> : ICommand
     {
-        Task ExecuteAsync(T parameter);
     }
 
     public class AsyncCommand<T> : IAsyncCommand<T>
@@ -30,9 +29,7 @@ namespace AsyncAwaitBestPractices.MVVM
 
         public bool CanExecute(object parameter) => canExecute == null || canExecute(parameter);
 
-        public Task ExecuteAsync(T parameter) => execute(parameter);
-
-        public void Execute(object parameter) => FireAndForget(ExecuteAsync(parameter == null ? default : (T)parameter));
+        public void Execute(object parameter) => FireAndForget(execute(parameter == null ? default : (T)parameter));
 
         async void FireAndForget(Task task)
         {

@@ -29,7 +29,7 @@ namespace FFImageLoading
 
 namespace FFImageLoading.Cache
 {
-    public enum CacheType { Memory, Disk, All, None }
+    public enum CacheType { Memory, All, None }
 }
 
 namespace FFImageLoading.Work
@@ -170,9 +170,6 @@ namespace FFImageLoading.Forms
 
         /// <summary>Forgets the loaded image: the next load (LoadAsync, GetImageAsPngAsync) loads it again.</summary>
         public void ReloadImage() => loaded = null;
-
-        public static Task InvalidateCache(ImageSource source, CacheType cacheType, bool removeSimilar = false) =>
-            InvalidateCache(KeyOf(source), cacheType, removeSimilar);
 
         public static Task InvalidateCache(string key, CacheType cacheType, bool removeSimilar = false)
         {

@@ -74,7 +74,6 @@ namespace Chat.WebSync4
         public bool EnableVideoSend { get; set; }
         public bool EnableVideoReceive { get; set; }
         public bool usingFrontVideoDevice { get; set; }
-        public bool IsJoined { get; private set; }
         public bool IsAudioMuted { get; private set; }
 
         public event Action<string> PeerJoined;
@@ -98,7 +97,6 @@ namespace Chat.WebSync4
                 socket = relay;
                 Task.Run(() => Receive(relay));
             }
-            IsJoined = true;
             return FM.Future<object>.Resolved(SessionId);
         }
 
@@ -111,7 +109,6 @@ namespace Chat.WebSync4
                 Send(relay, "leave");
                 relay.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None).GetAwaiter().GetResult();
             }
-            IsJoined = false;
             return FM.Future<object>.Resolved(SessionId);
         }
 

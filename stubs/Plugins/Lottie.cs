@@ -1,5 +1,5 @@
 // Stand-in for Com.Airbnb.Xamarin.Forms.Lottie: AnimationView, a plain view holding the animation file, AutoPlay and Loop;
-// Play only records that it was asked. No animation is run or drawn.
+// Play does nothing. No animation is run or drawn.
 using Xamarin.Forms;
 
 namespace Lottie.Forms
@@ -14,9 +14,6 @@ namespace Lottie.Forms
         public bool AutoPlay { get => (bool)GetValue(AutoPlayProperty); set => SetValue(AutoPlayProperty, value); }
         public bool Loop { get => (bool)GetValue(LoopProperty); set => SetValue(LoopProperty, value); }
 
-        /// <summary>Whether Play was called.</summary>
-        public bool IsPlaying { get; private set; }
-
-        public void Play() => IsPlaying = true;
+        public void Play() { }
     }
 }

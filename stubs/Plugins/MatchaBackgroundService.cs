@@ -1,5 +1,5 @@
 // Stand-in for Matcha.BackgroundService: the app registers periodic tasks and starts the service; nothing runs on a
-// clock — each Tick (the host's or a test's) runs every registered task's job once, as if its Interval had passed.
+// clock — each Tick (the host's or a test's) runs every registered task's job once, as if its interval had passed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +9,6 @@ namespace Matcha.BackgroundService
 {
     public interface IPeriodicTask
     {
-        TimeSpan Interval { get; set; }
         Task<bool> StartJob();
     }
 

@@ -1,8 +1,7 @@
 // Stand-in for CClarke.Plugin.Calendars: the device's calendar kept in memory (one calendar); events are added, updated
-// and deleted by their ExternalID, and the host reads them back with GetEventsAsync.
+// and deleted by their ExternalID.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
 using Plugin.Calendars.Abstractions;
 
@@ -30,7 +29,6 @@ namespace Plugin.Calendars.Abstractions
     public interface ICalendars
     {
         Task<IList<Calendar>> GetCalendarsAsync();
-        Task<IList<CalendarEvent>> GetEventsAsync(Calendar calendar, DateTime start, DateTime end);
         Task AddOrUpdateEventAsync(Calendar calendar, CalendarEvent calendarEvent);
         Task<bool> DeleteEventAsync(Calendar calendar, CalendarEvent calendarEvent);
     }
@@ -56,12 +54,6 @@ namespace Plugin.Calendars
             }
 
             public Task<IList<Calendar>> GetCalendarsAsync() => Task.FromResult<IList<Calendar>>(new List<Calendar> { calendar });
-
-            public Task<IList<CalendarEvent>> GetEventsAsync(Calendar c, DateTime start, DateTime end)
-            {
-                lock (events)
-                    return Task.FromResult<IList<CalendarEvent>>(EventsOf(c).Where(e => e.Start < end && e.End >= start).ToList());
-            }
 
             public Task AddOrUpdateEventAsync(Calendar c, CalendarEvent calendarEvent)
             {

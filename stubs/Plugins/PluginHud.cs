@@ -1,4 +1,4 @@
-// Stand-in for Plugin.Hud: the progress HUD. Nothing is drawn; the host reads whether it shows and its last message.
+// Stand-in for Plugin.Hud: the progress HUD. Nothing is drawn: Show and Dismiss do nothing.
 namespace Plugin.Hud.Abstractions
 {
     public enum MaskType { Black, Clear }
@@ -18,21 +18,11 @@ namespace Plugin.Hud
     {
         public static IHud Current { get; } = new Hud();
 
-        /// <summary>Whether the HUD shows now.</summary>
-        public static bool IsShowing { get; private set; }
-
-        /// <summary>The message of the last Show (null when it was shown without one).</summary>
-        public static string LastMessage { get; private set; }
-
         sealed class Hud : IHud
         {
-            public void Show(string message = null, float progress = -1f, MaskType maskType = MaskType.Black, bool centered = true)
-            {
-                IsShowing = true;
-                LastMessage = message;
-            }
+            public void Show(string message = null, float progress = -1f, MaskType maskType = MaskType.Black, bool centered = true) { }
 
-            public void Dismiss() => IsShowing = false;
+            public void Dismiss() { }
         }
     }
 }

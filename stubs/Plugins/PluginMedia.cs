@@ -1,7 +1,7 @@
-// Stand-in for Xam.Plugin.Media (Plugin.Media): camera and gallery. There is no camera or gallery: the host says what is
-// available and which file the user takes or picks next (MediaHost); a take or pick with no file set is a cancel (null).
+// Stand-in for Xam.Plugin.Media (Plugin.Media): camera and gallery. There is no camera or gallery: both count as
+// available, and the host says which file the user takes or picks next (MediaHost); a take or pick with no file set is a
+// cancel (null).
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
@@ -41,14 +41,9 @@ namespace Plugin.Media.Abstractions
 
     public sealed class MediaFile : IDisposable
     {
-        readonly Func<Stream> streamGetter;
         bool disposed;
 
-        public MediaFile(string path, Func<Stream> streamGetter)
-        {
-            Path = path;
-            this.streamGetter = streamGetter;
-        }
+        public MediaFile(string path) { Path = path; }
 
         public string Path { get; }
 
@@ -56,7 +51,7 @@ namespace Plugin.Media.Abstractions
         {
             if (disposed)
                 throw new ObjectDisposedException(nameof(MediaFile));
-            return streamGetter();
+            return File.OpenRead(Path);
         }
 
         public void Dispose() => disposed = true;
@@ -85,45 +80,31 @@ namespace Plugin.Media
         sealed class Media : IMedia
         {
             public Task<bool> Initialize() => Task.FromResult(true);
-            public bool IsCameraAvailable => MediaHost.IsCameraAvailable;
-            public bool IsTakePhotoSupported => MediaHost.IsCameraAvailable;
-            public bool IsPickPhotoSupported => MediaHost.IsGalleryAvailable;
-            public bool IsPickVideoSupported => MediaHost.IsGalleryAvailable;
+            public bool IsCameraAvailable => true;
+            public bool IsTakePhotoSupported => true;
+            public bool IsPickPhotoSupported => true;
+            public bool IsPickVideoSupported => true;
 
-            public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null, CancellationToken token = default) => Next("pick photo", MediaHost.IsGalleryAvailable);
-            public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options, CancellationToken token = default) => Next("take photo", MediaHost.IsCameraAvailable);
-            public Task<MediaFile> PickVideoAsync(CancellationToken token = default) => Next("pick video", MediaHost.IsGalleryAvailable);
-            public Task<MediaFile> TakeVideoAsync(StoreVideoOptions options, CancellationToken token = default) => Next("take video", MediaHost.IsCameraAvailable);
+            public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null, CancellationToken token = default) => Next();
+            public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options, CancellationToken token = default) => Next();
+            public Task<MediaFile> PickVideoAsync(CancellationToken token = default) => Next();
+            public Task<MediaFile> TakeVideoAsync(StoreVideoOptions options, CancellationToken token = default) => Next();
 
-            static Task<MediaFile> Next(string request, bool supported)
+            static Task<MediaFile> Next()
             {
-                if (!supported)
-                    throw new NotSupportedException(request + ": not available on this device");
-                lock (MediaHost.Requests) MediaHost.Requests.Add(request);
                 var path = MediaHost.NextFilePath;
-                var stream = MediaHost.NextFileStream;
                 MediaHost.NextFilePath = null;
-                MediaHost.NextFileStream = null;
                 if (path == null)
                     return Task.FromResult<MediaFile>(null);
-                return Task.FromResult(new MediaFile(path, stream ?? (() => File.OpenRead(path))));
+                return Task.FromResult(new MediaFile(path));
             }
         }
     }
 
-    /// <summary>The host's side: the device's camera and gallery, the file the user takes or picks next, and what the app asked.</summary>
+    /// <summary>The host's side: the file the user takes or picks next.</summary>
     public static class MediaHost
     {
-        public static bool IsCameraAvailable { get; set; } = true;
-        public static bool IsGalleryAvailable { get; set; } = true;
-
         /// <summary>The file the next take or pick returns (used once); null: the user cancels.</summary>
         public static string NextFilePath { get; set; }
-
-        /// <summary>The stream of that file, when it is not read from NextFilePath.</summary>
-        public static Func<Stream> NextFileStream { get; set; }
-
-        /// <summary>What the app asked for: "take photo", "pick photo", "take video", "pick video".</summary>
-        public static List<string> Requests { get; } = new List<string>();
     }
 }

@@ -24,13 +24,10 @@ namespace Plugin.Permissions
 {
     public abstract class BasePermission
     {
-        protected BasePermission(Permission permission) { Permission = permission; }
-        public Permission Permission { get; }
     }
 
     public class PhotosPermission : BasePermission
     {
-        public PhotosPermission() : base(Permission.Photos) { }
     }
 
     public static class CrossPermissions

@@ -1,13 +1,12 @@
 // Stand-in for Rg.Plugins.Popup: PopupPage, a popup stack above the app's pages (PopupNavigation) whose pages get
 // OnAppearing/OnDisappearing, the INavigation extensions, and the animations as plain data. Nothing is drawn: the host
-// reads PopupNavigation.Instance.PopupStack, taps the background (SendBackgroundClick) and presses back (Popup.SendBackPressed).
+// shows the top of PopupNavigation.Instance.PopupStack and pops it when the user goes back.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Contracts;
 using Rg.Plugins.Popup.Enums;
-using Rg.Plugins.Popup.Events;
 using Rg.Plugins.Popup.Interfaces.Animations;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -37,16 +36,6 @@ namespace Rg.Plugins.Popup.Pages
         /// <summary>Whether the popup is on the stack and shown.</summary>
         public bool IsShown { get; private set; }
 
-        /// <summary>Tells whether a tap on the background closes the popup.</summary>
-        protected virtual bool OnBackgroundClicked() => CloseWhenBackgroundIsClicked;
-
-        /// <summary>The host taps the background around the popup: it closes when OnBackgroundClicked says so.</summary>
-        public async Task SendBackgroundClick()
-        {
-            if (OnBackgroundClicked() && PopupNavigation.Instance.PopupStack.Contains(this))
-                await PopupNavigation.Instance.RemovePageAsync(this);
-        }
-
         internal void SendPopupAppearing()
         {
             if (IsShown)
@@ -69,8 +58,6 @@ namespace Rg.Plugins.Popup.Contracts
 {
     public interface IPopupNavigation
     {
-        event EventHandler<PopupNavigationEventArgs> Pushed;
-        event EventHandler<PopupNavigationEventArgs> Popped;
         IReadOnlyList<PopupPage> PopupStack { get; }
         Task PushAsync(PopupPage page, bool animate = true);
         Task PopAsync(bool animate = true);
@@ -81,17 +68,8 @@ namespace Rg.Plugins.Popup.Contracts
 
 namespace Rg.Plugins.Popup.Events
 {
-    public class PopupNavigationEventArgs : EventArgs
-    {
-        public PopupNavigationEventArgs(PopupPage page, bool isAnimated)
-        {
-            Page = page;
-            IsAnimated = isAnimated;
-        }
-
-        public PopupPage Page { get; }
-        public bool IsAnimated { get; }
-    }
+    // imported by the app's files; nothing of it is used
+    public class PopupNavigationEventArgs : EventArgs { }
 }
 
 namespace Rg.Plugins.Popup.Services
@@ -104,9 +82,6 @@ namespace Rg.Plugins.Popup.Services
         {
             readonly List<PopupPage> stack = new List<PopupPage>();
 
-            public event EventHandler<PopupNavigationEventArgs> Pushed;
-            public event EventHandler<PopupNavigationEventArgs> Popped;
-
             public IReadOnlyList<PopupPage> PopupStack => stack.AsReadOnly();
 
             public Task PushAsync(PopupPage page, bool animate = true)
@@ -117,7 +92,6 @@ namespace Rg.Plugins.Popup.Services
                 page.Parent = Application.Current?.MainPage;
                 stack.Add(page);
                 page.SendPopupAppearing();
-                Pushed?.Invoke(this, new PopupNavigationEventArgs(page, animate));
                 return Task.CompletedTask;
             }
 
@@ -144,7 +118,6 @@ namespace Rg.Plugins.Popup.Services
                     throw new InvalidOperationException("The page has not been pushed yet or has been removed already");
                 page.SendPopupDisappearing();
                 stack.Remove(page);
-                Popped?.Invoke(this, new PopupNavigationEventArgs(page, animate));
                 return Task.CompletedTask;
             }
         }

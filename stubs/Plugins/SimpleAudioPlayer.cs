@@ -1,5 +1,5 @@
 // Stand-in for Xam.Plugin.SimpleAudioPlayer: a player that keeps its state (what is loaded, playing, position) and plays
-// nothing. A loaded WAV gives its duration from its header, anything else 0 s; the host moves time on with Advance.
+// nothing. A loaded WAV gives its duration from its header, anything else 0 s; time does not move on, so no playback ends.
 using System;
 using System.IO;
 
@@ -73,23 +73,6 @@ namespace Plugin.SimpleAudioPlayer
         }
 
         public void Seek(double position) => CurrentPosition = Math.Max(0, Math.Min(position, Duration));
-
-        /// <summary>The host lets time pass while playing: at the end the player loops or stops and raises PlaybackEnded.</summary>
-        public void Advance(double seconds)
-        {
-            if (!IsPlaying)
-                return;
-            CurrentPosition += seconds;
-            if (CurrentPosition < Duration)
-                return;
-            if (Loop)
-            {
-                CurrentPosition = Duration > 0 ? CurrentPosition % Duration : 0;
-                return;
-            }
-            Stop();
-            PlaybackEnded?.Invoke(this, EventArgs.Empty);
-        }
 
         public void Dispose() => Stop();
 

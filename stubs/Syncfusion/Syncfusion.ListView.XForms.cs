@@ -15,7 +15,7 @@ using Xamarin.Forms;
 namespace Syncfusion.ListView.XForms
 {
     public enum SelectionMode { None, Single, SingleDeselect, Multiple }
-    public enum TouchGesture { Tap, DoubleTap, Hold }
+    public enum TouchGesture { Tap }
     public enum AutoFitMode { None, Height, DynamicHeight }
     public enum Orientation { Vertical, Horizontal }
     public enum ItemType { Record, GroupHeader }

@@ -11,7 +11,7 @@ using System.Text;
 
 namespace Syncfusion.Pdf.Graphics
 {
-    public enum PdfLayoutType { Paginate, OnePage }
+    public enum PdfLayoutType { Paginate }
 
     /// <summary>The drawing surface of a page: what is drawn is kept in order, in points from the page's top-left margin.</summary>
     public class PdfGraphics

@@ -48,9 +48,6 @@ namespace Syncfusion.Pdf
 
         internal PdfPageCollection(PdfDocument document) { this.document = document; }
 
-        public int Count => pages.Count;
-        public PdfPage this[int index] => pages[index];
-
         /// <summary>Adds a page of the document's current PageSettings size and margins.</summary>
         public PdfPage Add()
         {

@@ -8,7 +8,7 @@ using Xamarin.Forms;
 
 namespace Syncfusion.SfCalendar.XForms
 {
-    public enum ViewMode { MonthView, YearView }
+    public enum ViewMode { MonthView }
 
     public class MonthViewSettings : BindableObject
     {

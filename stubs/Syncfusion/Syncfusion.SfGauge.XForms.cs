@@ -10,7 +10,7 @@ using Xamarin.Forms;
 namespace Syncfusion.SfGauge.XForms
 {
     public enum Orientation { Horizontal, Vertical }
-    public enum CornerRadiusType { None, Start, End, Both }
+    public enum CornerRadiusType { None, End, Both }
     public enum MarkerShape { InvertedTriangle, Rectangle }
     public enum HeaderPosition { Near, Center, Far }
 

@@ -1,10 +1,9 @@
 // Stand-in for Syncfusion's SfImageEditor (Syncfusion.SfImageEditor.XForms, paid, not served): keeps the image source
 // and the toolbar items; Save does no image processing, it reports ImageSaved (the project then reads its own file).
-// The host picks a toolbar item with SelectToolbarItem. Nothing is drawn.
+// Nothing is drawn and no toolbar item is tapped.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using Syncfusion.XForms.Core;
 using Xamarin.Forms;
 
@@ -19,7 +18,7 @@ namespace Syncfusion.SfImageEditor.XForms
 
     public class ToolbarItemSelectedEventArgs : EventArgs
     {
-        public HeaderToolbarItem ToolbarItem { get; set; }
+        public HeaderToolbarItem ToolbarItem { get; }
     }
 
     public class ImageSavedEventArgs : EventArgs { }
@@ -29,9 +28,6 @@ namespace Syncfusion.SfImageEditor.XForms
         public IList<HeaderToolbarItem> ToolbarItems { get; } = new ObservableCollection<HeaderToolbarItem>();
 
         public event EventHandler<ToolbarItemSelectedEventArgs> ToolbarItemSelected;
-
-        internal void OnToolbarItemSelected(object sender, HeaderToolbarItem item) =>
-            ToolbarItemSelected?.Invoke(sender, new ToolbarItemSelectedEventArgs { ToolbarItem = item });
     }
 
     public class SfImageEditor : View
@@ -39,34 +35,17 @@ namespace Syncfusion.SfImageEditor.XForms
         public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(ImageSource), typeof(SfImageEditor), null, propertyChanged: Owned.Changed);
         public static readonly BindableProperty EnableZoomingProperty = BindableProperty.Create(nameof(EnableZooming), typeof(bool), typeof(SfImageEditor), false);
 
-        readonly HashSet<string> hiddenToolbarItems = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-
         public ImageSource Source { get => (ImageSource)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
         public bool EnableZooming { get => (bool)GetValue(EnableZoomingProperty); set => SetValue(EnableZoomingProperty, value); }
         public ToolbarSettings ToolbarSettings { get; } = new ToolbarSettings();
 
         public event EventHandler<ImageSavedEventArgs> ImageSaved;
 
-        /// <summary>Hides or shows toolbar items by name ("text,save").</summary>
-        public void SetToolbarItemVisibility(string names, bool visible)
-        {
-            foreach (var name in (names ?? "").Split(',').Select(n => n.Trim()).Where(n => n.Length > 0))
-                if (visible)
-                    hiddenToolbarItems.Remove(name);
-                else
-                    hiddenToolbarItems.Add(name);
-        }
+        /// <summary>Hides or shows toolbar items by name ("text,save"): no toolbar is shown here.</summary>
+        public void SetToolbarItemVisibility(string names, bool visible) { }
 
         /// <summary>Saves the edited image: no editing is done here, so it only reports ImageSaved.</summary>
         public void Save(string fileType, Size size) => ImageSaved?.Invoke(this, new ImageSavedEventArgs());
-
-        /// <summary>The host taps a toolbar item by its text: raises ToolbarSettings.ToolbarItemSelected.</summary>
-        public void SelectToolbarItem(string text)
-        {
-            var item = ToolbarSettings.ToolbarItems.FirstOrDefault(i => string.Equals(i.Text, text, StringComparison.OrdinalIgnoreCase) && !hiddenToolbarItems.Contains(i.Text))
-                ?? throw new ArgumentException($"no visible toolbar item {text}", nameof(text));
-            ToolbarSettings.OnToolbarItemSelected(this, item);
-        }
 
         public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.With(Source);
     }

@@ -15,14 +15,6 @@ namespace Syncfusion.SfPicker.XForms
 
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs(object oldValue, object newValue)
-        {
-            OldValue = oldValue;
-            NewValue = newValue;
-        }
-
-        public object OldValue { get; }
-        public object NewValue { get; }
     }
 
     public class SfPicker : View
@@ -95,16 +87,15 @@ namespace Syncfusion.SfPicker.XForms
         public void SendOkButtonClicked()
         {
             IsOpen = false;
-            OkButtonClicked?.Invoke(this, new SelectionChangedEventArgs(openedWith, SelectedItem));
+            OkButtonClicked?.Invoke(this, new SelectionChangedEventArgs());
         }
 
         /// <summary>The host presses Cancel: the selection goes back to what it was when opened and the picker closes.</summary>
         public void SendCancelButtonClicked()
         {
-            var picked = SelectedItem;
             SelectedItem = openedWith;
             IsOpen = false;
-            CancelButtonClicked?.Invoke(this, new SelectionChangedEventArgs(picked, openedWith));
+            CancelButtonClicked?.Invoke(this, new SelectionChangedEventArgs());
         }
     }
 }

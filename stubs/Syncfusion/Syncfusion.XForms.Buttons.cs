@@ -66,7 +66,6 @@ namespace Syncfusion.XForms.Buttons
 
     public class StateChangedEventArgs : EventArgs
     {
-        public bool IsChecked { get; set; }
     }
 
     /// <summary>A check box: IsChecked (two-way); every change raises StateChanged.</summary>
@@ -93,7 +92,7 @@ namespace Syncfusion.XForms.Buttons
         }
 
         private protected virtual void OnCheckedChanged(bool isChecked) =>
-            StateChanged?.Invoke(this, new StateChangedEventArgs { IsChecked = isChecked });
+            StateChanged?.Invoke(this, new StateChangedEventArgs());
     }
 
     /// <summary>A radio button: in an SfRadioGroup, checking one unchecks the others (before its own StateChanged).</summary>
@@ -124,7 +123,7 @@ namespace Syncfusion.XForms.Buttons
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
     }
 
-    public enum SelectionIndicatorPosition { Bottom, Top, Fill }
+    public enum SelectionIndicatorPosition { Bottom, Fill }
 
     public class SelectionIndicatorSettings : Element
     {

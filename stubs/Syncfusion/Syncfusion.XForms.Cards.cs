@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace Syncfusion.XForms.Cards
 {
-    public enum IndicatorPosition { Left, Top, Right, Bottom }
+    public enum IndicatorPosition { Left }
 
     public class SfCardView : ContentView
     {

@@ -12,7 +12,7 @@ using Xamarin.Forms;
 
 namespace Syncfusion.XForms.ComboBox
 {
-    public enum MultiSelectMode { None, Token, Delimiter }
+    public enum MultiSelectMode { None, Token }
     public enum TokensWrapMode { None, Wrap }
 
     public class SelectionChangedEventArgs : EventArgs

@@ -18,8 +18,8 @@ namespace Syncfusion.XForms.DataForm
 {
     public enum ContainerType { None, Filled, Outlined }
     public enum LayoutType { Default, TextInputLayout }
-    public enum LabelPosition { Left, Top }
-    public enum CommitMode { LostFocus, PropertyChanged, Explicit }
+    public enum LabelPosition { Left }
+    public enum CommitMode { LostFocus, Explicit }
     public enum ValidationMode { LostFocus, PropertyChanged, Explicit }
     public enum ViewPosition { Inside, Outside }
 
@@ -77,9 +77,8 @@ namespace Syncfusion.XForms.DataForm
             }
         }
 
-        /// <summary>The outcome of the last validation of this field, and its error (or valid) message.</summary>
+        /// <summary>The outcome of the last validation of this field.</summary>
         public bool IsValid { get; internal set; } = true;
-        public string ValidationMessage { get; internal set; }
 
         internal PropertyInfo Property =>
             Name == null || Owner?.DataObject == null ? null : Owner.DataObject.GetType().GetProperty(Name, BindingFlags.Public | BindingFlags.Instance);
@@ -233,7 +232,6 @@ namespace Syncfusion.XForms.DataForm
             var args = new ValidatingEventArgs(item.Name, value, valid, message);
             Validating?.Invoke(this, args);
             item.IsValid = args.IsValid;
-            item.ValidationMessage = args.IsValid ? args.ValidMessage : args.ErrorMessage;
             return args.IsValid;
         }
 

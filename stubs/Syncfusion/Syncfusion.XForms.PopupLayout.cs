@@ -1,14 +1,13 @@
 // Stand-in for Syncfusion.XForms.PopupLayout (SfPopupLayout, Syncfusion Essential Studio, paid, not served): a layout with
-// Content and a PopupView, no drawing. Show() / IsOpen = true makes the PopupView's content from its ContentTemplate (a child
-// of the PopupView, so it binds to the layout's BindingContext) and lists the layout in SfPopupLayout.OpenPopups, where the
-// host finds it; Dismiss() / IsOpen = false drops the content and takes it off the list.
+// Content and a PopupView, no drawing. IsOpen = true makes the PopupView's content from its ContentTemplate (a child of the
+// PopupView, so it binds to the layout's BindingContext and the host finds it in the page); IsOpen = false drops it.
 using System.Collections.Generic;
 using Syncfusion.XForms.Core;
 using Xamarin.Forms;
 
 namespace Syncfusion.XForms.PopupLayout
 {
-    public enum AnimationMode { Zoom, Fade, SlideOnLeft, SlideOnRight, SlideOnTop, SlideOnBottom, None }
+    public enum AnimationMode { Zoom }
 
     public class PopupStyle : BindableObject
     {
@@ -54,35 +53,18 @@ namespace Syncfusion.XForms.PopupLayout
         public static readonly BindableProperty PopupViewProperty = BindableProperty.Create(nameof(PopupView), typeof(PopupView), typeof(SfPopupLayout), null,
             propertyChanged: Owned.Changed);
         public static readonly BindableProperty IsOpenProperty = BindableProperty.Create(nameof(IsOpen), typeof(bool), typeof(SfPopupLayout), false, BindingMode.TwoWay,
-            propertyChanged: (b, o, n) => ((SfPopupLayout)b).OpenChanged((bool)n));
+            propertyChanged: (b, o, n) => ((SfPopupLayout)b).PopupView?.SetOpen((bool)n));
         public static readonly BindableProperty ShowOverlayAlwaysProperty = BindableProperty.Create(nameof(ShowOverlayAlways), typeof(bool), typeof(SfPopupLayout), true);
-
-        static readonly List<SfPopupLayout> openPopups = new List<SfPopupLayout>();
 
         public SfPopupLayout()
         {
             PopupView = new PopupView();
         }
 
-        /// <summary>The popups open now, in the order they were opened.</summary>
-        public static IReadOnlyList<SfPopupLayout> OpenPopups => openPopups;
-
         public PopupView PopupView { get => (PopupView)GetValue(PopupViewProperty); set => SetValue(PopupViewProperty, value); }
         public bool IsOpen { get => (bool)GetValue(IsOpenProperty); set => SetValue(IsOpenProperty, value); }
         public bool ShowOverlayAlways { get => (bool)GetValue(ShowOverlayAlwaysProperty); set => SetValue(ShowOverlayAlwaysProperty, value); }
 
         public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.With(PopupView);
-
-        public void Show() => IsOpen = true;
-
-        public void Dismiss() => IsOpen = false;
-
-        void OpenChanged(bool open)
-        {
-            PopupView?.SetOpen(open);
-            openPopups.Remove(this);
-            if (open)
-                openPopups.Add(this);
-        }
     }
 }

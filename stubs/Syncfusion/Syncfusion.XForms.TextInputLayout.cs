@@ -8,7 +8,7 @@ using Xamarin.Forms;
 namespace Syncfusion.XForms.TextInputLayout
 {
     public enum ContainerType { Filled, Outlined, None }
-    public enum ViewPosition { Inside, Outside }
+    public enum ViewPosition { Inside }
 
     [ContentProperty("InputView")]
     public class SfTextInputLayout : View
