@@ -21,7 +21,6 @@ namespace Xamarin.Forms
         public Color(double r, double g, double b) : this(r, g, b, 1) { }
 
         public static Color Default => new Color { isDefault = true };
-        public bool IsDefault => isDefault;
 
         public static Color FromRgb(int r, int g, int b) => new Color(r / 255.0, g / 255.0, b / 255.0);
         public static Color FromRgba(int r, int g, int b, int a) => new Color(r / 255.0, g / 255.0, b / 255.0, a / 255.0);
