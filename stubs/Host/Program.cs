@@ -61,6 +61,7 @@ namespace Prisalin.Host
                         case "answer": driver.Answer(rest); break;
                         case "swipe": driver.Swipe(rest == "" ? null : rest); break;
                         case "files":
+                            driver.Picker.NextFiles.Clear();
                             driver.Picker.NextFiles.AddRange(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
                             Plugin.Media.MediaHost.NextFilePath = driver.Picker.NextFiles.Select(System.IO.Path.GetFullPath).FirstOrDefault(); // camera / single pick
                             continue;

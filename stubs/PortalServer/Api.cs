@@ -581,7 +581,7 @@ namespace PortalServer
             var row = store.Where("TransationMasters", t => Eq(J.Str(t, "TranxID"), tranx)).FirstOrDefault();
             if (row == null) return Json(ctx, ApiResponse("Invalid transaction ID."));
             var owner = J.Long(row, "PatientID");
-            if (owner > 0 && !J.Matches(J.Get(row, "PatientID"), patient)) return Json(ctx, ApiResponse("This transaction ID has already been used."));
+            if (J.Str(row, "IsUsed") == "true" || owner > 0 && !J.Matches(J.Get(row, "PatientID"), patient)) return Json(ctx, ApiResponse("This transaction ID has already been used."));
             store.Update("TransationMasters", t => Eq(J.Str(t, "TranxID"), tranx), t =>
             {
                 J.Set(t, "PatientID", J.Long(JsonValue.Create(patient)));

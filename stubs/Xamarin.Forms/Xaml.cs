@@ -790,16 +790,16 @@ namespace Xamarin.Forms.Xaml.Internals
                 if (Peek() == '=')
                 {
                     pos++;
-                    key = token.Trim();
+                    key = token;
                     SkipSpace();
                     if (Peek() == '{')
                     {
                         nested = true;
                         return Nested();
                     }
-                    return ReadToken().Trim();
+                    return ReadToken();
                 }
-                return token.Trim();
+                return token;
             }
 
             Markup Nested()
@@ -832,7 +832,7 @@ namespace Xamarin.Forms.Xaml.Internals
                     if (text[pos] == '\\' && pos + 1 < text.Length) pos++;
                     sb.Append(text[pos++]);
                 }
-                return sb.ToString();
+                return sb.ToString().Trim();
             }
 
             char Peek() => pos < text.Length ? text[pos] : '\0';

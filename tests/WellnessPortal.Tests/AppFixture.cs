@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
 using Prisalin.WellnessPortal.MyViews.My_Vitals;
@@ -22,6 +23,23 @@ namespace WellnessPortal.Tests
 
         /// <summary>The app as the host starts it: a flavour, on a fresh device folder (or the given one).</summary>
         public Driver StartApp(string flavour = "nhc247", string device = null) => Driver.Start(flavour, Server.BaseUrl, device ?? NewFolder());
+
+        /// <summary>The host program in a process of its own on a device folder: the commands, then quit (the app is closed as a phone closes it).</summary>
+        public string RunHost(string flavour, string device, params string[] commands)
+        {
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+            foreach (var argument in new[] { Path.Combine(AppContext.BaseDirectory, "Host.dll"), "--flavour", flavour, "--server", Server.BaseUrl, "--data", device })
+                start.ArgumentList.Add(argument);
+            using (var host = Process.Start(start))
+            {
+                var output = host.StandardOutput.ReadToEndAsync();
+                foreach (var command in commands)
+                    host.StandardInput.WriteLine(command);
+                host.StandardInput.WriteLine("quit");
+                host.WaitForExit();
+                return output.Result;
+            }
+        }
 
         /// <summary>Signs in on the login page (as a role of its picker) and waits while the app, asking the server, stays on it.</summary>
         public static Driver SignIn(Driver app, string user, string password, string role = null)

@@ -80,6 +80,28 @@ namespace WellnessPortal.Tests
             var free = MyWellness.VMPatientStatic.ProviderAppointmentDateSlots.Single(d => d.DateTime == day.DateTime).Slots;
             Assert.Equal(day.Slots.Where(s => s.StartTime != start).Select(s => s.StartTime), free.Select(s => s.StartTime));
 
+            // the paid id books no second visit
+            app.TapDate("cal", day.DateTime.Value);
+            app.TapDate("cal", day.DateTime.Value);
+            app.Tap(day.Slots[2].StartTime.Value.ToString("hh:mm tt"));
+            app.Answer("YES");
+            app.Type("TransactionIDMask", "7700123");
+            before = HostBridge.Dialogs.Count;
+            app.Tap("Submit");
+            Assert.Contains(HostBridge.Dialogs.Skip(before), d => d.Message == "This transaction ID has already been used.");
+            app.Back();
+            app.Back();
+
+            // another doctor's calendar offers nothing before a location is picked
+            app.Back();
+            app.Back();
+            app.Type("EntryDoctorName", "Raman");
+            app.Tap("Search");
+            app.Tap("PRPriya Raman");
+            before = HostBridge.Dialogs.Count;
+            app.TapDate("cal", day.DateTime.Value);
+            Assert.Contains(HostBridge.Dialogs.Skip(before), d => d.Message == "No Appointments available on this date");
+
             // My Appointments lists the visit
             app.Back();
             app.Back();

@@ -125,6 +125,7 @@ namespace WellnessPortal.Tests
             app.Tap("SfButton [2]");
             Assert.IsType<ChatRoomFeeds>(app.Page);
             var audio = Next(received, m => m.DocumentExtension != null && m.DocumentExtension.Contains(".wav"));
+            Assert.Equal("Audio", audio.MediaType);
             Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(ChatFile(audio, ".wav"), 0, 4));
 
             // a video from the gallery: the nurse gets the video and its thumbnail

@@ -173,6 +173,21 @@ namespace WellnessPortal.Tests
             app.Type("Status", "Never smoked");
             app.Tap("Update");
             Assert.DoesNotContain("pack(s)/day", app.Render());
+
+            // alcohol: "Never consumed" sends no drinking habit
+            app.Swipe();
+            app.Tap("SfButton");
+            app.Type("Status", "Current consumer");
+            app.Type("Usage", "socially");
+            app.Type("Duration", "15");
+            app.Type("Units", "years");
+            app.Tap("Update");
+            Assert.Contains("Current consumer, drinks socially for 15 years", app.Render());
+            app.Tap("SfButton");
+            app.Type("Status", "Never consumed");
+            app.Tap("Update");
+            app.Tick();
+            Assert.Contains("\\\"AlcoholStatus\\\":\\\"Never consumed\\\",\\\"Usage\\\":null", Server("/api/PatientObservations?PatientDemographicsID=1001"));
         }
 
         [Fact]

@@ -28,15 +28,18 @@ namespace WellnessPortal.Tests
         }
 
         [Fact]
-        public void BloodPressure_ShowsOnTheTileAndReachesTheServerWhenTheQueueRuns()
+        public void BloodPressure_ShowsOnTheTile_AndReachesTheServerWhenTheQueueRuns_AfterTheAppWasClosed()
         {
-            var app = Biometrics("My Blood Pressure");
-            Enter(app, ("Systolic", "131"), ("Diastolic", "86"));
+            // the reading is entered and the app closed before its queue runs
+            var device = NewFolder();
+            var shown = portal.RunHost("patient", device, "type EntryUserId patient1", "type EntryPassword Patient#123", "tap BtnLogin", "tap Please Enter",
+                "tap My Biometrics", "tap My Blood Pressure", "tap plus", "type Systolic 131", "type Diastolic 86", "tap Update");
+            Assert.Contains("#SysReading 131", shown);
+            Assert.DoesNotContain("\"Value1\":131", portal.ServerObservations());
 
-            Assert.IsType<LUMISOFT.MyWellnessPortal.MyBiometrics>(app.Page);
-            Assert.Equal(131m, MyWellness.VmObservationStatic.CurrentBloodPressure.Value1);
+            // started again on the same device, the queue sends it
+            var app = SignIn(portal.StartApp("patient", device), "patient1", "Patient#123");
             Assert.Single(MyWellness.Database.ReadAllItems());
-
             app.Tick();
 
             Assert.Empty(MyWellness.Database.ReadAllItems());

@@ -21,7 +21,7 @@ namespace Prisalin.WellnessPortal.MyStorage
         public LiteDBService()
         {
             var path = DependencyService.Get<IDataBaseAccess>().DatabasePath();
-            var database = databases.GetOrAdd(path, p => new LiteDatabase(new ConnectionString { Filename = p, Connection = ConnectionType.Direct }));
+            var database = databases.GetOrAdd(path, p => new LiteDatabase(new ConnectionString { Filename = p, Connection = ConnectionType.Shared }));
             _collection = database.GetCollection<T>(typeof(T).Name);
         }
 

@@ -131,7 +131,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
 
 
                     success.Response.ActionDetails.Value.Uploaded = true;
-                    TeleMessenger teleMessenger1 =   CreateFileMessage("Image");
+                    TeleMessenger teleMessenger1 =   CreateFileMessage(teleMessenger.MediaType);
                     teleMessenger1.DocumentExtension = teleMessenger.DocumentExtension;
                     chatMessagesStorage.InsertOrUpdate(teleMessenger1);
 

@@ -688,7 +688,6 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     case BindingModelType.AlcoholStatus:
                         {
                             var alcoholStatus = (dataForm as SfDataForm).DataObject as Alcohol;
-                            alcoholStatus.ExtensionData = JsonConvert.SerializeObject(alcoholStatus);
                             if (alcoholStatus.AlcoholStatus == "Never consumed")
                             {
                                 alcoholStatus.Unit = null;
@@ -696,6 +695,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                                 alcoholStatus.Duration = null;
                                 alcoholStatus.Usage = null;
                             }
+                            alcoholStatus.ExtensionData = JsonConvert.SerializeObject(alcoholStatus);
                             MyWellness.VmObservationStatic.CurrentAlcoholStatus = alcoholStatus;
                             await MyWellness.VMPatientStatic.Post(5, alcoholStatus, alcoholStatus.AppID, "PatientObservations");
                             await Close();

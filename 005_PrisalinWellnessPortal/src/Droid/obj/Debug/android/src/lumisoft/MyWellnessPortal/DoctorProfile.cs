@@ -31,6 +31,7 @@ namespace LUMISOFT.MyWellnessPortal {
 		{
 			InitializeComponent ();
 			FromCareTeam = fromCareTeam;
+			MyWellness.VMPatientStatic.ProviderAppointmentDateSlots = new List<AppointmentDateSlots> ();
 			ColorResources = new List<ColorResource> ();
 			ColorResources.Add (new ColorResource { ColorCode = "#D5503F" });
 			ColorResources.Add (new ColorResource { ColorCode = "#F6931E" });
