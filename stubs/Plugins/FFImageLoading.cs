@@ -1,5 +1,5 @@
 // Stand-in for FFImageLoading (.Forms, .Transformations): CachedImage, a view whose image bytes are read from its Source
-// (file, stream or http address) and kept in a shared cache when the host loads it (LoadAsync: raises DownloadProgress
+// (file, stream or http address) and kept in a shared cache when the host loads it (LoadAsync: IsLoading meanwhile, raises DownloadProgress
 // and Success), and the transformations as plain data. Nothing is decoded or drawn.
 using System;
 using System.Collections.Generic;
@@ -90,6 +90,8 @@ namespace FFImageLoading.Forms
         public static readonly BindableProperty RetryCountProperty = BindableProperty.Create(nameof(RetryCount), typeof(int), typeof(CachedImage), 3);
         public static readonly BindableProperty TransformationsProperty = BindableProperty.Create(nameof(Transformations), typeof(List<ITransformation>), typeof(CachedImage), null,
             defaultValueCreator: b => new List<ITransformation>());
+        static readonly BindablePropertyKey IsLoadingPropertyKey = BindableProperty.CreateReadOnly(nameof(IsLoading), typeof(bool), typeof(CachedImage), false);
+        public static readonly BindableProperty IsLoadingProperty = IsLoadingPropertyKey.BindableProperty;
 
         public ImageSource Source { get => (ImageSource)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
         public Aspect Aspect { get => (Aspect)GetValue(AspectProperty); set => SetValue(AspectProperty, value); }
@@ -102,6 +104,8 @@ namespace FFImageLoading.Forms
         public bool FadeAnimationEnabled { get => (bool)GetValue(FadeAnimationEnabledProperty); set => SetValue(FadeAnimationEnabledProperty, value); }
         public int RetryCount { get => (int)GetValue(RetryCountProperty); set => SetValue(RetryCountProperty, value); }
         public List<ITransformation> Transformations { get => (List<ITransformation>)GetValue(TransformationsProperty); set => SetValue(TransformationsProperty, value); }
+        /// <summary>True while LoadAsync reads the image; false before a load begins and once it ends.</summary>
+        public bool IsLoading { get => (bool)GetValue(IsLoadingProperty); private set => SetValue(IsLoadingPropertyKey, value); }
 
         public event EventHandler<CachedImageEvents.SuccessEventArgs> Success;
         public event EventHandler<CachedImageEvents.DownloadProgressEventArgs> DownloadProgress;
@@ -120,8 +124,15 @@ namespace FFImageLoading.Forms
             source is FileImageSource file ? file.File : source is UriImageSource uri ? uri.Uri?.ToString() : null;
 
         /// <summary>The host shows the image: reads the Source's bytes (from the cache, a file, a stream or an http(s)
-        /// address), raises DownloadProgress and Success, and returns whether there was an image.</summary>
+        /// address), raises DownloadProgress and Success, and returns whether there was an image; IsLoading is true meanwhile.</summary>
         public async Task<bool> LoadAsync()
+        {
+            IsLoading = true;
+            try { return await Load(); }
+            finally { IsLoading = false; }
+        }
+
+        async Task<bool> Load()
         {
             var source = Source;
             var key = KeyOf(source);

@@ -116,6 +116,7 @@ namespace WellnessPortal.Tests
             app.Type("ChatEditor", "today's chart");
             app.Tap(Glyph(0xE71F));
             Assert.IsType<ChatRoomFeeds>(app.Page);
+            Assert.DoesNotContain("CustomContentCircularProgressBar", app.Render());   // the picture's ring goes once it is shown
             var image = Next(received, m => m.MediaType == "Image");
             var ext = Newtonsoft.Json.JsonConvert.DeserializeObject<DataExtension>(image.DocumentExtension).FileExtension;
             Assert.Equal(File.ReadAllBytes(picture), ChatFile(image, ext));

@@ -65,6 +65,7 @@ namespace WellnessPortal.Tests
             Assert.IsType<MyReportTiles>(((ContentPage)app.Page).Content);
             var thumbnail = (UriImageSource)((CustomCachedImage)app.Find("DocImage")).Source;
             Assert.Equal(bytes, await new HttpClient().GetByteArrayAsync(thumbnail.Uri));
+            Assert.DoesNotContain("CustomContentCircularProgressBar", app.Render());   // the row's loading bar goes once the picture is shown
             app.Tap("Dec 01,2025");
             var viewer = Assert.IsType<DocumnetViewer>(app.Page);
             Assert.Equal(".png", viewer.ActiveDocumentsSchema.DocumentExtention);
