@@ -24,7 +24,7 @@ namespace LUMISOFT.MyWellnessPortal.Shared
 
         public ChartModel(DateTime date, double value, double size)
         {
-            date = date;
+            dateTime = date.ToString();
             Value = value;
             Size = size;
         }
@@ -35,7 +35,7 @@ namespace LUMISOFT.MyWellnessPortal.Shared
         }
         public ChartModel(DateTime dateTime, double value)
         {
-            dateTime = dateTime;
+            this.dateTime = dateTime.ToString();
             Value = value;
         }
     }
