@@ -87,6 +87,16 @@ namespace WellnessPortal.Tests
         }
 
         [Fact]
+        public void CardiacRisk_WithoutTheHip_KeepsTheReading()
+        {
+            var app = Open("Health Risk");
+            Enter(app, ("Waist Circumference", "44"));
+
+            Assert.Equal(44m, MyWellness.VmObservationStatic.CurrentCardiacRisk.Value1);
+            Assert.IsNotType<VitalDataEntry>(app.Page);
+        }
+
+        [Fact]
         public void DiabeticRisk_QuestionnaireGivesTheStatement_AndReachesTheServer()
         {
             var app = Open("Health Risk");

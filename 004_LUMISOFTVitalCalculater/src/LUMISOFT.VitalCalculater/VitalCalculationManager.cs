@@ -29,7 +29,7 @@ namespace LUMISOFT.VitalCalculater
         {
             if (weightUnit == null)
                 return null;
-            _Gender = _Gender.ToLower();
+            _Gender = _Gender?.ToLower();
             var result = new Results();
             Age = GetOnlyAge(DOB);
             if (Age < 0)
@@ -86,9 +86,9 @@ namespace LUMISOFT.VitalCalculater
                     HeightinInch = Height;
                 if (WeightUnit != 0)
                     Weight = Math.Round(UnitConverter(WeightUnit, Units.Lbs, Weight), 2);
-                if (_Gender.ToLower().StartsWith("f"))
+                if (_Gender != null && _Gender.ToLower().StartsWith("f"))
                     result.BMR = (string.Format("{0}", Math.Round(655 + ((4.35 * Weight) + (4.7 * HeightinInch) - (4.7 * Age)), 1).ToString()));
-                else if (_Gender.ToLower().StartsWith("m"))
+                else if (_Gender != null && _Gender.ToLower().StartsWith("m"))
                     result.BMR = (string.Format("{0}", Math.Round(66 + ((6.23 * Weight) + (12.7 * HeightinInch) - (6.8 * Age)), 1).ToString()));
 
 
@@ -125,11 +125,14 @@ namespace LUMISOFT.VitalCalculater
 
         public Results CalculateWHR(decimal? WC,string HCUnit, decimal? HC)
         {
-            var parsedHC = double.Parse(WC.ToString());
-            var parsedWC = double.Parse(HC.ToString());
+            var parsedHC = (double)WC.GetValueOrDefault();
+            var parsedWC = (double)HC.GetValueOrDefault();
             var result = new Results();
             if (HCUnit.Contains("cm"))
+            {
                 parsedWC = UnitConverter(Units.cm, Units.inch, parsedWC);
+                parsedHC = UnitConverter(Units.cm, Units.inch, parsedHC);
+            }
             if (WC > 0 && HC > 0)
             {
                 result.WHR = Math.Round((parsedHC / parsedWC), 1).ToString();
@@ -154,6 +157,8 @@ namespace LUMISOFT.VitalCalculater
 
         private static void ProcessTreatments(Results result)
         {
+            if (result.WeightStatus == null)
+                return;
 
             if (result.WeightStatus.Contains("Overweight"))
             {

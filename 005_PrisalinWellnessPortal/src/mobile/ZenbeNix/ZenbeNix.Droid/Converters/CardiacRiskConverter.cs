@@ -18,7 +18,7 @@ namespace Prisalin.WellnessPortal.Converters
             var cm = new VitalCalculationManager();
             Results result = cm.CalculateWHR(waistHip.Value1, "inch",waistHip.Value2);
 
-            return Double.Parse(result.WHR);
+            return result == null ? null : (object)Double.Parse(result.WHR);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -17,7 +17,7 @@ namespace Prisalin.WellnessPortal.Converters
             var cm = new VitalCalculationManager();
             Results result = cm.CalculateWHR(waistHip.Value1,"inch",waistHip.Value2);
 
-            return result.WHRStatement;
+            return result?.WHRStatement;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
