@@ -36,6 +36,7 @@ namespace Prisalin.WellnessPortal.Templates.MessagingTemplates.Audio
             {
                 sliderPosition.Value = player.CurrentPosition;
             }
+            sliderPosition.ValueChanging += sliderPosition_ValueChanging;
 
             return player.IsPlaying;
         }
@@ -59,6 +60,7 @@ namespace Prisalin.WellnessPortal.Templates.MessagingTemplates.Audio
                 TimerStatus = true;
             }
 
+            if (bytes == null) { return; }
             var ms = new MemoryStream(bytes);
             player.Load(ms);
             player.Play();
