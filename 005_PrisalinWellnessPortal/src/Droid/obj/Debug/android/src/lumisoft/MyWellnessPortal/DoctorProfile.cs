@@ -113,7 +113,10 @@ namespace LUMISOFT.MyWellnessPortal {
 		private async void OnClinicVisit (object sender, EventArgs args)
 		{
 			Provider Ctx = (Provider)BindingContext;
-			CalendarEventCollection events = await LoadSchedule (Ctx, 1L);
+			PracticeLocation location = PracticeLocations.SelectedItem as PracticeLocation;
+			if (location == null)
+				return;
+			CalendarEventCollection events = await LoadSchedule (Ctx, location.PracticeLocationId);
 			await Application.Current.MainPage.Navigation.PushAsync (new AddVirtualVisit (Ctx, events));
 		}
 
@@ -122,6 +125,10 @@ namespace LUMISOFT.MyWellnessPortal {
 			Provider provider = (Provider)BindingContext;
 			BusyAppoinmentLoad.IsVisible = true;
 			PracticeLocation location = PracticeLocations.SelectedItem as PracticeLocation;
+			if (location == null) {
+				BusyAppoinmentLoad.IsVisible = false;
+				return;
+			}
 			CalendarEventCollection events = await LoadSchedule (provider, location.PracticeLocationId);
 			_calendarEventCollection = events;
 			cal.DataSource = _calendarEventCollection;
