@@ -441,7 +441,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                             IsLogging = false;
                             MyWellness.VMPatientStatic.ProcessDropDowns();
 
-                            if (MyWellness.VMPatientStatic.SelectedPatient.FirstName.Contains("Pending") || MyWellness.VMPatientStatic.SelectedPatient.LastName.Contains("Pending") || MyWellness.VMPatientStatic.SelectedPatient.Gender.Contains("U"))
+                            if (MyWellness.VMPatientStatic.SelectedPatient.FirstName?.Contains("Pending") == true || MyWellness.VMPatientStatic.SelectedPatient.LastName?.Contains("Pending") == true || MyWellness.VMPatientStatic.SelectedPatient.Gender?.Contains("U") == true)
                                 return LoginResult.PendingProfile;
                             else
                             {
