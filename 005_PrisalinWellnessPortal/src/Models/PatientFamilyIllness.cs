@@ -42,7 +42,8 @@ namespace LUMISOFT.MyWellnessPortal
             set { if (value!=null) {
                     if (value !="")
                     {
-                        AgeOfOnSet = Convert.ToInt64(value);
+                        long parsedOnset;
+                        AgeOfOnSet = long.TryParse(value, out parsedOnset) ? parsedOnset : (long?)null;
                     }
                     else
                     {
