@@ -14,7 +14,7 @@ namespace LUMISOFT.MyWellnessPortal
             ReadingTime = DateTime.Now;
             ResourceTypeID = resourceTypeID;
             AppID = Guid.NewGuid();
-            PatientDemographicsID = VMPatientStatic.SelectedPatient.PatientDemographicsID;
+            PatientDemographicsID = VMPatientStatic?.SelectedPatient?.PatientDemographicsID ?? PatientDemographicsID;
             ReadingDate = DateTime.Now;
             EntrySource = "Mobile";
         }
