@@ -27,7 +27,7 @@ namespace Prisalin.WellnessPortal.MyStorage
             try
             {
                 item = item.ToLower();
-                var data = ReadAllItems().Where(en => en.SubGroupName.StartsWith(item)).Take(500).ToList();
+                var data = ReadAllItems().Where(en => en.SubGroupName.ToLower().StartsWith(item)).Take(500).ToList();
                 return data;
             }
             catch (Exception)
