@@ -150,7 +150,7 @@ namespace Prisalin.WellnessPortal.MyViews.My_Vitals
                         patientTest.NextDue = DateTime.Now;
                 }
                 if (patientTest.NextDue.Value.Date == DateTime.Now.Date)
-                    patientTest.ExtensionData = "{'NextDue':','Comments':''}";
+                    patientTest.ExtensionData = "{'NextDue':'','Comments':''}";
                 else
                     patientTest.ExtensionData = "{'NextDue':'" + patientTest.NextDue.ToString() + "','Comments':'" + patientTest.Notes + "'}";
             }
@@ -211,7 +211,7 @@ namespace Prisalin.WellnessPortal.MyViews.My_Vitals
                         {
                             e.ValidMessage = string.Format("You have taken {0} doses of {1} vaccine.", count.Count(), Name);
                         }
-                        e.IsValid = true;
+                        e.IsValid = count.Count() != 3;
                         break;
                     case "Hepatitis B":
                         count = VMPatientHealthStatic.PatientHealth.ImmunizationPatient.Where(en => en.VaccineName == "Hepatitis B");
@@ -228,7 +228,7 @@ namespace Prisalin.WellnessPortal.MyViews.My_Vitals
                         {
                             e.ValidMessage = string.Format("You have taken {0} doses of {1} vaccine.", count.Count(), Name);
                         }
-                        e.IsValid = true;
+                        e.IsValid = count.Count() != 3;
                         break;
                     case "Varicella":
                         count = VMPatientHealthStatic.PatientHealth.ImmunizationPatient.Where(en => en.VaccineName == "Varicella");
@@ -249,11 +249,11 @@ namespace Prisalin.WellnessPortal.MyViews.My_Vitals
                         {
                             e.ValidMessage = string.Format("You can only take 2 doses of {0} vaccine.You haven't taken {1} vaccine yet.", Name, Name);
                         }
-                        e.IsValid = true;
+                        e.IsValid = count.Count() != 2;
                         break;
                     case "Meningococcal":
                         count = VMPatientHealthStatic.PatientHealth.ImmunizationPatient.Where(en => en.VaccineName == Name);
-                        if (count.Count() > 3)
+                        if (count.Count() >= 3)
                         {
                             e.ErrorMessage = "You can only take 2 or 3 doses of Meningococcal.";
                             e.IsValid = false;
@@ -271,7 +271,7 @@ namespace Prisalin.WellnessPortal.MyViews.My_Vitals
                         {
                             e.ValidMessage = string.Format("You can only take 2 or 3 doses of {0}.You haven't taken {1} vaccine yet.", Name, Name);
                         }
-                        e.IsValid = true;
+                        e.IsValid = count.Count() < 3;
                         break;
                     case "Pneumococcal":
                         count = VMPatientHealthStatic.PatientHealth.ImmunizationPatient.Where(en => en.VaccineName == "Pneumococcal");
@@ -292,7 +292,7 @@ namespace Prisalin.WellnessPortal.MyViews.My_Vitals
                         {
                             e.ValidMessage = string.Format("You can only take 2 doses of {0} vaccine.You haven't taken {1} vaccine yet.", Name, Name);
                         }
-                        e.IsValid = true;
+                        e.IsValid = count.Count() != 1;
                         break;
                     case "Zoster":
                         count = VMPatientHealthStatic.PatientHealth.ImmunizationPatient.Where(en => en.VaccineName == "Zoster");
@@ -338,8 +338,8 @@ namespace Prisalin.WellnessPortal.MyViews.My_Vitals
                         }
                         else
                         {
-                            e.ErrorMessage = string.Format("You can only take 2 doses of {0} vaccine.You haven't taken {1} vaccine yet.", Name, Name);
-                            e.IsValid = false;
+                            e.ValidMessage = string.Format("You can only take 2 doses of {0} vaccine.You haven't taken {1} vaccine yet.", Name, Name);
+                            e.IsValid = true;
                         }
                         break;
                     case "Influenza":
@@ -347,11 +347,12 @@ namespace Prisalin.WellnessPortal.MyViews.My_Vitals
                         if (count.Count() > 0)
                         {
                             var Immunization = VMPatientHealthStatic.PatientHealth.ImmunizationPatient.Where(en => en.VaccineName == Name).OrderByDescending(en => en.DateOfOnSet);
-                            var Status = (Immunization.FirstOrDefault().DateOfOnSet.Value.Date - DateTime.Now.Date).Days;
+                            var Status = (DateTime.Now.Date - Immunization.FirstOrDefault().DateOfOnSet.Value.Date).Days;
                             if (Status < 365)
                             {
                                 e.ErrorMessage = string.Format("You can only take 1 dose of {0} vaccine annualy.", Name);
                                 e.IsValid = false;
+                                break;
                             }
                         }
                         e.ValidMessage = string.Format("You can take {0} vaccine 1 dose annauly.", Name);
@@ -359,7 +360,6 @@ namespace Prisalin.WellnessPortal.MyViews.My_Vitals
                         e.ErrorMessage = string.Empty;
                         break;
                 }
-                e.IsValid = false;
             }
             catch
             {
