@@ -137,6 +137,21 @@ namespace WellnessPortal.Tests
         }
 
         [Fact]
+        public void SmsCode_AnUnreachableServerIsToldAndTheCodeCanBeSentAgain()
+        {
+            var user = "reset" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var app = OpenCodeVerification(portal, user, "770033");
+            app.Type("VerficationEntryBox", "770033");
+            MyWellness.WebURI = "http://127.0.0.1:9";
+            try { app.Tap("Verify"); }
+            finally { Prisalin.Host.Driver.PointAt(portal.Server.BaseUrl); }
+
+            Assert.IsType<CodeVerification>(app.Page);
+            app.Tap("Verify");
+            Assert.IsType<CtrlChangeMyLogin>(app.Page);
+        }
+
+        [Fact]
         public void ChangePassword_StaysDisabledUntilThePasswordsMatch()
         {
             var user = "reset" + Guid.NewGuid().ToString("N").Substring(0, 8);

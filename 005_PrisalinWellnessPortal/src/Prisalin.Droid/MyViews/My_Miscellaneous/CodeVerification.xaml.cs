@@ -32,9 +32,19 @@ namespace LUMISOFT.MyWellnessPortal
                 {
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     var _url = MyWellness.WebURI + string.Format("/api/voip/UserVerfication?smscode={0}&UserID={1}", VerficationEntryBox.Text,  MyWellness.VMPracticeUserStatic.UserID);
-                    var response = await client.PostAsync(_url, new StringContent(string.Empty, Encoding.UTF8, "application/json"));
+                    HttpResponseMessage response;
+                    string verficationresult;
+                    try
+                    {
+                        response = await client.PostAsync(_url, new StringContent(string.Empty, Encoding.UTF8, "application/json"));
 
-                    string verficationresult = await response.Content.ReadAsStringAsync();
+                        verficationresult = await response.Content.ReadAsStringAsync();
+                    }
+                    catch (Exception ex)
+                    {
+                        await DisplayAlert(MyWellness.AppMode.AppName ?? "", ex.Message, "OK");
+                        return;
+                    }
                     if (response.StatusCode == System.Net.HttpStatusCode.OK)
                     {
                         await Navigation.PopPopupAsync(true);
