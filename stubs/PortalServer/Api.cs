@@ -93,7 +93,7 @@ namespace PortalServer
                 return Json(ctx, Arr(store.Where("View_ChatMember", o => J.Matches(J.Get(o, "PracticeID"), practice))));
             });
             app.MapGet("/api/TeleMessengers/GetTelemassegesByTime", ctx => Json(ctx, MessagesSince(ctx, store)));
-            app.MapPost("/api/TeleMessengers/UploadChatExtension", ctx => UploadChatFile(ctx, store, hub));
+            app.MapPost("/api/TeleMessengers/UploadChatExtension", ctx => UploadChatFile(ctx, store));
             app.MapGet("/api/TeleMessengers/ChatDoc", ctx =>
             {
                 var ext = Q(ctx, "Extension");
@@ -620,19 +620,14 @@ namespace PortalServer
             return DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : (DateTime?)null;
         }
 
-        static async Task UploadChatFile(HttpContext ctx, Store store, HubState hub)
+        static async Task UploadChatFile(HttpContext ctx, Store store)
         {
             var (json, files) = await ReadMultipart(ctx.Request);
             if (json == null) { await Json(ctx, Message("The JSON part (TeleMessenger) is missing"), 400); return; }
             var messageId = J.Str(json, "messageid");
             if (!Guid.TryParse(messageId, out var g) || g == Guid.Empty) J.Set(json, "messageid", (messageId = Guid.NewGuid().ToString()));
-            var exts = new List<string>();
             foreach (var f in files.Where(f => (f.Name == "file" || f.Name == "File") && f.Data != null))
-            {
-                var ext = f.FileName ?? "";
-                store.PutBlob(ChatHub.FileKey(messageId, ext), f.Data);
-                exts.Add(ChatHub.NormExt(ext));
-            }
+                store.PutBlob(ChatHub.FileKey(messageId, f.FileName ?? ""), f.Data);
             var existing = store.Get("TeleMessengers", messageId);
             JsonObject stored;
             if (existing == null)
@@ -641,7 +636,6 @@ namespace PortalServer
                 stored = store.Insert("TeleMessengers", json);
             }
             else stored = store.Update("TeleMessengers", m => J.Matches(J.Get(m, "messageid"), messageId), m => J.Set(m, "uploaded", true));
-            hub.RecordUpload(stored, exts);
             var mid = J.Long(stored, "mid");
             await Json(ctx, new JsonObject
             {

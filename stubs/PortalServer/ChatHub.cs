@@ -20,7 +20,6 @@ namespace PortalServer
         readonly Dictionary<string, HashSet<string>> groups = new Dictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<(string Conn, string Group), JsonObject> members = new Dictionary<(string, string), JsonObject>();
         readonly Dictionary<string, Session> sessions = new Dictionary<string, Session>();
-        readonly List<(JsonObject Message, List<string> Exts, DateTime At)> uploads = new List<(JsonObject, List<string>, DateTime)>();
 
         public void Connect(string conn, Session s)
         {
@@ -80,35 +79,6 @@ namespace PortalServer
             lock (gate)
                 return members.Where(kv => group == null || string.Equals(kv.Key.Group, group, StringComparison.OrdinalIgnoreCase))
                     .Select(kv => (JsonObject)kv.Value.DeepClone()).ToList();
-        }
-
-        public void RecordUpload(JsonObject message, List<string> exts)
-        {
-            lock (gate)
-            {
-                uploads.Add(((JsonObject)message.DeepClone(), exts, DateTime.UtcNow));
-                uploads.RemoveAll(u => u.At < DateTime.UtcNow.AddMinutes(-10));
-            }
-        }
-
-        /// <summary>
-        /// The app uploads a chat file under one message id and then sends a new message with a new id (the same sender,
-        /// room and extension): the most recent such upload of the last 5 minutes is taken, once, as that message's file.
-        /// </summary>
-        public (string MessageId, List<string> Exts) TakeUpload(JsonObject message)
-        {
-            lock (gate)
-            {
-                var ext = ChatHub.NormExt(J.Str(message, "documentextension"));
-                var i = uploads.FindLastIndex(u => u.At >= DateTime.UtcNow.AddMinutes(-5)
-                    && J.Long(u.Message, "senderid") == J.Long(message, "senderid")
-                    && J.Long(u.Message, "chatroomid") == J.Long(message, "chatroomid")
-                    && ChatHub.NormExt(J.Str(u.Message, "documentextension")) == ext);
-                if (i < 0) return (null, null);
-                var u = uploads[i];
-                uploads.RemoveAt(i);
-                return (J.Str(u.Message, "messageid"), u.Exts);
-            }
         }
     }
 
@@ -225,18 +195,6 @@ namespace PortalServer
             {
                 if (existing != null) J.Set(m, "mid", J.Long(existing, "mid"));
                 stored = store.Upsert("TeleMessengers", id, m);
-            }
-
-            var ext = J.Str(stored, "documentextension");
-            if (!string.IsNullOrEmpty(ext) && store.GetBlob(FileKey(id, ext)) == null)
-            {
-                var (from, exts) = state.TakeUpload(stored);
-                if (from != null)
-                    foreach (var e in exts)
-                    {
-                        var data = store.GetBlob(FileKey(from, e));
-                        if (data != null) store.PutBlob(FileKey(id, e), data);
-                    }
             }
 
             var to = state.Connections(new[]

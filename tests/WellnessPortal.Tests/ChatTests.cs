@@ -118,6 +118,7 @@ namespace WellnessPortal.Tests
             Assert.IsType<ChatRoomFeeds>(app.Page);
             Assert.DoesNotContain("CustomContentCircularProgressBar", app.Render());   // the picture's ring goes once it is shown
             var image = Next(received, m => m.MediaType == "Image");
+            Assert.Equal("today's chart", image.Message);   // the caption goes with the picture
             var ext = Newtonsoft.Json.JsonConvert.DeserializeObject<DataExtension>(image.DocumentExtension).FileExtension;
             Assert.Equal(File.ReadAllBytes(picture), ChatFile(image, ext));
 
@@ -143,6 +144,8 @@ namespace WellnessPortal.Tests
             // opened again, from the device's store: still this room's messages only
             app.Tap("Maria Lopez");
             Assert.Contains("128/82, steady", app.Render());
+            foreach (var type in new[] { "Image", "Audio", "Video" })   // one message a file, not one more for its upload
+                Assert.Single(MyWellness.ChatVMStatic.ChatMessageInfo, m => m.MediaType == type);
             Assert.DoesNotContain("Staff meeting moved to 3 PM", app.Render());
             app.Back();
             nurse.DisconnectAsync().Wait();

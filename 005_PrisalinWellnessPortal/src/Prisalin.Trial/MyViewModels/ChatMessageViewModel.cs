@@ -90,7 +90,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     {
 
                         teleMessenger.Uploaded = true;
-                        TeleMessenger teleMessenger1 = CreateFileMessage("Video");
+                        TeleMessenger teleMessenger1 = teleMessenger;
                         teleMessenger1.DocumentExtension = teleMessenger.DocumentExtension;
                         chatMessagesStorage.InsertOrUpdate(teleMessenger1);
 
@@ -130,8 +130,8 @@ namespace Prisalin.WellnessPortal.MyViewModels
                 {
 
 
-                    success.Response.ActionDetails.Value.Uploaded = true;
-                    TeleMessenger teleMessenger1 =   CreateFileMessage(teleMessenger.MediaType);
+                    teleMessenger.Uploaded = true;
+                    TeleMessenger teleMessenger1 = teleMessenger;
                     teleMessenger1.DocumentExtension = teleMessenger.DocumentExtension;
                     chatMessagesStorage.InsertOrUpdate(teleMessenger1);
 
@@ -139,8 +139,11 @@ namespace Prisalin.WellnessPortal.MyViewModels
                    
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Crashes.TrackError(ex);
+                teleMessenger.Uploaded = false;
+                chatMessagesStorage.InsertOrUpdate(teleMessenger);
             }
         }
 
@@ -554,6 +557,8 @@ namespace Prisalin.WellnessPortal.MyViewModels
             try
             {
                 Device.BeginInvokeOnMainThread(async () => {
+                    try
+                    {
 
                     var action = await Application.Current.MainPage.DisplayActionSheet("Select action?", "Cancel", null, "Add Picture", "Add Video");
                     
@@ -568,6 +573,11 @@ namespace Prisalin.WellnessPortal.MyViewModels
                         default:
                             break;
                     };
+                    }
+                    catch (Exception)
+                    {
+                        await Application.Current.MainPage.DisplayAlert("Error", "Camera Not Available", "OK");
+                    }
                 });
             }
             catch (Exception)
