@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Prisalin.WellnessPortal.MyModels
 {
@@ -27,13 +28,13 @@ namespace Prisalin.WellnessPortal.MyModels
         {
             Title = title;
             Unit = unit;
-            Min = decimal.Parse(min);
-            Max = decimal.Parse(max);
+            Min = decimal.Parse(min, CultureInfo.InvariantCulture);
+            Max = decimal.Parse(max, CultureInfo.InvariantCulture);
             Icon = icon;
             ResourceTypeID = resourceTypeID;
             Title2 = title2;
-            Min2 = decimal.Parse(min2);
-            Max2 = decimal.Parse(max2);
+            Min2 = decimal.Parse(min2, CultureInfo.InvariantCulture);
+            Max2 = decimal.Parse(max2, CultureInfo.InvariantCulture);
             Heading = heading;
         }
 
