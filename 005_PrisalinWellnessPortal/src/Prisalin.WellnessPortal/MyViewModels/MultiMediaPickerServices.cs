@@ -187,6 +187,8 @@ namespace Prisalin.WellnessPortal.MyViewModels
                         case ".jpg":
                             
                         case ".png":
+
+                        default:
                            
                            
 
