@@ -56,7 +56,7 @@ namespace LUMISOFT.MyWellnessPortal
 			}
 			catch (Exception)
 			{
-
+				await DisplayAlert("Error", "Unable to save the diabetic risk. Please try again.", "OK");
 			}
 		}
 	}
