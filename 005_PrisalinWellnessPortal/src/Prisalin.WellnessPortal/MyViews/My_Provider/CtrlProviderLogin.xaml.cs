@@ -7,6 +7,7 @@ namespace Prisalin.WellnessPortal.MyViews.My_Provider
 	{
 		public CtrlProviderLogin ()
 		{
+			InitializeComponent ();
 		}
 	}
 }
