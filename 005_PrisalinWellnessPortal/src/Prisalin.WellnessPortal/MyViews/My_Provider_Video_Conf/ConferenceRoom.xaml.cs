@@ -37,7 +37,7 @@ namespace Prisalin.WellnessPortal.MyViews.My_Provider_Video_Conf
 
             Button obj = sender as Button;
 
-            if ((string)obj.Image == "micon")
+            if (Chat.WebSync4.Context.Instance.ToggleAudioMute(null))
 
             {
 
