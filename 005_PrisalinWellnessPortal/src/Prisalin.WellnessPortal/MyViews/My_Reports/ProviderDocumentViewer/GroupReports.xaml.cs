@@ -24,6 +24,7 @@ namespace Prisalin.WellnessPortal.MyViews.My_Reports.ProviderDocumentViewer
             ReportViews = new List<ContentView>();
             ReportViews.Add(_MyReportGroupTile);
             ReportViews.Add(_MyReportTiles);
+            ReportViews.Add(new ContentView { Content = _DocumnetViewer.Content, BackgroundColor = Color.Black });
 
             DocumentCV.ItemsSource = ReportViews;
             
