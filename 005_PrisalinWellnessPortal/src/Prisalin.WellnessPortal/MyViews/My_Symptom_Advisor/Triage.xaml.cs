@@ -136,6 +136,11 @@ namespace Prisalin.WellnessPortal
                     NLine += dx.QID + ",";
                 }
                 NLine = NLine.TrimEnd(',');
+                if (NLine.Length == 0)
+                {
+                    await DisplayAlert("Error", ex.Message, "OK");
+                    return;
+                }
                 await DisplayAlert("Please answer the following questions.\n", NLine, "OK");
             }
 
