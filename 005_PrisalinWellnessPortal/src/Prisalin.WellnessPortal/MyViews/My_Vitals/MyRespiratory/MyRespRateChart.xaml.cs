@@ -16,7 +16,10 @@ namespace LUMISOFT.MyWellnessPortal
         public MyRespRateChart()
         {
             InitializeComponent();
-            MyWellness.VmObservationStatic.RespiratoryRate.CollectionChanged += RespiratoryRate_CollectionChanged;
+            var chart = new WeakReference<MyRespRateChart>(this);
+            System.Collections.Specialized.NotifyCollectionChangedEventHandler handler = null;
+            handler = (s, e) => { if (chart.TryGetTarget(out var target)) target.RespiratoryRate_CollectionChanged(s, e); else ((System.Collections.Specialized.INotifyCollectionChanged)s).CollectionChanged -= handler; };
+            MyWellness.VmObservationStatic.RespiratoryRate.CollectionChanged += handler;
             SegmentedControl_SelectionChanged(null,null);
         }
         private void RespiratoryRate_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
@@ -27,15 +30,15 @@ namespace LUMISOFT.MyWellnessPortal
         {
             if (SegmentedControl.SelectedIndex == 0)
             {
-                Chart.ItemsSource = new ObservableCollection<MyGraphModel>((MyWellness.VmObservationStatic.RespiratoryRate.Where(d => d.ReadingDate >= DateTime.Now.Date).OrderBy(en => en.ReadingDate).GroupBy(en => en.ReadingDate.TimeOfDay)).Select(en => new MyGraphModel { XValue = en.FirstOrDefault().ReadingDate.ToString("hh:mm"), YValue = en.FirstOrDefault().Value1 }));
+                Chart.ItemsSource = new ObservableCollection<MyGraphModel>((MyWellness.VmObservationStatic.RespiratoryRate.Where(d => d.ReadingDate >= DateTime.Now.Date).OrderBy(en => en.ReadingDate).GroupBy(en => en.ReadingDate.TimeOfDay)).Select(en => new MyGraphModel { XValue = en.FirstOrDefault().ReadingDate.ToString("HH:mm"), YValue = en.FirstOrDefault().Value1 }));
             }
             else if (SegmentedControl.SelectedIndex == 1)
             {
-                Chart.ItemsSource = new ObservableCollection<MyGraphModel>(MyWellness.VmObservationStatic.RespiratoryRate.Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate).GroupBy(en => en.ReadingDate.DayOfYear / 7).Select(Respiratory_Week_Group => new MyGraphModel { XValue = $"Week: {Respiratory_Week_Group.Key}", YValue = (decimal?)Respiratory_Week_Group.Average(Value => decimal.Parse(Value.Value1.ToString())) }));
+                Chart.ItemsSource = new ObservableCollection<MyGraphModel>(MyWellness.VmObservationStatic.RespiratoryRate.Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate).GroupBy(en => new { en.ReadingDate.Year, Week = en.ReadingDate.DayOfYear / 7 }).Select(Respiratory_Week_Group => new MyGraphModel { XValue = $"Week: {Respiratory_Week_Group.Key.Week}", YValue = (decimal?)Respiratory_Week_Group.Average(Value => decimal.Parse(Value.Value1.ToString())) }));
             }
             else if (SegmentedControl.SelectedIndex == 2)
             {
-                Chart.ItemsSource = new ObservableCollection<MyGraphModel>(MyWellness.VmObservationStatic.RespiratoryRate.Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate).GroupBy(en => en.ReadingDate.Month).Select(Respiratory_Month_Group => new MyGraphModel { XValue = Respiratory_Month_Group.FirstOrDefault().ReadingDate.ToString("MMM"), YValue = (decimal?)Respiratory_Month_Group.Average(Value => decimal.Parse(Value.Value1.ToString())) }));
+                Chart.ItemsSource = new ObservableCollection<MyGraphModel>(MyWellness.VmObservationStatic.RespiratoryRate.Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate).GroupBy(en => new { en.ReadingDate.Year, en.ReadingDate.Month }).Select(Respiratory_Month_Group => new MyGraphModel { XValue = Respiratory_Month_Group.FirstOrDefault().ReadingDate.ToString("MMM"), YValue = (decimal?)Respiratory_Month_Group.Average(Value => decimal.Parse(Value.Value1.ToString())) }));
             }
             else if (SegmentedControl.SelectedIndex == 3)
             {
