@@ -15,7 +15,10 @@ namespace LUMISOFT.MyWellnessPortal
         public MyTemperatureChart()
         {
             InitializeComponent();
-            MyWellness.VmObservationStatic.Temperature.CollectionChanged += Temperature_CollectionChanged;
+            var chart = new WeakReference<MyTemperatureChart>(this);
+            NotifyCollectionChangedEventHandler handler = null;
+            handler = (s, e) => { if (chart.TryGetTarget(out var target)) target.Temperature_CollectionChanged(s, e); else ((INotifyCollectionChanged)s).CollectionChanged -= handler; };
+            MyWellness.VmObservationStatic.Temperature.CollectionChanged += handler;
             SegmentedControl_SelectionChanged(null, null);
         }
         private void Temperature_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -34,10 +37,10 @@ namespace LUMISOFT.MyWellnessPortal
             {
                 //for Week
                 Chart.ItemsSource = new ObservableCollection<MyGraphModel>(MyWellness.VmObservationStatic.Temperature
-                    .Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate).GroupBy(en => en.ReadingDate.DayOfYear / 7)
+                    .Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate).GroupBy(en => new { en.ReadingDate.Year, Week = en.ReadingDate.DayOfYear / 7 })
                     .Select(Temperature_Week_Group => new MyGraphModel()
                     {
-                        XValue = String.Format($"Week: {Temperature_Week_Group.Key}"),
+                        XValue = String.Format($"Week: {Temperature_Week_Group.Key.Week}"),
                         YValue = Temperature_Week_Group.Average(Value => decimal.Parse(Value.Value1.ToString())),
                     }).AsEnumerable());
             }
@@ -46,7 +49,7 @@ namespace LUMISOFT.MyWellnessPortal
             {
                 //for Month
                 Chart.ItemsSource = new ObservableCollection<MyGraphModel>(MyWellness.VmObservationStatic.Temperature
-                    .Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate).GroupBy(en => en.ReadingDate.Month)
+                    .Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate).GroupBy(en => new { en.ReadingDate.Year, en.ReadingDate.Month })
                     .Select(Temperature_Month_Group => new MyGraphModel()
                     {
                         XValue = Temperature_Month_Group.FirstOrDefault().ReadingDate.ToString("MMM"),
