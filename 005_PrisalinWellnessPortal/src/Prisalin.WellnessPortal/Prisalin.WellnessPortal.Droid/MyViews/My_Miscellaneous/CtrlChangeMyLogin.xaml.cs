@@ -34,11 +34,18 @@ namespace LUMISOFT.MyWellnessPortal
                 // the verified SMS code stands for the current password
                 var passwords = MyWellness.VMPracticeUserStatic.registerCredentialsApiModel;
                 var json = JsonConvert.SerializeObject(new { MyWellness.VMPracticeUserStatic.UserID, NewPassword = passwords.Password, passwords.ConfirmPassword });
-                var response = await client.PostAsync(MyWellness.WebURI + "/api/ChangePassword", new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
-                var result = JsonConvert.DeserializeObject<ApiResponse>(await response.Content.ReadAsStringAsync());
-                await DisplayAlert("Change Password", result.Successful ? "Your password has been changed." : result.ErrorMessage, "OK");
-                if (result.Successful)
-                    await Rg.Plugins.Popup.Extensions.NavigationExtension.PopPopupAsync(Navigation);
+                try
+                {
+                    var response = await client.PostAsync(MyWellness.WebURI + "/api/ChangePassword", new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                    var result = JsonConvert.DeserializeObject<ApiResponse>(await response.Content.ReadAsStringAsync());
+                    await DisplayAlert("Change Password", result.Successful ? "Your password has been changed." : result.ErrorMessage, "OK");
+                    if (result.Successful)
+                        await Rg.Plugins.Popup.Extensions.NavigationExtension.PopPopupAsync(Navigation);
+                }
+                catch (Exception)
+                {
+                    await DisplayAlert("Change Password", "Unable to change your password. Please try again.", "OK");
+                }
             }
         }
     }
