@@ -66,6 +66,7 @@ namespace Syncfusion.XForms.Buttons
 
     public class StateChangedEventArgs : EventArgs
     {
+        public bool? IsChecked { get; set; }
     }
 
     /// <summary>A check box: IsChecked (two-way); every change raises StateChanged.</summary>
@@ -92,7 +93,7 @@ namespace Syncfusion.XForms.Buttons
         }
 
         private protected virtual void OnCheckedChanged(bool isChecked) =>
-            StateChanged?.Invoke(this, new StateChangedEventArgs());
+            StateChanged?.Invoke(this, new StateChangedEventArgs { IsChecked = isChecked });
     }
 
     /// <summary>A radio button: in an SfRadioGroup, checking one unchecks the others (before its own StateChanged).</summary>

@@ -53,7 +53,8 @@ namespace Prisalin.WellnessPortal.MyControls.Visual
         {
             var model = BindingContext as TriageQuestionnaire;
             var bind = (sender as View).BindingContext as TriageOption;
-            model.Answer = bind;
+            if (e.IsChecked == true)
+                model.Answer = bind;
         }
 
         static void TitleTextPropertyChangesd(BindableObject bindable, object oldValue, object newValue)
