@@ -57,8 +57,9 @@ namespace Prisalin.WellnessPortal.MyControls.Visual
         public void LoadDefault()
         {
             var stream = MyWellness.GetStreamProfileImage();
-            PatientImage.Source = ImageSource.FromStream(() => stream);
-            MyWellness.VMPatientStatic.ImageBytes = Prisalin.WellnessPortal.Extensions.Utilities.ReadFully(stream);
+            var bytes = Prisalin.WellnessPortal.Extensions.Utilities.ReadFully(stream);
+            MyWellness.VMPatientStatic.ImageBytes = bytes;
+            PatientImage.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(bytes));
         }
 
         async void OnGetPictureFromCamera(object sender, EventArgs args)
