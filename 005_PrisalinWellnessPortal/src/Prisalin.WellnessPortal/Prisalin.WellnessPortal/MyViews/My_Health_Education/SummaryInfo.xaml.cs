@@ -25,35 +25,35 @@ namespace LUMISOFT.MyWellnessPortal
 					})
 				};
 				section.Add(item);
-				TableSection section2 = new TableSection();
-				foreach (Problem row in MyWellness.VMPatientHealthStatic.PatientHealth.Problem)
-				{
-
-
-					var item2 = new TextCell
-					{
-						Text = row.Description,
-						Command = new Command(async () =>
-						{
-							ShowDetail(edu.DrugBrandName, "problem", "en");
-						})
-					};
-
-					section2.Add(item2);
-					var model = new TableRoot("Educational Resources")
-					{
-						section2,
-						section,
-					};
-					StackLayout layout = new StackLayout();
-					var tableView = new TableView
-					{
-						Root = model
-
-					};
-					Content = tableView;
-				}
 			}
+			TableSection section2 = new TableSection();
+			foreach (Problem row in MyWellness.VMPatientHealthStatic.PatientHealth.Problem)
+			{
+
+
+				var item2 = new TextCell
+				{
+					Text = row.Description,
+					Command = new Command(async () =>
+					{
+						ShowDetail(row.Description, "problem", "en");
+					})
+				};
+
+				section2.Add(item2);
+			}
+			var model = new TableRoot("Educational Resources")
+			{
+				section2,
+				section,
+			};
+			StackLayout layout = new StackLayout();
+			var tableView = new TableView
+			{
+				Root = model
+
+			};
+			Content = tableView;
 		}
 
 		public void ShowDetail(string drugid, string type, string lang)
