@@ -62,11 +62,12 @@ namespace Prisalin.WellnessPortal.MyViews.My_Provider_Video_Conf
             {
                CrossHud.Current.Show();
                 var myOnItemTapped = (ProviderPatientList)e.ItemData;
-                GCPatientList.SelectedItem = null;
+                AppointmentPatientList.SelectedItem = null;
                 var isLoaded = await MyWellness.VMPracticeUserStatic.OnLoadPatient(myOnItemTapped.PatientDemographicsID);
                 if (isLoaded)
                 {
                     CrossHud.Current.Dismiss();
+                    await Navigation.PushAsync(new MainDashboard(false));
                 }
                 CrossHud.Current.Dismiss();
             };
