@@ -37,6 +37,7 @@ namespace WellnessPortal.Tests
         public void CheckSymptoms_ShowsTheMatchingDiagnosesAndTheirResources()
         {
             var app = OpenAdvisor("fever", "cough");
+            app.Pick("SelftTravelOptions", "East Asia");
             app.Tap("Search");
 
             var results = Assert.IsType<SymptonResults>(app.Page);
@@ -44,6 +45,7 @@ namespace WellnessPortal.Tests
             Assert.Equal("fever,cough", PortalServer.J.Str(sent, "conditions"));
             Assert.Equal("F", PortalServer.J.Str(sent, "sex"));
             Assert.Equal("19580314", PortalServer.J.Str(sent, "dob"));
+            Assert.Equal("9", PortalServer.J.Str(sent, "region"));
             Assert.Equal(new[] { "Influenza", "Common cold", "Urinary tract infection" }, Shown(results));
             app.Pick("SegmentedControl", "Red Flag");
             Assert.Equal(new[] { "Community-acquired pneumonia" }, Shown(results));

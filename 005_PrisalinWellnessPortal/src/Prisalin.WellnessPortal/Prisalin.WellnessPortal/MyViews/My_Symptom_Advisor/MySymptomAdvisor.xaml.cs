@@ -333,6 +333,7 @@ namespace Prisalin.WellnessPortal
                             }
                             MyWellness.VMPatientStatic.symptomsCheck.dob = MyWellness.VMPatientStatic.SelectedPatient.DOB.Value.ToString("yyyyMMdd");
                             MyWellness.VMPatientStatic.symptomsCheck.sex = MyWellness.GenderCheck();
+                            MyWellness.VMPatientStatic.symptomsCheck.region = (SelftTravelOptions.SelectedItem as ConditionalOption)?.ID;
                         }
                         else
                         {
