@@ -37,6 +37,7 @@ namespace Prisalin.WellnessPortal.Templates.MessagingTemplates.Audio
 			{				
 				sliderPosition.Value = player.CurrentPosition;
 			}
+			sliderPosition.ValueChanging += sliderPosition_ValueChanging;
 			return player.IsPlaying;
 		}
 		
@@ -60,6 +61,8 @@ namespace Prisalin.WellnessPortal.Templates.MessagingTemplates.Audio
 				this.bytes = await System.IO.File.ReadAllBytesAsync(fileName);
 				TimerStatus = true;
 			}
+			if (this.bytes == null)
+				return;
 			var Stream = new System.IO.MemoryStream(this.bytes);
 			player.Load(Stream);
 			player.Play();
