@@ -1,10 +1,13 @@
 // Stand-in for Syncfusion's SfImageEditor (Syncfusion.SfImageEditor.XForms, paid, not served): keeps the image source
-// and the toolbar items; Save does no image processing, it reports ImageSaved (the project then reads its own file).
+// and the toolbar items; Save does no image processing: it writes the source image to a new file in the cache folder
+// and reports its Location with ImageSaved.
 // Nothing is drawn and no toolbar item is tapped.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using Syncfusion.XForms.Core;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 
 namespace Syncfusion.SfImageEditor.XForms
@@ -21,7 +24,10 @@ namespace Syncfusion.SfImageEditor.XForms
         public HeaderToolbarItem ToolbarItem { get; }
     }
 
-    public class ImageSavedEventArgs : EventArgs { }
+    public class ImageSavedEventArgs : EventArgs
+    {
+        public string Location { get; set; }
+    }
 
     public class ToolbarSettings : BindableObject
     {
@@ -44,8 +50,14 @@ namespace Syncfusion.SfImageEditor.XForms
         /// <summary>Hides or shows toolbar items by name ("text,save"): no toolbar is shown here.</summary>
         public void SetToolbarItemVisibility(string names, bool visible) { }
 
-        /// <summary>Saves the edited image: no editing is done here, so it only reports ImageSaved.</summary>
-        public void Save(string fileType, Size size) => ImageSaved?.Invoke(this, new ImageSavedEventArgs());
+        /// <summary>Saves the edited image: no editing is done here, so the source file is written unchanged to a new file.</summary>
+        public void Save(string fileType, Size size)
+        {
+            var file = ((FileImageSource)Source).File;
+            var location = Path.Combine(FileSystem.CacheDirectory, Guid.NewGuid() + Path.GetExtension(file));
+            File.Copy(file, location);
+            ImageSaved?.Invoke(this, new ImageSavedEventArgs { Location = location });
+        }
 
         public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.With(Source);
     }

@@ -55,7 +55,7 @@ namespace Prisalin.WellnessPortal.MyControls.Visual {
 			IsEnabled = false;
 
 			ChatMessagesStorage chatMessagesStorage = new ChatMessagesStorage ();
-			var bytes = File.ReadAllBytes (FilePath);
+			var bytes = File.ReadAllBytes (args.Location);
 			var id = Guid.NewGuid ();
 			var dt = new DataExtension () { FileExtension = Path.GetExtension (FilePath)};
 			TeleMessenger chatModel = new TeleMessenger () { MediaType = "Image", Message = ChatEditor.Text, MessageID = id, Dated = DateTime.Now, SenderID = System.Int64.Parse (LUMISOFT.MyWellnessPortal.MyWellness._ProviderAuthTokenDetail.Id), ReceiverID = ((long) LUMISOFT.MyWellnessPortal.MyWellness.ChatVMStatic.ActiveChatRoom.ExternalID ), IsRead = false, ChatRoomID = LUMISOFT.MyWellnessPortal.MyWellness.ChatVMStatic.ActiveChatRoom.ChatRoomID, DocumentExtension = JsonConvert.SerializeObject (dt) };
