@@ -200,6 +200,7 @@ namespace LUMISOFT.MyWellnessPortal
                 var locationResult = await CurrentLocation.GetCurrentPosition();
                 if (locationResult == null)
                 {
+                    CrossHud.Current.Dismiss();
                     IsEnabled = true;
                     await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Please Allow Access", "Your current location allows us to  provide you certain features like local weather on welcome screen and availability of nearest doctors for virtual visit.", "Open Settings", "Later");
                     IsEnabled = true;
@@ -212,6 +213,7 @@ namespace LUMISOFT.MyWellnessPortal
                 };
                 MyWellness.ActiveAddressWithLOcation = await CurrentLocation.GetPlaceInformation();
                 MyWellness.VMPatientStatic.ActiveLocationAddress = await CurrentLocation.GetLocationAddress();
+                CrossHud.Current.Dismiss();
                 MessagingCenter.Send("OpenVC247", "OpenVC247");
             }
             else if (MyWellness.AppMode.AppType == AppModeType.NHC247)
