@@ -51,6 +51,10 @@ namespace LUMISOFT.MyWellnessPortal
                 };
                 editcommand.Command = new Command(async () =>
                 {
+                    if (string.IsNullOrEmpty(Localpath))
+                    {
+                        return;
+                    }
                     await Share.RequestAsync(new ShareFileRequest
                     {
                         Title = Title,
@@ -60,24 +64,24 @@ namespace LUMISOFT.MyWellnessPortal
 
                 var share = editcommand;
                 ToolbarItems.Add(share);
-                ToolbarItems.Add(closebtn);
+            }
+            ToolbarItems.Add(closebtn);
 
-                if (doc.DocumentExtention == null)
-                {
-                    return;
-                }
+            if (doc.DocumentExtention == null)
+            {
+                return;
+            }
 
-                if (doc.DocumentExtention.Contains("mp4") || doc.DocumentExtention.Contains("MOV"))
-                {
-                    var webvidview = new WebView();
-                    webvidview.Source = "file://" + path;
-                    DocumentReportGrid.Children.Clear();
-                    DocumentReportGrid.Children.Add(webvidview);
-                }
-                else
-                {
-                    DocumentImage.Source = path;
-                }
+            if (doc.DocumentExtention.Contains("mp4") || doc.DocumentExtention.Contains("MOV"))
+            {
+                var webvidview = new WebView();
+                webvidview.Source = "file://" + path;
+                DocumentReportGrid.Children.Clear();
+                DocumentReportGrid.Children.Add(webvidview);
+            }
+            else
+            {
+                DocumentImage.Source = path;
             }
 
         }
@@ -106,7 +110,7 @@ namespace LUMISOFT.MyWellnessPortal
             });
 
             var share = sharecommand;
-            if (ActiveDocumentsSchema.DocumentExtention.Contains("mp4") || ActiveDocumentsSchema.DocumentExtention.Contains("MOV"))
+            if (ActiveDocumentsSchema.DocumentExtention != null && (ActiveDocumentsSchema.DocumentExtention.Contains("mp4") || ActiveDocumentsSchema.DocumentExtention.Contains("MOV")))
             {
                 var webvidview = new WebView();
                 webvidview.Source = "file://" + path;
