@@ -83,7 +83,10 @@ namespace Prisalin.WellnessPortal.MyViews.Chatting.Selectors
             }
             else if (MessgeDetail.MediaType == "Audio")
             {
-                return _AudioDataIncoming;
+                if (MessgeDetail.SenderID != SenderId)
+                    return _AudioDataIncoming;
+                else
+                    return _AudioDataOutGoing;
             }
             else if (MessgeDetail.MediaType == "Image")
             {
