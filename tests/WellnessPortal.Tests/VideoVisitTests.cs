@@ -112,5 +112,16 @@ namespace WellnessPortal.Tests
             Assert.False(ZenbeNix.App.NursingViewModelStatic.IsConsultInProgress);
             provider.DisconnectAsync().Wait();
         }
+
+        [Fact]
+        public void ARingingCallClosedWithBack_StopsRinging()
+        {
+            var (app, provider, _) = NurseAndProvider();
+            provider.SendNotificationAsync(Call(Guid.NewGuid().ToString())).Wait();
+            WaitFor(app, () => app.Page is VirtualCare247.Controls.VirtualCall);
+            app.Back();
+            Assert.False(Plugin.SimpleAudioPlayer.CrossSimpleAudioPlayer.Current.IsPlaying);
+            provider.DisconnectAsync().Wait();
+        }
     }
 }

@@ -15,11 +15,14 @@ namespace VirtualCare247.Controls
         {
             base.OnAppearing();
             App.NursingViewModelStatic.IsConsultInProgress = true;
+            if (!player.IsPlaying)
+                player.Play();
         }
 		protected override void OnDisappearing()
         {
             base.OnDisappearing();
             App.NursingViewModelStatic.IsConsultInProgress = false;
+            player.Stop();
         }
         ISimpleAudioPlayer player = CrossSimpleAudioPlayer.Current;
         public VirtualCall()
