@@ -11,6 +11,7 @@ namespace Xamarin.Forms
     public interface INavigation
     {
         IReadOnlyList<Page> ModalStack { get; }
+        IReadOnlyList<Page> NavigationStack { get; }
         Task PushAsync(Page page);
         Task PushAsync(Page page, bool animated);
         Task<Page> PopAsync();
@@ -213,6 +214,8 @@ namespace Xamarin.Forms
         static Application App => Application.Current ?? throw new InvalidOperationException("No Application");
 
         public IReadOnlyList<Page> ModalStack => App.Modals.ToList();
+
+        public IReadOnlyList<Page> NavigationStack => owner == null ? new List<Page>() : owner.Stack.ToList();
 
         bool Shown => owner != null && owner.IsAppearing && !App.Modals.Any(m => !IsInside(owner, m));
 

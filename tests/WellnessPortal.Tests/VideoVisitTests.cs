@@ -123,5 +123,36 @@ namespace WellnessPortal.Tests
             Assert.False(Plugin.SimpleAudioPlayer.CrossSimpleAudioPlayer.Current.IsPlaying);
             provider.DisconnectAsync().Wait();
         }
+
+        [Fact]
+        public void AnEndWhileRinging_ClosesThePopupOnly()
+        {
+            var (app, provider, _) = NurseAndProvider();
+            var call = Call(Guid.NewGuid().ToString());
+            provider.SendNotificationAsync(call).Wait();
+            WaitFor(app, () => app.Page is VirtualCare247.Controls.VirtualCall);
+            call.Message = "End";
+            provider.SendNotificationAsync(call).Wait();
+            WaitFor(app, () => !Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Any());
+            app.Do(() => { });
+            Assert.IsType<VirtualCare247.Views.NursingHomeDashboard>(app.Page);
+            provider.DisconnectAsync().Wait();
+        }
+
+        [Fact]
+        public void ADashboardOpenedAgain_JoinsTheCallOnce()
+        {
+            var (app, provider, _) = NurseAndProvider();
+            app.Back();
+            app.Tap("Sunrise Nursing Home - Maple Wing");
+            provider.SendNotificationAsync(Call(Guid.NewGuid().ToString())).Wait();
+            WaitFor(app, () => app.Page is VirtualCare247.Controls.VirtualCall);
+            app.Tap("SfButton [2]"); // Accept
+            WaitFor(app, () => app.Page is Prisalin.WellnessPortal.Video_Conference.PatientConferenceRoom);
+            app.Do(() => { });
+            Assert.Single(Xamarin.Forms.Application.Current.MainPage.Navigation.NavigationStack.OfType<Prisalin.WellnessPortal.Video_Conference.PatientConferenceRoom>());
+            app.Back();
+            provider.DisconnectAsync().Wait();
+        }
     }
 }

@@ -25,6 +25,8 @@ namespace VirtualCare247.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NursingHomeDashboard : ContentPage
     {
+        private static NursingHomeDashboard subscribedDashboard;
+
         public NursingHomeDashboard()
         {
             InitializeComponent();
@@ -32,6 +34,13 @@ namespace VirtualCare247.Views
             OptionList.ItemTapped += OptionList_ItemTapped;
             OptionList.ItemsSource = options;
             this.BindingContext = MyWellness.VMProviderStatic;
+            if (subscribedDashboard != null)
+            {
+                MyWellness.VMPracticeUserStatic.ChatService.OnReConnected -= subscribedDashboard.ChatService_OnReConnected;
+                MyWellness.VMPracticeUserStatic.ChatService.OnEnteredOrExited -= subscribedDashboard.ChatService_OnEnteredOrExited;
+                MyWellness.VMPracticeUserStatic.ChatService.OnRecieveNotification -= subscribedDashboard.ChatService_OnRecieveNotification;
+            }
+            subscribedDashboard = this;
             MyWellness.VMPracticeUserStatic.ChatService.OnReConnected += ChatService_OnReConnected;
             MyWellness.VMPracticeUserStatic.ChatService.OnEnteredOrExited += ChatService_OnEnteredOrExited;
             MyWellness.VMPracticeUserStatic.ChatService.OnRecieveNotification += ChatService_OnRecieveNotification;
@@ -63,7 +72,7 @@ namespace VirtualCare247.Views
                                     await PopupNavigation.Instance.PopAsync();
                                 }
                             }
-                            if (e.Notifications.Message == "End")
+                            if (e.Notifications.Message == "End" && ZenbeNix.App.NursingViewModelStatic.ActiveNotification.RequestBy == e.Notifications.RequestBy && Application.Current.MainPage.Navigation.NavigationStack.LastOrDefault() is PatientConferenceRoom)
                             {
                                 await Application.Current.MainPage.Navigation.PopAsync();
                             }
@@ -100,22 +109,29 @@ namespace VirtualCare247.Views
 
         private void ChatService_OnEnteredOrExited(object sender, GroupListMessageEventArgs e)
         {
-            try
+            Device.BeginInvokeOnMainThread(async () =>
             {
-                Device.BeginInvokeOnMainThread(async () =>
+                try
                 {
                     await ZenbeNix.App.NursingViewModelStatic.LoadOnlineDoctors();
-                });
+                }
+                catch (Exception ex)
+                {
+                    Crashes.TrackError(ex);
+                }
+            });
+        }
+
+        private async void ChatService_OnReConnected(object sender, SingleMessageEventArgs e)
+        {
+            try
+            {
+                await ZenbeNix.App.NursingViewModelStatic.JoingGroup();
             }
             catch (Exception ex)
             {
                 Crashes.TrackError(ex);
             }
-        }
-
-        private async void ChatService_OnReConnected(object sender, SingleMessageEventArgs e)
-        {
-            await ZenbeNix.App.NursingViewModelStatic.JoingGroup();
 
         }
 
