@@ -153,7 +153,7 @@ namespace Prisalin.WellnessPortal.MyModels.DataEntry
                 AllowNull = true,
                 Editor = "Numeric",
                 LabelText = MyWellnessPortal.MyWellness.VMPatientObservationStatic.ActiveBiometricInfoAttribute.Title,
-                MaximumNumberDecimalDigits = 0,
+                MaximumNumberDecimalDigits = (MyWellnessPortal.MyWellness.VMPatientObservationStatic.ActiveBindingModelType == BindingModelType.Temperature || MyWellnessPortal.MyWellness.VMPatientObservationStatic.ActiveBindingModelType == BindingModelType.BodyWeight) ? 2 : 0,
                 PlaceHolderText = MyWellnessPortal.MyWellness.VMPatientObservationStatic.ActiveBiometricInfoAttribute.Unit,
                 TextInputLayoutSettings = new TextInputLayoutSettings()
                 {
