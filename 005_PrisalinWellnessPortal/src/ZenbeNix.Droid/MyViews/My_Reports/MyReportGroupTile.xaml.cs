@@ -19,6 +19,8 @@ namespace LUMISOFT.MyWellnessPortal
         readonly int? DocumentCatId;
         readonly string GroupName;
         ObservableCollection<DocumentsSchema> WatchedList;
+        readonly PropertyChangedEventHandler WeakPropertyHandler;
+        readonly NotifyCollectionChangedEventHandler WeakCollectionHandler;
 
         public event EventHandler SelectGroup;
 
@@ -26,7 +28,9 @@ namespace LUMISOFT.MyWellnessPortal
         {
             InitializeComponent();
             CtrlGroups.ItemTapped += CtrlGroups_ItemTapped;
-            MyWellness.VMPatientHealthStatic.PropertyChanged += VMPatientHealth_PropertyChanged;
+            WeakPropertyHandler = WeakPropertyRelay(this);
+            WeakCollectionHandler = WeakCollectionRelay(this);
+            MyWellness.VMPatientHealthStatic.PropertyChanged += WeakPropertyHandler;
             LoadGroups();
         }
 
@@ -55,9 +59,9 @@ namespace LUMISOFT.MyWellnessPortal
             if (!ReferenceEquals(list, WatchedList))
             {
                 if (WatchedList != null)
-                    WatchedList.CollectionChanged -= DocumentDetailList_CollectionChanged;
+                    WatchedList.CollectionChanged -= WeakCollectionHandler;
                 WatchedList = list;
-                WatchedList.CollectionChanged += DocumentDetailList_CollectionChanged;
+                WatchedList.CollectionChanged += WeakCollectionHandler;
             }
             return new ObservableCollection<DocumentsSchema>(list.Where(d => GroupName == null || (d.DocumentCatId == DocumentCatId && d.GroupName == GroupName)));
         }
@@ -99,6 +103,34 @@ namespace LUMISOFT.MyWellnessPortal
         protected virtual void OnSelectGroup(ObservableCollection<DocumentsSchema> documents)
         {
             SelectGroup?.Invoke(this, new DocumentsListArgs(documents));
+        }
+
+        private static PropertyChangedEventHandler WeakPropertyRelay(MyReportGroupTile tile)
+        {
+            var target = new WeakReference<MyReportGroupTile>(tile);
+            PropertyChangedEventHandler relay = null;
+            relay = (s, e) =>
+            {
+                if (target.TryGetTarget(out var t))
+                    t.VMPatientHealth_PropertyChanged(s, e);
+                else
+                    MyWellness.VMPatientHealthStatic.PropertyChanged -= relay;
+            };
+            return relay;
+        }
+
+        private static NotifyCollectionChangedEventHandler WeakCollectionRelay(MyReportGroupTile tile)
+        {
+            var target = new WeakReference<MyReportGroupTile>(tile);
+            NotifyCollectionChangedEventHandler relay = null;
+            relay = (s, e) =>
+            {
+                if (target.TryGetTarget(out var t))
+                    t.DocumentDetailList_CollectionChanged(s, e);
+                else if (s is INotifyCollectionChanged source)
+                    source.CollectionChanged -= relay;
+            };
+            return relay;
         }
     }
 }
