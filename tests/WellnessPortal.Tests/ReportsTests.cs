@@ -90,6 +90,21 @@ namespace WellnessPortal.Tests
         }
 
         [Fact]
+        public void AReportTheServerCannotSend_IsNotSavedAsItsFile()
+        {
+            var id = Guid.NewGuid();
+            portal.Server.Store.Insert("DocumentsSchemas", new System.Text.Json.Nodes.JsonObject
+            {
+                ["DocumentId"] = id.ToString(), ["PatientDemographicsId"] = 1001, ["DocumentCatId"] = 1, ["GroupID"] = 9, ["DocumentTypeId"] = 55,
+                ["DocumentName"] = "Holter Images", ["SubGroupName"] = "Holter Images", ["GroupName"] = "Cardiology", ["DocumentExtention"] = ".dcm",
+                ["Comments"] = "Holter clip", ["CreatedBy"] = 1001, ["CreationDateTime"] = "2026-10-22T10:00:00",
+            });   // no file stored for it: the download answers 404
+            var app = Open("Imaging", "Cardiology");
+            app.Tap("Holter Images");
+            Assert.False(File.Exists(Path.Combine(Prisalin.Host.DataBaseAccess.DataFolder, "Documents", id + ".dcm")));
+        }
+
+        [Fact]
         public void TheUploader_GoesNoFurtherWithoutATypeOrAPicture()
         {
             var app = Open("Imaging", "CT/MRI");

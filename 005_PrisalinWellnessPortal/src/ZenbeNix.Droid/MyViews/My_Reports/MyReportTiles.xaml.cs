@@ -48,7 +48,7 @@ namespace LUMISOFT.MyWellnessPortal
 
                             Stream downloadBytes = await data.Content.ReadAsStreamAsync();
 
-                            if (downloadBytes.Length > 0)
+                            if (data.IsSuccessStatusCode && downloadBytes.Length > 0)
                             {
                                 string BaseDirectory = await DependencyService.Get<ISaveAndLoad>().SaveDocument(report, downloadBytes);
                             }
@@ -102,7 +102,7 @@ namespace LUMISOFT.MyWellnessPortal
                                 HttpResponseMessage Siteresponse = await client.GetAsync(url);
                                 Stream downloadBytes = await data.Content.ReadAsStreamAsync();
 
-                                if (downloadBytes.Length > 0)
+                                if (data.IsSuccessStatusCode && downloadBytes.Length > 0)
                                 {
                                     await DependencyService.Get<ISaveAndLoad>().SaveDocument(report, downloadBytes);
                                     string modalReport = JsonConvert.SerializeObject(report);
