@@ -84,8 +84,14 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
             form.Add(s);
 
             form.Add(ProfileImageContent, "file", MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID.ToString() + ".jpg");
-            var a = await MyWellness.apiClient.Post(MyWellness.WebURI + "/api/PatientDemographics/UpdatePatientProfile", form);
-            CrossHud.Current.Dismiss();
+            try
+            {
+                var a = await MyWellness.apiClient.Post(MyWellness.WebURI + "/api/PatientDemographics/UpdatePatientProfile", form);
+            }
+            finally
+            {
+                CrossHud.Current.Dismiss();
+            }
         }
 
         public async Task<HttpResponseMessage> UpLoadFile(GalleryFile file, byte[] FilePath, DocumentsSchema documentsSchema)
