@@ -115,5 +115,17 @@ namespace WellnessPortal.Tests
             app.Tap("Maria Lopez"); // a second chart lists its menu once
             Assert.Equal(6, MyWellness.VMPracticeUserStatic.DashboardItems.Count);
         }
+
+        [Fact]
+        public void PatientChart_OpenedTwice_ListsEachScreeningOnce()
+        {
+            var app = portal.EnterAs("nhc247", "drhale", "Provider#123");
+            app.Tap("Prisalin Wellness Portal");
+            app.Tap("Maria Lopez");
+            app.Back();
+            app.Tap("Maria Lopez");
+
+            Assert.Single(MyWellness.VmObservationStatic.PatientTestList.Where(t => t.ResourceTypeID == 13));
+        }
     }
 }

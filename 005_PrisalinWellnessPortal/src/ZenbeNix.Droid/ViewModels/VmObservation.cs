@@ -235,9 +235,11 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
             try
             {
                 JObject obj = null;
+                PatientTestList.Clear();
                 foreach (var item in PatientObservations.Where(en => en.ResourceTypeID == 13 || en.ResourceTypeID == 14 || en.ResourceTypeID == 15
                || en.ResourceTypeID == 16 || en.ResourceTypeID == 17))
                 {
+                    obj = null;
                     if (item.ExtensionData != null)
                     {
                         obj = JObject.Parse(item.ExtensionData);
@@ -289,6 +291,8 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
             CurrentRespiratoryRate = null;
             CurrentSmokingStatus = null;
             CurrentTemperature = null;
+            CurrentKidneyDesease = null;
+            CurrentDrugStatus = null;
         }
         public PatientTest CurrentEyeExam
         {
@@ -403,6 +407,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                 }
 
                 ObservableCollection<PatientObservation> BodyWeightTemp = new ObservableCollection<PatientObservation>(PatientObservations.Where(en => en.ResourceTypeID == 2));
+                BodyWeight.Clear();
                 foreach (var item in BodyWeightTemp)
                 {
                     item.Value1 = Math.Round(item.Value1.Value, 0);
@@ -510,25 +515,25 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                     CurrentCardiacRisk = car;
                 }
 
-                var bp = PatientObservations.Where(en => en.ResourceTypeID == 6).OrderByDescending(en => en.ReadingDate).LastOrDefault();
+                var bp = PatientObservations.Where(en => en.ResourceTypeID == 6).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
                 if (bp != null)
                 {
                     CurrentSmokingStatus = JsonConvert.DeserializeObject<SmokingStatus>(bp.ExtensionData);
                 }
 
-                var at = PatientObservations.Where(en => en.ResourceTypeID == 22).OrderByDescending(en => en.ReadingDate).LastOrDefault();
+                var at = PatientObservations.Where(en => en.ResourceTypeID == 22).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
                 if (at != null)
                 {
                     CurrentAlcoholStatus = JsonConvert.DeserializeObject<Alcohol>(at.ExtensionData);
                 }
 
-                var et = PatientObservations.Where(en => en.ResourceTypeID == 24).OrderByDescending(en => en.ReadingDate).LastOrDefault();
+                var et = PatientObservations.Where(en => en.ResourceTypeID == 24).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
                 if (et != null)
                 {
                     CurrentExcerciseStatus = JsonConvert.DeserializeObject<Excercise>(et.ExtensionData);
                 }
 
-                var dt = PatientObservations.Where(en => en.ResourceTypeID == 23).OrderByDescending(en => en.ReadingDate).LastOrDefault();
+                var dt = PatientObservations.Where(en => en.ResourceTypeID == 23).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
                 if (dt != null)
                 {
                     CurrentDrugStatus = JsonConvert.DeserializeObject<RecreationalDrug>(dt.ExtensionData);
@@ -616,6 +621,19 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                                    if (!checkObs.Any())
                                    {
                                        BloodGlucose.Add(item);
+                                       PatientBloodGlucose.Add(new PatientBloodGlucose(true)
+                                       {
+                                           Value1 = item.Value1,
+                                           ReadingDate = item.ReadingDate,
+                                           PatientDemographicsID = item.PatientDemographicsID,
+                                           Notes = item.Notes,
+                                           Unit = item.Unit,
+                                           AppID = item.AppID,
+                                           ReadingID = item.ReadingID,
+                                           ResourceTypeID = item.ResourceTypeID,
+                                           LastUpdateDateTime = item.LastUpdateDateTime,
+                                           EntrySource = item.EntrySource
+                                       });
                                    }
                                }
                            }
@@ -722,8 +740,8 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                     ResourceTypeID = item.ResourceTypeID,
                     LastUpdateDateTime = item.LastUpdateDateTime,
                     EntrySource = item.EntrySource,
-                    DoneBy = obj["DoneBy"].ToString(),
-                    Findings = obj["Findings"].ToString()
+                    DoneBy = obj?["DoneBy"]?.ToString(),
+                    Findings = obj?["Findings"]?.ToString()
                 };
                 if (!string.IsNullOrEmpty(NextDue))
                 {
