@@ -136,6 +136,17 @@ namespace WellnessPortal.Tests
             Assert.Contains("\"ResourceTypeID\":14", portal.ServerObservations());
         }
 
+        [Fact]
+        public void EyeExam_DoneByWithAnApostrophe_IsSaved()
+        {
+            var app = Open("Health Management");
+            for (var i = 0; i < 3; i++)
+                app.Swipe();
+            Enter(app, ("Done By", "Dr O'Neil"), ("Findings", "Normal"));
+
+            Assert.Equal("Dr O'Neil", MyWellness.VmObservationStatic.CurrentEyeExam.DoneBy);
+        }
+
         [Theory]
         [InlineData("Negative", 3)]
         [InlineData("Abnormal", 0)]

@@ -388,7 +388,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             var hemoglobin = (dataForm as SfDataForm).DataObject as PatientHemoglobin;
                             hemoglobin.ReadingDate = (hemoglobin.ReadingDate.Date + hemoglobin.ReadingTime.Value.TimeOfDay).ToUniversalTime();
                             hemoglobin.ExtensionData = "{'NextDue':'" + hemoglobin.NextDue.ToString() + "'}";
-                            if (hemoglobin.Value1 > decimal.Parse("7.5"))
+                            if (hemoglobin.Value1 > 7.5m)
                             {
                                 hemoglobin.NextDue = DateTime.Now.AddMonths(3);
                                 hemoglobin.ExtensionData = "{'NextDue':'" + hemoglobin.NextDue.ToString() + "'}";
@@ -410,7 +410,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     case BindingModelType.FootExam:
                         {
                             var eyeTest = (dataForm as SfDataForm).DataObject as PatientTest;
-                            eyeTest.ExtensionData = "{'DoneBy':'" + eyeTest.DoneBy + "','Findings':'" + eyeTest.Findings + "','NextDue':'" + eyeTest.NextDue.ToString() + "'}";
+                            eyeTest.ExtensionData = "{'DoneBy':" + JsonConvert.ToString(eyeTest.DoneBy + "", '\'') + ",'Findings':'" + eyeTest.Findings + "','NextDue':'" + eyeTest.NextDue.ToString() + "'}";
                             if (DeviceInfo.Platform == DevicePlatform.Android)
                                 eyeTest.ReadingDate = DateTime.ParseExact(eyeTest.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
                             else
@@ -641,7 +641,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             var test = (dataForm as SfDataForm).DataObject as PatientTest;
                             if (ActiveTransactionMode == TransactionMode.Add)
                             {
-                                test.ExtensionData = "{'DoneBy':'" + test.DoneBy + "','Findings':'" + test.Findings + "','NextDue':'" + test.NextDue.ToString() + "'}";
+                                test.ExtensionData = "{'DoneBy':" + JsonConvert.ToString(test.DoneBy + "", '\'') + ",'Findings':'" + test.Findings + "','NextDue':'" + test.NextDue.ToString() + "'}";
                                 if (DeviceInfo.Platform == DevicePlatform.Android)
                                     test.ReadingDate = DateTime.ParseExact(test.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
                                 else
