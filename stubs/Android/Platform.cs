@@ -48,7 +48,9 @@ namespace Xamarin.Forms.Platform.Android
     {
         protected ViewRenderer(Context context) : base(context) { }
 
-        public TNativeView Control { get; }
+        public TNativeView Control { get; private set; }
+
+        protected void SetNativeControl(TNativeView control) => Control = control;
 
         protected virtual void OnFocusChangeRequested(object sender, VisualElement.FocusRequestArgs e) { }
     }

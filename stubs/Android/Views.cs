@@ -66,6 +66,8 @@ namespace Android.Widget
     {
         public TextView(Context context) : base(context) { }
 
+        public string Text { get; set; }
+
         public void SetTextColor(AColor color) { }
         public void SetMinWidth(int minPixels) { }
         public void SetMinHeight(int minPixels) { }

@@ -42,15 +42,15 @@ namespace Prisalin.WellnessPortal.Droid.MyControls
                 MyAwesomeFrame myFrameControl = e.NewElement.FindByName<MyAwesomeFrame>("myframe");
                 var baseColor = myFrameControl.BackgroundColor.ToAndroid();
 
-                this.Control.Background.SetColorFilter(null);
-                this.Control.BackgroundTintList = Android.Content.Res.ColorStateList.ValueOf(baseColor);
+
 
                 
                 if (Control == null)
                 {
                     AButton nativeButton = new AButton(Context);
                     nativeButton.BackgroundTintList = ColorStateList.ValueOf(baseColor);
-                    Label mylbl = e.NewElement.FindByName<Label>("myLabel");
+                    Label mylbl = new Label(Context);
+                    mylbl.Text = e.NewElement.FindByName<Xamarin.Forms.Label>("myLabel")?.Text;
                     mylbl.SetTextColor(baseColor);
                     RelativeLayout relativeLayout = new RelativeLayout(Context);
                     relativeLayout.BackgroundTintList = Android.Content.Res.ColorStateList.ValueOf(baseColor);
@@ -68,7 +68,7 @@ namespace Prisalin.WellnessPortal.Droid.MyControls
                     nativeButton.LayoutParameters = param;
 
 
-                    relativeLayout.AddView(nativeButton);
+                    SetNativeControl(nativeButton);
 
                     MarginLayoutParams mylblParam = new MarginLayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
                     mylblParam.TopMargin = 24;
@@ -82,6 +82,8 @@ namespace Prisalin.WellnessPortal.Droid.MyControls
 
                 }
                 
+                this.Control.Background.SetColorFilter(null);
+                this.Control.BackgroundTintList = Android.Content.Res.ColorStateList.ValueOf(baseColor);
                 Control.Focusable = true;
                 Control.Enabled = !e.NewElement.IsBusy;
                
@@ -184,7 +186,7 @@ namespace Prisalin.WellnessPortal.Droid.MyControls
             {
                 onDisplayActionSheetFunc(e);
                 this.Element.Clicked(this.Element, e);
-                this.Element.Command.Execute(e);
+                this.Element.ActionCommand.Execute(e);
             }
             else
             {
