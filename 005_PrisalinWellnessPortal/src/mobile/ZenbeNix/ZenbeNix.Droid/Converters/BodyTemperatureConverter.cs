@@ -16,13 +16,13 @@ namespace Prisalin.WellnessPortal.Converters
                 {
                     switch (temperature)
                     {
-                        case var temp when temp <= decimal.Parse("97.6"): //"Low": // SELECT: When temperature is 97.6 F or below
+                        case var temp when temp <= decimal.Parse("97.6", CultureInfo.InvariantCulture): //"Low": // SELECT: When temperature is 97.6 F or below
                             return Color.Blue;
-                        case var temp when temp >= decimal.Parse("97.7") && temp <= decimal.Parse("99.5"): ///"Normal":  // Select: when it is 97.7 - 99.5
+                        case var temp when temp >= decimal.Parse("97.7", CultureInfo.InvariantCulture) && temp <= decimal.Parse("99.5", CultureInfo.InvariantCulture): ///"Normal":  // Select: when it is 97.7 - 99.5
                             return Color.Green;
-                        case var temp when temp > decimal.Parse("99.5") && temp <= decimal.Parse("104.0"): //"Fever": // Select: when it is above 99.5 up to 104.0
+                        case var temp when temp > decimal.Parse("99.5", CultureInfo.InvariantCulture) && temp <= decimal.Parse("104.0", CultureInfo.InvariantCulture): //"Fever": // Select: when it is above 99.5 up to 104.0
                             return Color.Orange;
-                        case var temp when temp > decimal.Parse("104.0") && temp < decimal.Parse("106"): //"HighFever": // Select: when it is above 104.0 and below 106
+                        case var temp when temp > decimal.Parse("104.0", CultureInfo.InvariantCulture) && temp < decimal.Parse("106", CultureInfo.InvariantCulture): //"HighFever": // Select: when it is above 104.0 and below 106
                             return Color.Red;
                         default:
                             return Color.White;
