@@ -107,9 +107,9 @@ namespace WellnessPortal.Tests
             app.Tap("SfCheckBox [2]");
             app.Tap("Update");
 
-            // family and blood pressure 2, age over 60 3, no weight on record: five points
+            // family, blood pressure and not active 3, age over 60 3, no weight on record: six points
             Assert.Contains("You are at increased risk for having type 2 diabetes", app.Render());
-            Assert.Equal(5, MyWellness.VmObservationStatic.CurrentDiabeticRisk.DiabeticRiskScore);
+            Assert.Equal(6, MyWellness.VmObservationStatic.CurrentDiabeticRisk.DiabeticRiskScore);
             app.Tick();
             Assert.Contains("\\\"SisterBrotherDiabetes\\\":true,\\\"BloodPressure\\\":true", portal.ServerObservations());
         }
@@ -166,12 +166,12 @@ namespace WellnessPortal.Tests
             app.Tap("My Diabetic Risk");
             app.Tap("plus");
             app.Tap("Update");
-            Assert.Contains("Right now your risk for having type 2 Diabetes is low", app.Render());
+            Assert.Contains("You are not at increased risk for having type 2 diabetes", app.Render());
 
             app.Tap("plus");
             app.Tap("SfCheckBox [3]");
             app.Tap("Update");
-            Assert.Contains("You are not at increased risk for having type 2 diabetes", app.Render());
+            Assert.Contains("Right now your risk for having type 2 Diabetes is low", app.Render());
         }
 
         [Theory]

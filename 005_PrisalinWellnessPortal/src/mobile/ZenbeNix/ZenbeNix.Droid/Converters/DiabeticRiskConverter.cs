@@ -20,7 +20,7 @@ namespace Prisalin.WellnessPortal.Converters
                 r = 1;
             if (diabetesRisk.BloodPressure == true)
                 r = r + 1;
-            if (diabetesRisk.PhysicallyActive == true)
+            if (diabetesRisk.PhysicallyActive == false)
                 r = r + 1;
             if (diabetesRisk.GestationalDiabetese == true)
                 r = r + 1;
@@ -30,7 +30,7 @@ namespace Prisalin.WellnessPortal.Converters
                 if (LUMISOFT.MyWellnessPortal.MyWellness.VMBodyWeightStatic.WeightStatus == "Overweight")
                     r = r + 1;
                 else if (LUMISOFT.MyWellnessPortal.MyWellness.VMBodyWeightStatic.WeightStatus == "Underweight")
-                    r = r + 3;
+                    r = r + 0;
                 else if (LUMISOFT.MyWellnessPortal.MyWellness.VMBodyWeightStatic.WeightStatus == "Obese") 
                     r = r + 2;
             }
