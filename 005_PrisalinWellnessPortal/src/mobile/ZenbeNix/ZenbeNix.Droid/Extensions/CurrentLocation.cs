@@ -23,7 +23,7 @@ namespace Prisalin.WellnessPortal.Extensions
             {
                 if (LUMISOFT.MyWellnessPortal.MyWellness.MyLocation != null)
                 {
-                    var placemarks = await Geocoding.GetPlacemarksAsync(LUMISOFT.MyWellnessPortal.MyWellness.MyLocation.Latitude, LUMISOFT.MyWellnessPortal.MyWellness.MyLocation.Longitude);
+                    var placemarks = await Geocoding.GetPlacemarksAsync(Lat, Lng);
 
                     return placemarks?.FirstOrDefault();
                 }
