@@ -146,7 +146,7 @@ namespace Prisalin.WellnessPortal.Extensions
             await Task.Run(() =>
             {
                 string folderpath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                localPath = Path.Combine(folderpath);
+                localPath = Path.Combine(folderpath, Guid.NewGuid().ToString());
                 System.IO.File.WriteAllBytes(localPath, stream);
                 return localPath;
             });
