@@ -49,9 +49,9 @@ namespace LUMISOFT.MyWellnessPortal
             ToolbarItems.Add(closeToolbarItem);
             System.Threading.Tasks.Task.Run(async delegate
             {
-                shimmer.IsActive = true;
+                Device.BeginInvokeOnMainThread(() => shimmer.IsActive = true);
                 await MyWellness.VMProviderStatic.LoadMyCareTeam(MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID, "My Care Team requires an internet connection");
-                shimmer.IsActive = false;
+                Device.BeginInvokeOnMainThread(() => shimmer.IsActive = false);
             });
         }
         private async void CareTeamList_ItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
