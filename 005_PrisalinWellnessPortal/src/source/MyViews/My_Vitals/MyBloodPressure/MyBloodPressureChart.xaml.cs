@@ -16,8 +16,23 @@ namespace LUMISOFT.MyWellnessPortal
         public MyBloodPressureChart()
         {
             InitializeComponent();
-            MyWellness.VmObservationStatic.BloodPressure.CollectionChanged += BloodPressure_CollectionChanged;
+            Subscribe(this);
             SegmentedControl_SelectionChanged(null, null);
+        }
+
+        // holds the chart weakly so the static collection does not keep it alive
+        private static void Subscribe(MyBloodPressureChart chart)
+        {
+            var weak = new WeakReference<MyBloodPressureChart>(chart);
+            NotifyCollectionChangedEventHandler handler = null;
+            handler = (s, e) =>
+            {
+                if (weak.TryGetTarget(out var target))
+                    target.BloodPressure_CollectionChanged(s, e);
+                else
+                    ((INotifyCollectionChanged)s).CollectionChanged -= handler;
+            };
+            MyWellness.VmObservationStatic.BloodPressure.CollectionChanged += handler;
         }
 
 
@@ -40,11 +55,11 @@ namespace LUMISOFT.MyWellnessPortal
             switch (BPSegmentedControl.SelectedIndex)
             {
                 case 0:
-                    return new ObservableCollection<MyGraphModel>(readings.Where(d => d.ReadingDate >= DateTime.Now.Date).OrderBy(en => en.ReadingDate).GroupBy(en => en.ReadingDate.TimeOfDay).Select(en => new MyGraphModel { XValue = en.First().ReadingDate.ToString("hh:mm"), YValue = value(en.First()) }));
+                    return new ObservableCollection<MyGraphModel>(readings.Where(d => d.ReadingDate >= DateTime.Now.Date).OrderBy(en => en.ReadingDate).GroupBy(en => en.ReadingDate.TimeOfDay).Select(en => new MyGraphModel { XValue = en.First().ReadingDate.ToString("HH:mm"), YValue = value(en.First()) }));
                 case 1:
-                    return new ObservableCollection<MyGraphModel>(lastYear.GroupBy(en => en.ReadingDate.DayOfYear / 7).Select(week => new MyGraphModel { XValue = $"Week: {week.Key}", YValue = week.Average(value) }));
+                    return new ObservableCollection<MyGraphModel>(lastYear.GroupBy(en => new { en.ReadingDate.Year, Week = en.ReadingDate.DayOfYear / 7 }).Select(week => new MyGraphModel { XValue = $"Week: {week.Key.Week}", YValue = week.Average(value) }));
                 case 2:
-                    return new ObservableCollection<MyGraphModel>(lastYear.GroupBy(en => en.ReadingDate.Month).Select(month => new MyGraphModel { XValue = month.First().ReadingDate.ToString("MMM"), YValue = month.Average(value) }));
+                    return new ObservableCollection<MyGraphModel>(lastYear.GroupBy(en => new { en.ReadingDate.Year, en.ReadingDate.Month }).Select(month => new MyGraphModel { XValue = month.First().ReadingDate.ToString("MMM"), YValue = month.Average(value) }));
                 default:
                     return new ObservableCollection<MyGraphModel>(lastYear.GroupBy(en => en.ReadingDate.Year).Select(year => new MyGraphModel { XValue = year.First().ReadingDate.ToString("yyyy"), YValue = year.Average(value) }));
             }
