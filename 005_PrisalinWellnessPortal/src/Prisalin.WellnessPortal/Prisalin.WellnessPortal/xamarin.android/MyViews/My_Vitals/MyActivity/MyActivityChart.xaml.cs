@@ -13,7 +13,10 @@ namespace LUMISOFT.MyWellnessPortal
         public MyActivityChart()
         {
             InitializeComponent();
-            MyWellness.VmObservationStatic.PatientActivity.CollectionChanged += PatientActivity_CollectionChanged;
+            var chart = new WeakReference<MyActivityChart>(this);
+            NotifyCollectionChangedEventHandler handler = null;
+            handler = (s, e) => { if (chart.TryGetTarget(out var target)) target.PatientActivity_CollectionChanged(s, e); else ((INotifyCollectionChanged)s).CollectionChanged -= handler; };
+            MyWellness.VmObservationStatic.PatientActivity.CollectionChanged += handler;
             SegmentedControl_SelectionChanged(null, null);
         }
 
@@ -38,17 +41,17 @@ namespace LUMISOFT.MyWellnessPortal
             else if (SegmentedControl.SelectedIndex == 1) // Load Weekly
             {
                 Chart.ItemsSource = new ObservableCollection<MyGraphModel>((from en in MyWellness.VmObservationStatic.PatientActivity.Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate)
-                                                                            group en by en.ReadingDate.DayOfYear / 7 into Heart_Rate_Week_Group
+                                                                            group en by new { en.ReadingDate.Year, Week = en.ReadingDate.DayOfYear / 7 } into Heart_Rate_Week_Group
                                                                             select new MyGraphModel()
                                                                             {
-                                                                                XValue = string.Format("Week: {0}", Heart_Rate_Week_Group.Key),
+                                                                                XValue = string.Format("Week: {0}", Heart_Rate_Week_Group.Key.Week),
                                                                                 YValue = Heart_Rate_Week_Group.Average(Value => decimal.Parse(Value.Value1.ToString()))
                                                                             }));
             }
             else if (SegmentedControl.SelectedIndex == 2) // Load Monthly
             {
                 Chart.ItemsSource = new ObservableCollection<MyGraphModel>((from en in MyWellness.VmObservationStatic.PatientActivity.Where(d => d.ReadingDate >= DateTime.UtcNow.Date.AddYears(-1)).OrderBy(o => o.ReadingDate)
-                                                                            group en by en.ReadingDate.Month into Heart_Rate_Month_Group
+                                                                            group en by new { en.ReadingDate.Year, en.ReadingDate.Month } into Heart_Rate_Month_Group
                                                                             select new MyGraphModel()
                                                                             {
                                                                                 XValue = Heart_Rate_Month_Group.FirstOrDefault().ReadingDate.ToString("MMM"),
