@@ -9,7 +9,7 @@ namespace LUMISOFT.MyWellnessPortal
     {
         public KidneyDisease() {
             AppID = Guid.NewGuid();
-            PatientDemographicsID = VMPatientStatic.SelectedPatient.PatientDemographicsID;
+            PatientDemographicsID = VMPatientStatic?.SelectedPatient?.PatientDemographicsID ?? PatientDemographicsID;
             ReadingDate = DateTime.Now;
             ReadingTime = DateTime.Now;
             ResourceTypeID = 20; //microalbumin urine mg/24Hr

@@ -14,7 +14,7 @@ namespace LUMISOFT.MyWellnessPortal
             ResourceTypeID = 12;
             ReadingTime = DateTime.Now;
             AppID = Guid.NewGuid();
-            PatientDemographicsID = VMPatientStatic.SelectedPatient.PatientDemographicsID;
+            PatientDemographicsID = VMPatientStatic?.SelectedPatient?.PatientDemographicsID ?? PatientDemographicsID;
             ReadingDate = DateTime.Now;
             EntrySource = "Mobile";
             SnomedCode = "33747003";

@@ -12,7 +12,7 @@ namespace Prisalin.WellnessPortal.MyModels
             ReadingTime = DateTime.Now;
             ResourceTypeID = 21;
             AppID = Guid.NewGuid();
-            PatientDemographicsID = MyWellness.VMPatientStatic.SelectedPatient.PatientDemographicsID;
+            PatientDemographicsID = MyWellness.VMPatientStatic?.SelectedPatient?.PatientDemographicsID ?? PatientDemographicsID;
             ReadingDate = DateTime.Now;
             EntrySource = "Mobile";
         }
