@@ -15,7 +15,7 @@ namespace Prisalin.WellnessPortal.Styles
         {
             InitializeComponent();
             // the pharmacy/clinic card (LocationFinder), built in code by the template's loader
-            Add("LocationTemplate", new DataTemplate(new mh { root = this, parentValues = new object[] { this } }.LoadDataTemplate));
+            Add("LocationTemplate", new DataTemplate(new ParentValueScope { root = this, parentValues = new object[] { this } }.LoadDataTemplate));
         }
 
         private async void ShowDirections(object sender, EventArgs e)

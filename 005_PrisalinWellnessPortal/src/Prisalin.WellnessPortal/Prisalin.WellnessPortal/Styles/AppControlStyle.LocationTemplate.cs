@@ -9,7 +9,7 @@ namespace Prisalin.WellnessPortal.Styles {
 
 	public partial class AppControlStyle : ResourceDictionary {
 
-		private sealed partial class mh {
+		private sealed partial class ParentValueScope {
 			internal AppControlStyle root; internal object[] parentValues;
 
 			internal object LoadDataTemplate() {
