@@ -11,7 +11,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J05–J07, J45 and N11: register, forgot password, SMS code and change password, the FHIR links, the password rules.
+    // Register, forgot password, SMS code and change password, the FHIR links, the password rules.
     [Collection("App")]
     public class AccountTests : IClassFixture<PortalFixture>
     {
@@ -186,7 +186,7 @@ namespace WellnessPortal.Tests
             Assert.Contains("browser: https://fhir-myrecord.sandboxcerner.com/dstu2", EssentialsHost.Requests);
         }
 
-        // N11: each rule colours its line; all five make the strength "Very Strong" and allow the change
+        // Each rule colours its line; all five make the strength "Very Strong" and allow the change
         [Theory]
         [InlineData("abcdefgh", "abcdefgh", "Green", "Red", "Red", "Red", "Green")]
         [InlineData("Abc", "Abc", "Red", "Green", "Red", "Red", "Green")]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Job J35: a location loads the free slots; a date shows them; a slot asks to reserve it and opens the payment; a paid slot is booked.
+    // A location loads the free slots; a date shows them; a slot asks to reserve it and opens the payment; a paid slot is booked.
     [Collection("App")]
     public class BookingTests : IClassFixture<PortalFixture>
     {

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J37–J38 (N5, N6, N10, N12): the tele-messenger. The provider is the app; the nurse, the second party, is the
+    // The tele-messenger. The provider is the app; the nurse, the second party, is the
     // app's own hub client (ElvoTra.ChatService) on her own token: two apps in one process would share MyWellness.
     [Collection("App")]
     public class ChatTests : IClassFixture<PortalFixture>

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Job J32's last step: the urgent-care and emergency-room advice of the triage gauge opens the clinics near the device.
+    // The triage's last step: the urgent-care and emergency-room advice of the triage gauge opens the clinics near the device.
     [Collection("App")]
     public class ClinicFinderTests : IClassFixture<PortalFixture>
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Job J30: health education (summary per problem with NLM topics and translation, internet and multimedia resources).
+    // Health education (summary per problem with NLM topics and translation, internet and multimedia resources).
     [Collection("App")]
     public class HealthEducationTests : IClassFixture<PortalFixture>
     {

@@ -10,7 +10,7 @@ using static WellnessPortal.Tests.PortalFixture;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J23–J26: immunizations, problems/allergies/medications/surgical and family history, social history,
+    // Immunizations, problems/allergies/medications/surgical and family history, social history,
     // implanted devices, written through the data-entry form and the write queue.
     [Collection("App")]
     public class HealthInformationTests : IClassFixture<PortalFixture>

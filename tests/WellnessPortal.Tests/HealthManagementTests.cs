@@ -13,7 +13,7 @@ using static WellnessPortal.Tests.PortalFixture;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J19–J22: health management (hypertension, diabetes), health risks, preventive screenings.
+    // Health management (hypertension, diabetes), health risks, preventive screenings.
     [Collection("App")]
     public class HealthManagementTests : IClassFixture<PortalFixture>
     {

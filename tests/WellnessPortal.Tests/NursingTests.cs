@@ -9,7 +9,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J39–J41, J43: the nursing home. One side is the app; the other is the app's own hub client
+    // The nursing home. One side is the app; the other is the app's own hub client
     // (ElvoTra.ChatService) on its own token: two apps in one process would share MyWellness.
     [Collection("App")]
     public class NursingTests : IClassFixture<PortalFixture>
@@ -63,7 +63,7 @@ namespace WellnessPortal.Tests
             Assert.True(received.TryTake(out var request, 10000));
             Assert.Equal((1L, 1001L, 501L, 502L, 21L), (request.Type, request.PatientId, request.ProviderId, request.RequestBy, request.PracticeLocationId));
             Assert.IsType<VirtualCare247.Views.NursingHomeDashboard>(app.Page);
-            Assert.True(Rows(app, "PatientScheduleList") > 0); // today's requests of the location (J39)
+            Assert.True(Rows(app, "PatientScheduleList") > 0); // today's requests of the location
             Assert.Contains(ZenbeNix.App.NursingViewModelStatic.Notifications, n => n.NotificationID == request.NotificationID);
             provider.DisconnectAsync().Wait();
         }

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J08–J12: the patient dashboard, my profile and its edits, the pending profile, the pharmacy finder.
+    // The patient dashboard, my profile and its edits, the pending profile, the pharmacy finder.
     [Collection("App")]
     public class ProfileTests : IClassFixture<PortalFixture>
     {

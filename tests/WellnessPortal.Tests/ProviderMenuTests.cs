@@ -4,7 +4,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Job J44: the nursing-home menu's extras (the profile, the placeholder pages, log out).
+    // The nursing-home menu's extras (the profile, the placeholder pages, log out).
     [Collection("App")]
     public class ProviderMenuTests : IClassFixture<PortalFixture>
     {

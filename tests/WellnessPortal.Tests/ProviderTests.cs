@@ -8,7 +8,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J17, J33–J36: health devices, find a doctor, care team, booking, my appointments.
+    // Health devices, find a doctor, care team, booking, my appointments.
     [Collection("App")]
     public class ProviderTests : IClassFixture<PortalFixture>
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J27–J29: lab and imaging reports (group tile → report tiles → download → viewer), the document uploader, my chart.
+    // Lab and imaging reports (group tile → report tiles → download → viewer), the document uploader, my chart.
     [Collection("App")]
     public class ReportsTests : IClassFixture<PortalFixture>
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J01–J04: launch, login per role, the welcome screen.
+    // Launch, login per role, the welcome screen.
     [Collection("App")]
     public class StartTests : IClassFixture<PortalFixture>
     {

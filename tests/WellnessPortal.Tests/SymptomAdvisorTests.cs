@@ -8,7 +8,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J31 (check symptoms, diagnoses, resources) and J32 (triage: where to go now).
+    // Check symptoms (diagnoses, resources) and the triage (where to go now).
     [Collection("App")]
     public class SymptomAdvisorTests : IClassFixture<PortalFixture>
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Job J42: the video visit. The nurse is the app; the provider is the app's own hub client (ElvoTra.ChatService) and
+    // The video visit. The nurse is the app; the provider is the app's own hub client (ElvoTra.ChatService) and
     // video context (Chat.WebSync4.Context) on the replacement server: two apps in one process would share MyWellness.
     [Collection("App")]
     public class VideoVisitTests : IClassFixture<PortalFixture>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace WellnessPortal.Tests
 {
-    // Job N1: weight, height, units, gender and date of birth become BMI, BSA, BMR and a weight status.
+    // Weight, height, units, gender and date of birth become BMI, BSA, BMR and a weight status.
     public class VitalCalculatorTests
     {
         [Fact]

@@ -11,7 +11,7 @@ using static WellnessPortal.Tests.PortalFixture;
 
 namespace WellnessPortal.Tests
 {
-    // Jobs J13–J16, J18 and N2–N4: readings entered on the data-entry form, the offline write queue to the server.
+    // Readings entered on the data-entry form, the offline write queue to the server.
     [Collection("App")]
     public class VitalsTests : IClassFixture<PortalFixture>
     {
