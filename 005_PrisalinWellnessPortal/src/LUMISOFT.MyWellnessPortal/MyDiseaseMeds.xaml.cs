@@ -13,16 +13,16 @@ namespace LUMISOFT.MyWellnessPortal
        
         private bool FilterDiabeticMeds(object obj)
         {
-            var emp = obj as Model.Medication;
-            if (emp.IsDiabeticMedicine == true)
+            var medication = obj as Model.Medication;
+            if (medication.IsDiabeticMedicine == true)
                 return true;
 
             return false;
         }
         private bool FilterHypertensionMeds(object obj)
         {
-            var emp = obj as Model.Medication;
-            if (emp.IsHypertensionMedicine == true)
+            var medication = obj as Model.Medication;
+            if (medication.IsHypertensionMedicine == true)
                 return true;
 
             return false;

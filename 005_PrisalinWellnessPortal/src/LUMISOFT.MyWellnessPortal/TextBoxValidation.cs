@@ -33,7 +33,7 @@ namespace LUMISOFT.MyWellnessPortal
                 return 0;
             }
             var score = 0;
-            var specialCharacters = new string(password.Where(c => char.IsLetterOrDigit(c) || char.IsWhiteSpace(c)).ToArray());
+            var withoutSpecialCharacters = new string(password.Where(c => char.IsLetterOrDigit(c) || char.IsWhiteSpace(c)).ToArray());
             var numbers = new string(password.Where(c => char.IsNumber(c)).ToArray());
             var upcase = new string(password.Where(c => char.IsUpper(c)).ToArray());
 
@@ -47,7 +47,7 @@ namespace LUMISOFT.MyWellnessPortal
             }
             score = 1;
 
-            if (password != specialCharacters)    //SpecialCharacter
+            if (password != withoutSpecialCharacters)    //SpecialCharacter
             {
                 score++;
                 VMPracticeUserStatic.ContainsSpecialCharacter = "Green";

@@ -8,7 +8,7 @@ namespace LUMISOFT.MyWellnessPortal.MyControls
         public static PasswordScore CheckStrength(string password)
         {
             int score = 0;
-            string onlyLetterAndDigits;
+            string matchingCharacters;
             if (password.Length < 1)
             { 
                 return PasswordScore.Blank;
@@ -17,12 +17,12 @@ namespace LUMISOFT.MyWellnessPortal.MyControls
             { 
                 return PasswordScore.VeryWeak;
             } 
-            onlyLetterAndDigits = new string(password.Where(c => Char.IsLetterOrDigit(c) || Char.IsWhiteSpace(c)).ToArray());
-            if (password != onlyLetterAndDigits) { score++; }
-            onlyLetterAndDigits = new string(password.Where(c => Char.IsNumber(c)).ToArray());
-            if (onlyLetterAndDigits.Any()) { score++; }
-            onlyLetterAndDigits = new string(password.Where(c => Char.IsUpper(c)).ToArray());
-            if (onlyLetterAndDigits.Any()) { score++; }
+            matchingCharacters = new string(password.Where(c => Char.IsLetterOrDigit(c) || Char.IsWhiteSpace(c)).ToArray());
+            if (password != matchingCharacters) { score++; }
+            matchingCharacters = new string(password.Where(c => Char.IsNumber(c)).ToArray());
+            if (matchingCharacters.Any()) { score++; }
+            matchingCharacters = new string(password.Where(c => Char.IsUpper(c)).ToArray());
+            if (matchingCharacters.Any()) { score++; }
             if (password.Length >= 8) { score++; }
 
             return (PasswordScore)score;

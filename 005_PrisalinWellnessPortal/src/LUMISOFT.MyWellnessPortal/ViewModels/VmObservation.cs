@@ -440,10 +440,10 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
 
                 BloodGlucose = new ObservableCollection<PatientObservation>(PatientObservations.Where(en => en.ResourceTypeID == 12));
 
-                var cdr = new ObservableCollection<PatientObservation>(PatientObservations.Where(en => en.ResourceTypeID == 19)).OrderByDescending(en => en.ReadingDate);
-                if (cdr.Any())
+                var diabeticRisk = new ObservableCollection<PatientObservation>(PatientObservations.Where(en => en.ResourceTypeID == 19)).OrderByDescending(en => en.ReadingDate);
+                if (diabeticRisk.Any())
                 {
-                    CurrentDiabeticRisk = JsonConvert.DeserializeObject<DiabeticRisk>(cdr.FirstOrDefault().ExtensionData);
+                    CurrentDiabeticRisk = JsonConvert.DeserializeObject<DiabeticRisk>(diabeticRisk.FirstOrDefault().ExtensionData);
                 }
                 if(response.StatusCode ==System.Net.HttpStatusCode.OK)
                 {
@@ -474,69 +474,69 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                     CurrentHemoglobin = pDTO;
                 }
 
-                var csc = PatientObservations.Where(en => en.ResourceTypeID == 10).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
-                if (csc != null)
+                var eyeExam = PatientObservations.Where(en => en.ResourceTypeID == 10).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
+                if (eyeExam != null)
                 {
                     JObject obj = null;
-                    if (csc.ExtensionData != null)
+                    if (eyeExam.ExtensionData != null)
                     {
-                        obj = JObject.Parse(csc.ExtensionData);
+                        obj = JObject.Parse(eyeExam.ExtensionData);
                     }
-                    csc.ReadingDate = csc.ReadingDate.ToLocalTime();
-                    PatientTest pDTO = await ConvertObservationIntoTest(csc, obj);
+                    eyeExam.ReadingDate = eyeExam.ReadingDate.ToLocalTime();
+                    PatientTest pDTO = await ConvertObservationIntoTest(eyeExam, obj);
                     CurrentEyeExam = pDTO;
                 }
 
-                var bpe = PatientObservations.Where(en => en.ResourceTypeID == 11).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
-                if (bpe != null)
+                var footExam = PatientObservations.Where(en => en.ResourceTypeID == 11).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
+                if (footExam != null)
                 {
                     JObject obj = null;
-                    if (bpe.ExtensionData != null)
+                    if (footExam.ExtensionData != null)
                     {
-                        obj = JObject.Parse(bpe.ExtensionData);
+                        obj = JObject.Parse(footExam.ExtensionData);
                     }
-                    bpe.ReadingDate = bpe.ReadingDate.ToLocalTime();
-                    PatientTest pDTO = await ConvertObservationIntoTest(bpe, obj);
+                    footExam.ReadingDate = footExam.ReadingDate.ToLocalTime();
+                    PatientTest pDTO = await ConvertObservationIntoTest(footExam, obj);
                     CurrentFootExam = pDTO;
                 }
 
-                var cko = PatientObservations.Where(en => en.ResourceTypeID == 20).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
-                if (cko != null)
+                var kidneyDisease = PatientObservations.Where(en => en.ResourceTypeID == 20).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
+                if (kidneyDisease != null)
                 {
-                    cko.ReadingDate = cko.ReadingDate.ToLocalTime();
-                    KidneyDisease pDTO = await ConvertObservationIntoKidneyDisease(cko);
+                    kidneyDisease.ReadingDate = kidneyDisease.ReadingDate.ToLocalTime();
+                    KidneyDisease pDTO = await ConvertObservationIntoKidneyDisease(kidneyDisease);
                     CurrentKidneyDesease = pDTO;
                 }
 
-                var car = PatientObservations.Where(en => en.ResourceTypeID == 18).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
-                if (car != null)
+                var cardiacRisk = PatientObservations.Where(en => en.ResourceTypeID == 18).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
+                if (cardiacRisk != null)
                 {
-                    car.ReadingDate = car.ReadingDate.ToLocalTime();
-                    CurrentCardiacRisk = car;
+                    cardiacRisk.ReadingDate = cardiacRisk.ReadingDate.ToLocalTime();
+                    CurrentCardiacRisk = cardiacRisk;
                 }
 
-                var bp = PatientObservations.Where(en => en.ResourceTypeID == 6).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
-                if (bp != null)
+                var smokingStatus = PatientObservations.Where(en => en.ResourceTypeID == 6).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
+                if (smokingStatus != null)
                 {
-                    CurrentSmokingStatus = JsonConvert.DeserializeObject<SmokingStatus>(bp.ExtensionData);
+                    CurrentSmokingStatus = JsonConvert.DeserializeObject<SmokingStatus>(smokingStatus.ExtensionData);
                 }
 
-                var at = PatientObservations.Where(en => en.ResourceTypeID == 22).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
-                if (at != null)
+                var alcoholStatus = PatientObservations.Where(en => en.ResourceTypeID == 22).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
+                if (alcoholStatus != null)
                 {
-                    CurrentAlcoholStatus = JsonConvert.DeserializeObject<Alcohol>(at.ExtensionData);
+                    CurrentAlcoholStatus = JsonConvert.DeserializeObject<Alcohol>(alcoholStatus.ExtensionData);
                 }
 
-                var et = PatientObservations.Where(en => en.ResourceTypeID == 24).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
-                if (et != null)
+                var exerciseStatus = PatientObservations.Where(en => en.ResourceTypeID == 24).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
+                if (exerciseStatus != null)
                 {
-                    CurrentExcerciseStatus = JsonConvert.DeserializeObject<Excercise>(et.ExtensionData);
+                    CurrentExcerciseStatus = JsonConvert.DeserializeObject<Excercise>(exerciseStatus.ExtensionData);
                 }
 
-                var dt = PatientObservations.Where(en => en.ResourceTypeID == 23).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
-                if (dt != null)
+                var drugStatus = PatientObservations.Where(en => en.ResourceTypeID == 23).OrderByDescending(en => en.ReadingDate).FirstOrDefault();
+                if (drugStatus != null)
                 {
-                    CurrentDrugStatus = JsonConvert.DeserializeObject<RecreationalDrug>(dt.ExtensionData);
+                    CurrentDrugStatus = JsonConvert.DeserializeObject<RecreationalDrug>(drugStatus.ExtensionData);
                 }
 
             }
