@@ -6,9 +6,6 @@ using Xamarin.Forms.Xaml;
 using Syncfusion.XForms.Graphics;
 
 
-// prevent ambigues
-using Solid = LUMISOFT.MyWellnessPortal.DocumentsSchema; // in using Syncfusion
-
 namespace LUMISOFT.MyWellnessPortal
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
@@ -92,7 +89,7 @@ namespace LUMISOFT.MyWellnessPortal
 
             if (MyWellness.VMPatientHealthStatic.DocumentDetailList == null)
             {
-                MyWellness.VMPatientHealthStatic.DocumentDetailList = new System.Collections.ObjectModel.ObservableCollection<Solid>();
+                MyWellness.VMPatientHealthStatic.DocumentDetailList = new System.Collections.ObjectModel.ObservableCollection<DocumentsSchema>();
             }
 
             _Chemistry = new MyReportGroupTile(7, "Chemistry");
