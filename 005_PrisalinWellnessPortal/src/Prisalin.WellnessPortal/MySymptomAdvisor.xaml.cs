@@ -352,7 +352,7 @@ namespace Prisalin.WellnessPortal
                         var response = await MyWellness.apiClient.PostWithoutBaseAddressAsync(SymptomCheckerURI + "/api/symptomchecker/diagnose", JsonConvert.SerializeObject(MyWellness.VMPatientStatic.symptomsCheck));
                         var responseStream = await response.Content.ReadAsStreamAsync();
 
-                        if((int)response.StatusCode == 200)
+                        if(response.StatusCode == HttpStatusCode.OK)
                         {
                             var list = responseStream.DeserializeJsonFromStream<DiagnosisResult>();
                             MyWellness.VMPatientStatic.symptomsCheck.dx = list.DiagnosisChecklist.TriageApiUrl;

@@ -117,7 +117,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
 
                 var result = response.Content.ReadAsStringAsync().Result;
 
-                if ((int)response.StatusCode == 200)
+                if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     MyWellness.VMMultImagePickerStatic.Media.Remove(file);
                 }
