@@ -18,8 +18,7 @@ namespace Prisalin.WellnessPortal.MyStorage
 
         public override DropDownItem UpdateItem(DropDownItem item)
         {
-            var dropDownItem = base.UpdateItem(item);
-            return dropDownItem;
+            return base.UpdateItem(item);
         }
 
         public async Task<List<DropDownItem>> SearchSymptom(string item)
@@ -27,8 +26,7 @@ namespace Prisalin.WellnessPortal.MyStorage
             try
             {
                 item = item.ToLower();
-                var data = ReadAllItems().Where(en => en.SubGroupName.ToLower().StartsWith(item)).Take(500).ToList();
-                return data;
+                return ReadAllItems().Where(en => en.SubGroupName.ToLower().StartsWith(item)).Take(500).ToList();
             }
             catch (Exception)
             {

@@ -16,8 +16,7 @@ namespace Prisalin.WellnessPortal.MyStorage
 
         public override PatientDemographic UpdateItem(PatientDemographic item)
         {
-            var patientDemographic = base.UpdateItem(item);
-            return patientDemographic;
+            return base.UpdateItem(item);
         }
 
         public override IEnumerable<PatientDemographic> ReadAllItems()

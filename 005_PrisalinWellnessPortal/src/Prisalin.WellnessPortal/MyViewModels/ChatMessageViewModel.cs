@@ -90,11 +90,9 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     {
 
                         teleMessenger.Uploaded = true;
-                        TeleMessenger teleMessenger1 = teleMessenger;
-                        teleMessenger1.DocumentExtension = teleMessenger.DocumentExtension;
-                        chatMessagesStorage.InsertOrUpdate(teleMessenger1);
+                        chatMessagesStorage.InsertOrUpdate(teleMessenger);
 
-                        SendMessageAsync(teleMessenger1);
+                        SendMessageAsync(teleMessenger);
                     }
 
                 }
@@ -131,11 +129,9 @@ namespace Prisalin.WellnessPortal.MyViewModels
 
 
                     teleMessenger.Uploaded = true;
-                    TeleMessenger teleMessenger1 = teleMessenger;
-                    teleMessenger1.DocumentExtension = teleMessenger.DocumentExtension;
-                    chatMessagesStorage.InsertOrUpdate(teleMessenger1);
+                    chatMessagesStorage.InsertOrUpdate(teleMessenger);
 
-                    SendMessageAsync(teleMessenger1);
+                    SendMessageAsync(teleMessenger);
                    
                 }
             }

@@ -44,15 +44,13 @@ namespace Prisalin.WellnessPortal.MyViews.My_Reports.Uploader
         {
             for (int i = 0; i < e.AddedItems.Count; i++)
             {
-                object temp = e.AddedItems[i];   
-                (temp as Prisalin.WellnessPortal.MyInterfaces.GalleryFile).IsSelected = true;
+                (e.AddedItems[i] as Prisalin.WellnessPortal.MyInterfaces.GalleryFile).IsSelected = true;
 
             }
             
             for (int i = 0; i < e.RemovedItems.Count; i++)
             {
-                object temp = e.RemovedItems[i];
-                (temp as Prisalin.WellnessPortal.MyInterfaces.GalleryFile).IsSelected = false;
+                (e.RemovedItems[i] as Prisalin.WellnessPortal.MyInterfaces.GalleryFile).IsSelected = false;
 
             }
 
