@@ -95,7 +95,7 @@ namespace LUMISOFT.MyWellnessPortal
                 score--;
                 VMPracticeUserStatic.BothPasswordMatch = "Red";
             }
-            return await Task.FromResult(score);
+            return score;
         }
 
         protected override void OnAttachedTo(Entry bindable)

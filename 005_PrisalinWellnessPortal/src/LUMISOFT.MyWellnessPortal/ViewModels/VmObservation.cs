@@ -691,8 +691,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                 }
             });
 
-            var retPatientDevice = await Task.FromResult(patientHemoglobin);
-            return retPatientDevice;
+            return patientHemoglobin;
         }
 
         public async Task<PatientBloodGlucose> ConvertObservationIntoGlucose(PatientObservation item, JObject obj)
@@ -718,8 +717,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
                 MyWellness.VmObservationStatic.PatientBloodGlucose.Add(patientBloodGlucose);
             });
 
-            var retPatientDevice = await Task.FromResult(patientBloodGlucose);
-            return retPatientDevice;
+            return patientBloodGlucose;
         }
 
         public async Task<PatientTest> ConvertObservationIntoTest(PatientObservation item, JObject obj)
@@ -750,8 +748,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
 
             });
 
-            var retPatientDevice = await Task.FromResult(patientTest);
-            return retPatientDevice;
+            return patientTest;
         }
 
         public async Task<KidneyDisease> ConvertObservationIntoKidneyDisease(PatientObservation item)
@@ -801,8 +798,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
               
             });
 
-            var retPatientDevice = await Task.FromResult(kidneyDisease);
-            return retPatientDevice;
+            return kidneyDisease;
         }
 
         #endregion
