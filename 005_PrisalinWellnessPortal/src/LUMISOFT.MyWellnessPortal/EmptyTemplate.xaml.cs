@@ -7,18 +7,18 @@ namespace LUMISOFT.MyWellnessPortal
 {
     public partial class EmptyTemplate : SlidingContentView
     {
-        public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof (Title), typeof (string), typeof (EmptyTemplate), (object) null, BindingMode.TwoWay);
+        public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof (Title), typeof (string), typeof (EmptyTemplate), null, BindingMode.TwoWay);
 
         public string Title
         {
             get => (string) GetValue(EmptyTemplate.TitleProperty);
-            set => SetValue(EmptyTemplate.TitleProperty, (object) value);
+            set => SetValue(EmptyTemplate.TitleProperty, value);
         }
 
         public EmptyTemplate()
         {
             this.InitializeComponent();
-            this.BindingContext = (object) this;
+            this.BindingContext = this;
         }
     }
 }

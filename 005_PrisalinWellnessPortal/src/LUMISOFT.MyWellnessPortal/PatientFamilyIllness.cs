@@ -43,7 +43,7 @@ namespace LUMISOFT.MyWellnessPortal
                     if (value !="")
                     {
                         long parsedOnset;
-                        AgeOfOnSet = long.TryParse(value, out parsedOnset) ? parsedOnset : (long?)null;
+                        AgeOfOnSet = long.TryParse(value, out parsedOnset) ? parsedOnset : null;
                     }
                     else
                     {

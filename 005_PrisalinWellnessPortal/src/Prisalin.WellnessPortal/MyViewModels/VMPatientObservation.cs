@@ -214,7 +214,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                         {
                             var activity = (dataForm as SfDataForm).DataObject as PatientObservation;
 
-                            currentDate = ((DateTime)activity.ReadingDate).Date;
+                            currentDate = activity.ReadingDate.Date;
                             currentDate = DateTime.ParseExact(currentDate.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
                             activity.ReadingDate = (currentDate + ((DateTime)activity.ReadingTime).TimeOfDay).ToUniversalTime();
 
