@@ -87,7 +87,23 @@ namespace WellnessPortal.Tests
             app.Tap("BtnForgot");
 
             Assert.Equal(alert, LastAlert);
+            Assert.IsType<ForgotPassword>(app.Page);   // left open for another address
+        }
+
+        [Fact]
+        public void ForgotPassword_AnUnreachableServerIsToldAndTheEmailCanBeSentAgain()
+        {
+            var app = portal.StartApp("patient");
+            app.Tap("Forgot Password?");
+            app.Type("EntryEmailAddress", "maria.lopez@example.org");
+            MyWellness.WebURI = "http://127.0.0.1:9";
+            try { app.Tap("BtnForgot"); }
+            finally { Prisalin.Host.Driver.PointAt(portal.Server.BaseUrl); }
+
+            Assert.Equal("Unable to send the email. Please try again.", LastAlert);
+            app.Tap("BtnForgot");
             Assert.IsType<CtrlMyLogin>(app.Page);
+            Assert.Equal("Please check your email and follow the instructions.", LastAlert);
         }
 
         static Prisalin.Host.Driver OpenCodeVerification(PortalFixture portal, string user, string code)

@@ -188,6 +188,19 @@ namespace WellnessPortal.Tests
             app.Tap("Update");
             app.Tick();
             Assert.Contains("\\\"AlcoholStatus\\\":\\\"Never consumed\\\",\\\"Usage\\\":null", Server("/api/PatientObservations?PatientDemographicsID=1001"));
+
+            // drug use: the edit is saved as well
+            app.Swipe();
+            app.Tap("SfButton");
+            app.Type("Status", "Current user");
+            app.Tap("Update");
+            app.Tick();
+            app.Tap("SfButton");
+            Assert.Equal(TransactionMode.Edit, MyWellness.VMPatientObservationStatic.ActiveTransactionMode);
+            app.Type("Status", "Past user");
+            app.Tap("Update");
+            app.Tick();
+            Assert.Contains("\\\"DrugStatus\\\":\\\"Past user\\\"", Server("/api/PatientObservations?PatientDemographicsID=1001"));
         }
 
         [Fact]

@@ -76,6 +76,19 @@ namespace WellnessPortal.Tests
         }
 
         [Fact]
+        public void Diabetes_AReadingEnteredWestOfUtc_IsShownOnItsDay()
+        {
+            var zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "America/New_York");   // the host's device, an Android phone in New York
+            string shown;
+            try { shown = portal.RunHost("patient", PortalFixture.NewFolder(), "type EntryUserId patient1", "type EntryPassword Patient#123", "tap BtnLogin", "tap Please Enter", "tap My Health Management", "tap plus", "type Blood Glucose 132", "tap Update"); }
+            finally { Environment.SetEnvironmentVariable("TZ", zone); }
+
+            var today = TimeZoneInfo.ConvertTime(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById("America/New_York"));
+            Assert.Contains("Recorded On: " + today.ToString("MMM,dd yyyy", System.Globalization.CultureInfo.InvariantCulture) + " 00:00", shown);
+        }
+
+        [Fact]
         public void CardiacRisk_GivesTheWaistToHipRatioAndItsRisk()
         {
             var app = Open("Health Risk");

@@ -65,6 +65,12 @@ namespace WellnessPortal.Tests
             Assert.IsType<VirtualCare247.Views.NursingHomeDashboard>(app.Page);
             Assert.True(Rows(app, "PatientScheduleList") > 0); // today's requests of the location
             Assert.Contains(ZenbeNix.App.NursingViewModelStatic.Notifications, n => n.NotificationID == request.NotificationID);
+
+            var left = new BlockingCollection<string>();
+            provider.OnEnteredOrExited += (s, e) => left.Add(e.ChatGroupMember.UserName);
+            provider.LeaveChannelAsync("11", "Daniel Hale", provider.hubConnection.ConnectionId).Wait();
+            Assert.True(left.TryTake(out var member, 10000));   // the hub's LeftChatRoom
+            Assert.Equal("Daniel Hale", member);
             provider.DisconnectAsync().Wait();
         }
 

@@ -76,6 +76,34 @@ namespace WellnessPortal.Tests
         }
 
         [Fact]
+        public void AnUploadThatFails_IsToldAndListedNowhere_AndCanBeSentAgain()
+        {
+            var picture = Path.Combine(PortalFixture.NewFolder(), "blood.png");
+            File.WriteAllBytes(picture, new byte[] { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10, 7, 7 });
+            var app = Open("Labs", "Hematology");
+            app.Tap("plus");
+            app.Pick("DocTypes", "Hematology");
+            app.Tap("Next");
+            app.Picker.NextFiles.Add(picture);
+            app.Tap("Add File");
+            app.Tap("Next");
+            var uploader = (DocumentUploader)app.Page;
+            var listed = MyWellness.VMPatientHealthStatic.DocumentDetailList.Count;
+
+            MyWellness.WebURI = "http://127.0.0.1:9";
+            try { app.Tap("Upload"); }
+            finally { Prisalin.Host.Driver.PointAt(portal.Server.BaseUrl); }
+
+            Assert.Equal("The file(s) could not be uploaded. Please try again.", HostBridge.Dialogs.Last().Message);
+            Assert.Equal(3, uploader.CurrentStep);
+            Assert.Equal(listed, MyWellness.VMPatientHealthStatic.DocumentDetailList.Count);
+            app.Tap("Upload");
+            Assert.Contains("UPLOAD SUCCESS", app.Render());
+            Assert.Equal(listed + 1, MyWellness.VMPatientHealthStatic.DocumentDetailList.Count);
+            Assert.Equal(1, ServerDocuments("Hematology"));
+        }
+
+        [Fact]
         public void ADicomReport_IsDownloadedToTheDevice_ThenPlayed()
         {
             var app = Open("Imaging", "Cardiology");

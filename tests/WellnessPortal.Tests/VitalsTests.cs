@@ -100,6 +100,15 @@ namespace WellnessPortal.Tests
         }
 
         [Fact]
+        public void Pulse_IsRecordedAtTheDateAndTimeEntered()
+        {
+            var app = Biometrics("My Pulse");
+            Enter(app, ("ReadingDate", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd")), ("ReadingTime", "06:15"), ("Heart Rate", "77"));
+
+            Assert.Equal(DateTime.Today.AddDays(-1).AddHours(6.25), MyWellness.VmObservationStatic.CurrentHeartRate.ReadingDate);
+        }
+
+        [Fact]
         public void Form_WithAnEmptyRequiredValue_DoesNotSave()
         {
             var app = Biometrics("My Pulse");

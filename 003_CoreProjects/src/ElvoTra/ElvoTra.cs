@@ -160,6 +160,7 @@ namespace ElvoTra
                     return;
                 IsGroupChat = true;
                 await hubConnection.InvokeAsync("AddToGroup", JsonConvert.SerializeObject(chatGroupMember));
+                ActiveChannels[chatGroupMember.GroupName] = chatGroupMember.UserName;
 
 
             }

@@ -22,6 +22,7 @@ namespace LUMISOFT.MyWellnessPortal
 
             HtmlWebViewSource source = new HtmlWebViewSource();
             source.Html = data.AssessmentPlanHtml;
+            AssessmentPlan.Source = source;
 
             Data.Text = data.Description;
         }

@@ -240,6 +240,12 @@ namespace LUMISOFT.MyWellnessPortal
                         };
                         var d = await MyWellness.VMPatientStatic.UpLoadFile(item, item.ImageBytes, doc);
                     }
+                    if (MyWellness.VMMultImagePickerStatic.Media.Count > 0)   // a file is taken off the list once it is uploaded
+                    {
+                        CrossHud.Current.Dismiss();
+                        await DisplayAlert(MyWellness.AppName, "The file(s) could not be uploaded. Please try again.", "OK");
+                        return;
+                    }
                     CurrentStep = 4;
                     CrossHud.Current.Dismiss();
                     documentUploadStatus.DocumentType = StepStatus.Completed;

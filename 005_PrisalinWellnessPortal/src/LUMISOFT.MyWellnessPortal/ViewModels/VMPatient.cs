@@ -99,7 +99,6 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
             try
             {
                 var streamInText = JsonConvert.SerializeObject(documentsSchema);
-                MyWellness.VMPatientHealthStatic.DocumentDetailList.Add(documentsSchema);
                 String URl = MyWellness.WebURI + "/api/UploadData/UploadFile";
 
                 MultipartFormDataContent form = new MultipartFormDataContent();
@@ -119,6 +118,7 @@ namespace LUMISOFT.MyWellnessPortal.ViewModels
 
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
+                    MyWellness.VMPatientHealthStatic.DocumentDetailList.Add(documentsSchema);
                     MyWellness.VMMultImagePickerStatic.Media.Remove(file);
                 }
 

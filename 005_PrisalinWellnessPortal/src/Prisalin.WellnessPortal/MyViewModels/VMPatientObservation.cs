@@ -241,7 +241,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             var glucose = (dataForm as SfDataForm).DataObject as PatientBloodGlucose;
                             glucose.ExtensionData = "{'Meal':'" + glucose.Meal + "','Medication':'" + glucose.Medication + "'}";
                             if (DeviceInfo.Platform == DevicePlatform.Android)
-                                glucose.ReadingDate = DateTime.ParseExact(glucose.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
+                                glucose.ReadingDate = DateTime.ParseExact(glucose.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null).ToUniversalTime();
                             else
                                 glucose.ReadingDate = (glucose.ReadingDate.Date + glucose.ReadingTime.Value.TimeOfDay).ToUniversalTime();
 
@@ -266,6 +266,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     case BindingModelType.BodyWeight:
                         {
                             var bodyweight = (dataForm as SfDataForm).DataObject as PatientObservation;
+                            bodyweight.ReadingDate = (bodyweight.ReadingDate.Date + bodyweight.ReadingTime.Value.TimeOfDay).ToUniversalTime();
                             var postResult = await Post(bodyweight);
                             if (postResult)
                             {
@@ -286,6 +287,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     case BindingModelType.HeartRate:
                         {
                             var heartRate = (dataForm as SfDataForm).DataObject as PatientObservation;
+                            heartRate.ReadingDate = (heartRate.ReadingDate.Date + heartRate.ReadingTime.Value.TimeOfDay).ToUniversalTime();
                             var postResult = await Post(heartRate);
                             if (postResult)
                             {
@@ -307,6 +309,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     case BindingModelType.BloodPressure:
                         {
                             var bloodPressure = (dataForm as SfDataForm).DataObject as PatientObservation;
+                            bloodPressure.ReadingDate = (bloodPressure.ReadingDate.Date + bloodPressure.ReadingTime.Value.TimeOfDay).ToUniversalTime();
                             var postResult = await Post(bloodPressure);
                             if (postResult)
                             {
@@ -331,6 +334,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     case BindingModelType.Temperature:
                         {
                             var temp = (dataForm as SfDataForm).DataObject as PatientObservation;
+                            temp.ReadingDate = (temp.ReadingDate.Date + temp.ReadingTime.Value.TimeOfDay).ToUniversalTime();
                             var postResult = await Post(temp);
                             if (postResult)
                             {
@@ -352,6 +356,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     case BindingModelType.RespiratoryRate:
                         {
                             var resp = (dataForm as SfDataForm).DataObject as PatientObservation;
+                            resp.ReadingDate = (resp.ReadingDate.Date + resp.ReadingTime.Value.TimeOfDay).ToUniversalTime();
                             var postResult = await Post(resp);
                             if (postResult)
                             {
@@ -375,6 +380,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                     case BindingModelType.CardiacRisk:
                         {
                             var DataFormModel = (dataForm as SfDataForm).DataObject as PatientObservation;
+                            DataFormModel.ReadingDate = (DataFormModel.ReadingDate.Date + DataFormModel.ReadingTime.Value.TimeOfDay).ToUniversalTime();
                             var postResult = await Post(DataFormModel);
                             if (postResult)
                             {
@@ -412,7 +418,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             var eyeTest = (dataForm as SfDataForm).DataObject as PatientTest;
                             eyeTest.ExtensionData = "{'DoneBy':" + JsonConvert.ToString(eyeTest.DoneBy + "", '\'') + ",'Findings':'" + eyeTest.Findings + "','NextDue':'" + eyeTest.NextDue.ToString() + "'}";
                             if (DeviceInfo.Platform == DevicePlatform.Android)
-                                eyeTest.ReadingDate = DateTime.ParseExact(eyeTest.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
+                                eyeTest.ReadingDate = DateTime.ParseExact(eyeTest.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null).ToUniversalTime();
                             else
                                 eyeTest.ReadingDate = (eyeTest.ReadingDate.Date + eyeTest.ReadingTime.Value.TimeOfDay).ToUniversalTime();
 
@@ -442,7 +448,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             var kidneyDisease = (dataForm as SfDataForm).DataObject as KidneyDisease;
                             kidneyDisease.ExtensionData = "{'MicroalbuminUrine':'" + kidneyDisease.MicroalbuminUrine.ToString() + "','UrineCreatinine':'" + kidneyDisease.UrineCreatinine.ToString() + "','MicroalbCreatRatio':'" + kidneyDisease.MicroalbCreatRatio.ToString() + "'}";
                             if (DeviceInfo.Platform == DevicePlatform.Android)
-                                kidneyDisease.ReadingDate = DateTime.ParseExact(kidneyDisease.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
+                                kidneyDisease.ReadingDate = DateTime.ParseExact(kidneyDisease.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null).ToUniversalTime();
                             else
                                 kidneyDisease.ReadingDate = (kidneyDisease.ReadingDate.Date + kidneyDisease.ReadingTime.Value.TimeOfDay).ToUniversalTime();
 
@@ -643,7 +649,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                             {
                                 test.ExtensionData = "{'DoneBy':" + JsonConvert.ToString(test.DoneBy + "", '\'') + ",'Findings':'" + test.Findings + "','NextDue':'" + test.NextDue.ToString() + "'}";
                                 if (DeviceInfo.Platform == DevicePlatform.Android)
-                                    test.ReadingDate = DateTime.ParseExact(test.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null);
+                                    test.ReadingDate = DateTime.ParseExact(test.ReadingDate.Date.ToString("dd/MM/yyyy"), "dd/MM/yyyy", null).ToUniversalTime();
                                 else
                                     test.ReadingDate = (test.ReadingDate.Date + test.ReadingTime.Value.TimeOfDay).ToUniversalTime();
 
@@ -714,7 +720,7 @@ namespace Prisalin.WellnessPortal.MyViewModels
                         {
                             var drugSubstanceStatus = (dataForm as SfDataForm).DataObject as RecreationalDrug;
                             drugSubstanceStatus.ExtensionData = JsonConvert.SerializeObject(drugSubstanceStatus);
-                            if (ActiveTransactionMode == TransactionMode.Add)
+                            if (ActiveTransactionMode == TransactionMode.Add || ActiveTransactionMode == TransactionMode.Edit)
                             {
                                 MyWellness.VmObservationStatic.CurrentDrugStatus = drugSubstanceStatus;
                                 await MyWellness.VMPatientStatic.Post(5, drugSubstanceStatus, drugSubstanceStatus.AppID, "PatientObservations");

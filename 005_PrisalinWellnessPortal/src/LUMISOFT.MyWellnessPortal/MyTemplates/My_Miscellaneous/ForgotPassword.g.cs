@@ -23,12 +23,19 @@ namespace LUMISOFT.MyWellnessPortal.MyTemplates.My_Miscellaneous {
                 {
                     Plugin.Hud.CrossHud.Current.Show();
 
-                    ForgotPasswordViewModel vm = new ForgotPasswordViewModel();
-                    vm.Email = EntryEmailAddress.Text;
-                    var jsonVm = Newtonsoft.Json.JsonConvert.SerializeObject(vm);
-                    var r2 = await client.PostAsync(MyWellness.WebURI + "/api/ForgotPassword", new StringContent(jsonVm, System.Text.Encoding.UTF8, "application/json"));
-                    var streamJson = await r2.Content.ReadAsStreamAsync();
-                    apiResult = Prisalin.WellnessPortal.Extensions.Utilities.DeserializeJsonFromStream<ApiResponse>(streamJson);
+                    try
+                    {
+                        ForgotPasswordViewModel vm = new ForgotPasswordViewModel();
+                        vm.Email = EntryEmailAddress.Text;
+                        var jsonVm = Newtonsoft.Json.JsonConvert.SerializeObject(vm);
+                        var r2 = await client.PostAsync(MyWellness.WebURI + "/api/ForgotPassword", new StringContent(jsonVm, System.Text.Encoding.UTF8, "application/json"));
+                        var streamJson = await r2.Content.ReadAsStreamAsync();
+                        apiResult = Prisalin.WellnessPortal.Extensions.Utilities.DeserializeJsonFromStream<ApiResponse>(streamJson);
+                    }
+                    catch (System.Exception)
+                    {
+                        apiResult = new ApiResponse { ErrorMessage = "Unable to send the email. Please try again." };
+                    }
 
                     Plugin.Hud.CrossHud.Current.Dismiss();
                 }
@@ -40,11 +47,13 @@ namespace LUMISOFT.MyWellnessPortal.MyTemplates.My_Miscellaneous {
                 else
                 {
                     await DisplayAlert("Forgot Password", apiResult.ErrorMessage, "OK");
+                    return;
                 }
             }
             else
             {
                 await DisplayAlert("Alert", "Please enter email address.", "OK");
+                return;
             }
 
             await Navigation.PopAsync();
